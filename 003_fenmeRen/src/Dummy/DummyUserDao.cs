@@ -1,0 +1,361 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Threading.Tasks;
+using PortableRest;
+using fenmeRen.Config;
+using fenmeRen.Controller;
+using fenmeRen.Dao;
+using fenmeRen.Model;
+using fenmeRen.Resource;
+using fenmeRen.Utils;
+
+
+namespace fenmeRen.Dummy
+{
+
+	public class DummyUserDao : IUserDao
+	{
+
+		RestClient restclient;
+
+		RestClient restclient2;
+		RestClient restclient3;
+
+		List<YUser> users = new List<YUser>();
+
+		YAccount myaccount;
+
+
+		HttpClientHandler httpClientHandler;
+
+		public DummyUserDao()
+		{
+			restclient = new RestClient { BaseUrl = AppConfig.HostURL + "/api/user/" };
+			restclient.SetUserAgent("ios");
+
+			restclient2 = new RestClient { BaseUrl = AppConfig.HostURL + "/api/usertag/" };
+			restclient2.SetUserAgent("ios");
+
+			restclient3 = new RestClient { BaseUrl = AppConfig.HostURL + "/api/UserEducation/" };
+			restclient3.SetUserAgent("ios");
+
+			httpClientHandler = new HttpClientHandler();
+			httpClientHandler.CookieContainer = new CookieContainer();
+		}
+
+		public async Task<YUser> LoginUser(string login, string password)
+		{
+			RestRequest request = new RestRequest("login", HttpMethod.Get);
+			request.ContentType = ContentTypes.Json;
+
+			request.AddQueryString("loginName", login);
+			request.AddQueryString("password", password);
+
+			var restResponse = await restclient.SendAsync<YUser>(request);
+			await restResponse.CheckRestResponse();
+
+			if (restResponse.Content != null)
+			{
+				return restResponse.Content;
+			}
+            else
+            {
+                return users.Find(t=>t.LoginName==login);
+            }
+		}
+
+
+		public async Task<YUser> QueryUserByLogin(string login)
+		{
+			RestRequest request = new RestRequest("Search", HttpMethod.Get);
+			request.ContentType = ContentTypes.Json;
+
+			request.AddQueryString("loginName", login);
+			var restResponse = await restclient.SendAsync<YUser>(request);
+
+			if (restResponse.Content != null)
+				return restResponse.Content;
+            else
+            {
+                return users.Find(t=>t.LoginName==login);
+            }
+		}
+
+
+		public async Task<YUser> QueryUserById(int id)
+		{
+			RestRequest request = new RestRequest(id + "", HttpMethod.Get);
+			request.ContentType = ContentTypes.Json;
+
+			request.AddQueryString("loginName", id);
+			var restResponse = await restclient.SendAsync<YUser>(request);
+
+			if (restResponse.Exception is NullReferenceException)
+			{
+				return null;
+			}
+            else
+			if (restResponse.Content != null)
+				return restResponse.Content;
+			else
+			{
+				YUser user = users.Find(t => t.Id == id);
+				return user;
+			}
+        }
+
+        public async Task<YUser> RegisterUser(YUser user)
+		{
+			RestRequest request = new RestRequest(string.Empty, HttpMethod.Post);
+			request.ContentType = ContentTypes.Json;
+
+			request.AddParameter(user);
+
+			var restResponse = await restclient.SendAsync<object>(request);
+
+			if (restResponse.Exception is NullReferenceException)
+			{
+				return user;
+			}
+
+			await restResponse.CheckRestResponse();
+
+			int userid;
+			userid = int.Parse(restResponse.Content.ToString());
+
+			if(userid == -1)
+			{
+				var strs = restResponse.HttpResponseMessage.Headers.GetValues("error");
+				if (strs != null)
+				{
+					var errors = strs.GetEnumerator();
+					errors.MoveNext();
+					throw new Exception(errors.Current);
+				}
+			}
+
+			user.Id = userid;
+
+			return user;
+
+		}
+
+
+		public bool RetrievePasswordByEmail(string email)
+		{
+			if (email == "a@a.com")
+            {
+				throw new Exception("Cannot find account that matches the email");
+			}
+			return true;
+		}
+
+        public async Task<YAccount> GetMyAccount(int meid)
+        {
+			{
+				RestRequest request = new RestRequest("solnenexAccount", HttpMethod.Get);
+				request.ContentType = ContentTypes.Json;
+				request.AddQueryString("userId", meid);
+				RestClientUtil.AddHeader(request);
+
+				var restResponse = await restclient.SendAsync<YAccount>(request);
+
+                return restResponse.Content;
+            }
+        }
+
+		public List<YTransaction> GetMyTransactions(int from, int size)
+		{
+			var trans = new List<YTransaction>();
+
+			if (from >= 10)
+				size -= 1;
+
+			for (int i=0;i<size;i++)
+			{
+				var tr = new YTransaction();
+
+				tr.Amount = 1;
+				tr.DeductAddType = "deduct";
+				tr.Description = "Charged with consultant service" + i;
+				tr.TransactionType = 4;
+				tr.TransactionDate = (DateTime?)default(DateTime);
+
+				trans.Add(tr);
+			}
+
+			return trans;
+		}
+
+		public async Task<int> ResetPassword(string forEmail)
+		{
+			RestRequest request = new RestRequest("RequestPasswordReset", HttpMethod.Get);
+			request.ContentType = ContentTypes.Json;
+
+			request.AddQueryString("loginName", forEmail);
+
+			var restResponse = await restclient.SendAsync<object>(request);
+
+            if(restResponse == null || restResponse.Content == null)
+            {
+				return -1000;
+            }
+            else
+            {
+				int forEmail_;
+				forEmail_ = int.Parse(restResponse.Content.ToString());
+
+				return forEmail_;
+			}
+
+			
+		}
+
+		public void Logoff()
+		{
+			
+		}
+
+        public async Task<YUser> ChangeProfile(YUser u)
+        {
+            RestRequest request = new RestRequest(string.Empty, HttpMethod.Put);
+            request.ContentType = ContentTypes.Json;
+            request.AddParameter(u);
+
+			RestClientUtil.AddHeader(request);
+
+			var restResponse = await restclient.SendAsync<object>(request);
+
+            if (restResponse.Exception is NullReferenceException)
+			{
+				return u;
+			}
+
+			await restResponse.CheckRestResponse();
+
+			return u;
+        }
+
+        public void ApplyTransactionToMyAccount(int meid, YTransaction tran)
+		{
+			if (tran.DeductAddType == "add")
+			{
+				myaccount.CurrentBalance += tran.Amount;
+			}
+			else
+			{
+				myaccount.CurrentBalance -= tran.Amount;
+			}
+			myaccount.LastUpdatedDtUtc = (DateTime?)DateTime.UtcNow;
+
+            FrontEndEventManager.GetInstance().RegisterRefreshUIView("accountui");
+		}
+
+        public async Task<List<YTag>> GetMyTags(int meid)
+        {
+			RestRequest request = new RestRequest("GetTags", HttpMethod.Get);
+			request.ContentType = ContentTypes.Json;
+			request.AddQueryString("userId", meid);
+			RestClientUtil.AddHeader(request);
+
+			var restResponse = await restclient2.SendAsync<List<YTag>>(request);
+
+			return restResponse.Content;
+		}
+
+        public async Task AddMyTags(int meid, List<int> tagids)
+        {
+			RestRequest request = new RestRequest("AddTags", HttpMethod.Post);
+			request.ContentType = ContentTypes.Json;
+            
+			request.AddQueryString("userId", meid);
+			
+            for(int i=0;i<tagids.Count;i++)
+            {
+                request.AddQueryString("tagIds",tagids[i]);
+			}
+			RestClientUtil.AddHeader(request);
+
+            var restResponse = await restclient2.SendAsync<object>(request);
+		}
+
+        public async Task RemoveMyTags(int meid, List<int> tagids)
+        {
+			RestRequest request = new RestRequest("RemoveTags", HttpMethod.Delete);
+			request.ContentType = ContentTypes.Json;
+
+			request.AddQueryString("userId", meid);
+
+			for (int i = 0; i < tagids.Count; i++)
+			{
+				request.AddQueryString("tagIds", tagids[i]);
+			}
+            RestClientUtil.AddHeader(request);
+			var restResponse = await restclient2.SendAsync<object>(request);
+		}
+
+        public async Task updateEducation(YUserEducation ue)
+        {
+			RestRequest request = null;
+
+			if (ue.Id == 0)
+			{
+				request = new RestRequest(string.Empty, HttpMethod.Post);
+				request.ContentType = ContentTypes.Json;
+			}
+			else
+			{
+				request = new RestRequest(string.Empty, HttpMethod.Put);
+				request.ContentType = ContentTypes.Json;
+			}
+			request.AddParameter(ue);
+
+			RestClientUtil.AddHeader(request);
+
+
+			var restResponse = await restclient3.SendAsync<object>(request);
+			await restResponse.CheckRestResponse();
+		}
+
+        public async Task updateEducationFromUser(YUser ue)
+        {
+			YUserEducation uec = null;
+			if (!string.IsNullOrEmpty(ue.USUniversity))
+			{
+				uec = new YUserEducation();
+				uec.Id = ue.USEducationId;
+				uec.MajorId = ue.USMajorId;
+				uec.SchoolId = ue.USSchoolId;
+				uec.Degree = ue.USDegree;
+				uec.EduTypeId = ue.USEduTypeId;
+				uec.EndDate = ue.USStudyEnd;
+				uec.StartDate = ue.USStudyStart;
+				uec.UserId = ue.Id;
+				uec.SchoolName = ue.USUniversity;
+				uec.MajorName = ue.USMajor;
+				uec.Address = ue.USUniversityAddress;
+				await this.updateEducation(uec);
+			}
+
+			if (!string.IsNullOrEmpty(ue.CNUniversity))
+			{
+				uec = new YUserEducation();
+				uec.Id = ue.CNEducationId;
+				uec.MajorId = ue.CNMajorId;
+				uec.SchoolId = ue.CNSchoolId;
+				uec.Degree = ue.CNDegree;
+				uec.EduTypeId = ue.CNEduTypeId;
+				uec.EndDate = ue.CNStudyEnd;
+				uec.StartDate = ue.CNStudyStart;
+				uec.UserId = ue.Id;
+				uec.SchoolName = ue.CNUniversity;
+				uec.MajorName = ue.CNMajor;
+				uec.Address = ue.CNUniversityAddress;
+				await this.updateEducation(uec);
+			}
+		}
+	}
+
+}

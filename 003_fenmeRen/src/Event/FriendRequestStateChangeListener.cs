@@ -1,0 +1,10 @@
+namespace fenmeRen.Event
+{
+    /// <summary>
+    /// Notified when a friend request's state changes.
+    /// </summary>
+    public interface FriendRequestStateChangeListener
+    {
+        void FriendRequestStateChanged(FriendRequestStateChangeEvent e);
+    }
+}

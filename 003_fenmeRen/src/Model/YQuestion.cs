@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+
+namespace fenmeRen.Model
+{
+    public class YQuestion
+    {
+		public YQuestion()
+		{
+		}
+
+		public int Id
+		{
+			get;
+			set;
+		}
+
+		public string Title
+		{
+			get;
+			set;
+		}
+
+		public int CreatedById
+		{
+			get;
+			set;
+		}
+
+		public int UserId
+		{
+			get { return CreatedById; }
+			set { CreatedById = value; }
+		}
+
+		public string UserName
+		{
+			get;
+			set;
+		}
+
+		public DateTime CreatedDtUtc
+		{
+			get;
+			set;
+		}
+
+		public DateTime CreatedDate
+		{
+			get { return CreatedDtUtc; }
+			set { CreatedDtUtc = value; }
+		}
+
+		public string Content
+		{
+			get;
+			set;
+		}
+
+		public string Body 
+		{
+			get { return Content; }
+			set { Content = value; }
+		}
+
+		public int Status
+		{
+			get;
+			set;
+		}
+
+		public int ReplyNum
+		{
+			get;
+			set;
+		}
+
+		public bool NeedAnswer
+		{
+			get;
+			set;
+		}
+
+		public float Rewards
+		{
+			get;
+			set;
+		}
+
+		public double Price 
+		{
+			get { return Rewards; }
+			set { Rewards = (float)value; }
+		}
+
+        public List<string> ImageUrls
+        {
+            get;
+            set;
+        }
+
+		public int NumLikes
+		{
+			get;
+			set;
+		}
+
+		public bool IsEditorRecommended
+		{
+			get;
+			set;
+		}
+
+		public int? RewardAnswerId
+		{
+			get;
+			set;
+		}
+
+		public YUser createdBy
+		{
+			get;
+			set;
+		}
+
+		public bool QuestionLikeFlag
+		{
+			get;
+			set;
+		}
+
+		public List<YQuestionTag> QuestionTags
+		{
+			get;
+			set;
+		}
+
+		public bool RewardIsDisbursed {
+			get { return RewardAnswerId == null ? false : true; }
+			set { }
+		}
+
+    }
+}

@@ -1,0 +1,182 @@
+using DLToolkit.PageFactory;
+using System;
+using System.Threading.Tasks;
+using Xamarin.Forms;
+using XLabs.Forms.Controls;
+using fenmeRen.Model;
+using fenmeRen.Controller;
+using norteRa.SqliteDb;
+
+namespace FFImageLoading.Forms.Sample.Pages
+{
+    /// <summary>
+    /// Avatar crop page: the image is bound to CropTransformationPageModel, and pinch and pan
+    /// gestures are passed to that model.
+    /// </summary>
+    public class CropTransformationPage : ContentPage, IBasePage<PageModels.CropTransformationPageModel>
+    {
+        public CropTransformationPage()
+        {
+            Title = "头像图片";
+            var cachedImage = new CachedImage
+            {
+                WidthRequest = 300,
+                HeightRequest = 300,
+                DownsampleToViewSize = true,
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                VerticalOptions = LayoutOptions.CenterAndExpand,
+                CacheDuration = TimeSpan.FromDays(30),
+                FadeAnimationEnabled = false,
+                Aspect = Aspect.AspectFill,
+                TransparencyEnabled = true
+            };
+            // These bindings let the model's transformations drive what the image shows, so pinch
+            // and pan changes appear here.
+            cachedImage.SetBinding<PageModels.CropTransformationPageModel>(CachedImage.TransformationsProperty, v => v.Transformations);
+            cachedImage.SetBinding<PageModels.CropTransformationPageModel>(CachedImage.LoadingPlaceholderProperty, v => v.LoadingImagePath);
+            cachedImage.SetBinding<PageModels.CropTransformationPageModel>(CachedImage.ErrorPlaceholderProperty, v => v.ErrorImagePath);
+            cachedImage.SetBinding<PageModels.CropTransformationPageModel>(CachedImage.SourceProperty, v => v.ImagePath);
+
+            var label = new Label { HorizontalOptions = LayoutOptions.FillAndExpand, HorizontalTextAlignment = TextAlignment.Center, FontSize = Device.GetNamedSize(NamedSize.Micro, typeof(Label)) };
+            label.SetBinding<PageModels.CropTransformationPageModel>(Label.TextProperty, v => v.ImagePath);
+
+            var label2 = new Label { HorizontalOptions = LayoutOptions.FillAndExpand, HorizontalTextAlignment = TextAlignment.Center, Text = "手指滑动调整相片" };
+
+            var changeHeadBtn = new Button
+            {
+                VerticalOptions = LayoutOptions.Center,
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                BackgroundColor = Color.FromHex("#00A1E9"),
+                HeightRequest = 38,
+                TextColor = Color.White,
+                BorderRadius = 5,
+                BorderWidth = 0,
+                WidthRequest = 100,
+                Text = "确认"
+            };
+            // Shown only while the confirm handler runs, and hidden again just before leaving the
+            // page.
+            var actIndicator = new ActivityIndicator { IsVisible = false, IsEnabled = true, IsRunning = true };
+            changeHeadBtn.Clicked += async delegate {
+                actIndicator.IsVisible = true;
+                // Two PNG copies of the same image: a 100x100 thumbnail and a 640x640 large copy.
+                byte[] thumbBytes = await cachedImage.GetImageAsPngAsync(100, 100);
+                byte[] orgBytes = await cachedImage.GetImageAsPngAsync(640, 640);
+
+                int id = fenmeRen.Controller.SessionController.GetInstance().CurrentUser.Id;
+                Avatar avatar = new Avatar { 
+                    UserID =id,
+                    Thumbnail=thumbBytes,
+                    Original = orgBytes,
+                };
+
+                // The local copy is saved before the upload is tried, so it is kept whatever the
+                // server call does.
+                await SqliteDbManager.Instance.SaveUserAvatar(new UserAvatar
+                {
+                    UserId = id,
+                    ThumbnailBytes = thumbBytes,
+                    OriginalBytes = orgBytes,
+                });
+
+                // Any exception from the upload is caught and ignored, so the flow still updates
+                // the session user and leaves the page.
+                try
+                {
+                    var ret = await AvatarController.GetInstance().ChangeAvatar(avatar);
+                }
+                catch (Exception e) { }
+
+               // The in-memory user gets only the 100x100 thumbnail, not the large copy.
+               byte[] myAvatarBytes = thumbBytes;
+               YUser myUser = SessionController.GetInstance().CurrentUser;
+               if (myUser != null)
+               {
+                   myUser.Avatardata = myAvatarBytes;
+               }
+                actIndicator.IsVisible = false;
+                await this.BackToMainPage();
+            };
+
+            var content = new ScrollView
+            {
+                Content = new StackLayout
+                {
+                    Padding = new Thickness(0, 0, 0, 60),
+                    Children =
+                    {
+                        cachedImage,
+                        changeHeadBtn,
+                        actIndicator,
+                    }
+                }
+            };
+
+            // Both recognizers sit on the image only, so gestures elsewhere on the page do
+            // nothing.
+            var gesture = new PinchGestureRecognizer();
+            gesture.PinchUpdated += (sender, e) => {
+                this.GetPageModel().PinchImage(e);
+            };
+
+            var panGesture = new PanGestureRecognizer();
+            panGesture.PanUpdated += (sender, e) => {
+                this.GetPageModel().PanImage(e);
+            };
+
+            cachedImage.GestureRecognizers.Add(gesture);
+            cachedImage.GestureRecognizers.Add(panGesture);
+
+            Content = content;
+        }
+
+        /// <summary>
+        /// Page model resources are released whenever the page leaves the screen.
+        /// </summary>
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            this.GetPageModel().FreeResources();
+        }
+
+        /// <summary>
+        /// Replaces the app's main page with a new five-tab screen, so the earlier navigation stack
+        /// is dropped.
+        /// </summary>
+        private async Task BackToMainPage()
+        {
+            var tabbedPage = new ExtendedTabbedPage();
+            tabbedPage.BackgroundColor = Color.White;
+            tabbedPage.TintColor = Color.White;
+            tabbedPage.BarTintColor = Color.Blue;
+            Application.Current.MainPage = tabbedPage;
+
+            var homeNav = new NavigationPage(new norteRa.Home.QuestionHomePage());
+            NavigationPage.SetHasNavigationBar(homeNav, true);
+
+            var newsNav = new NavigationPage(new norteRa.QAs.QuestionDetailPage("recommend"));
+            NavigationPage.SetHasNavigationBar(newsNav, true);
+
+            var consultantNav = new NavigationPage(new norteRa.Consultants.ConsultantMasterPage());
+            NavigationPage.SetHasNavigationBar(consultantNav, true);
+
+            var friendsNav = new NavigationPage(new norteRa.Friends.FriendMasterPage());
+            NavigationPage.SetHasNavigationBar(friendsNav, true);
+
+            var settingNav = new NavigationPage(new norteRa.MyAccount.AboutMeHomePage());
+            NavigationPage.SetHasNavigationBar(settingNav, true);
+
+            // Tab order is home, recommended, consultants, friends, account.
+            tabbedPage.Children.Add(homeNav);
+            tabbedPage.Children.Add(newsNav);
+            tabbedPage.Children.Add(consultantNav);
+            tabbedPage.Children.Add(friendsNav);
+            tabbedPage.Children.Add(settingNav);
+
+            // Selects the account tab, the tab the profile page belongs to.
+            tabbedPage.SelectedItem = settingNav;
+
+            await this.Navigation.PushAsync(new norteRa.MyAccount.MyProfilePage());
+        }
+    }
+}

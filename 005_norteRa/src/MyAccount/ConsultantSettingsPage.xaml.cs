@@ -1,0 +1,96 @@
+using System;
+using System.Threading.Tasks;
+
+using Xamarin.Forms;
+
+using fenmeRen.Chat;
+using norteRa.Chatroom;
+
+namespace norteRa.MyAccount
+{
+    public partial class ConsultantSettingsPage : ContentPage
+    {
+        /// <summary>
+        /// The page binds to this one instance; setting its properties updates the bound controls.
+        /// </summary>
+        MyConsultantSettingsPageMVVM mvvm = new MyConsultantSettingsPageMVVM();
+
+        public ConsultantSettingsPage ()
+        {
+
+            // Called before InitializeComponent and not awaited, so IsConsultant may be set after
+            // the page is built.
+            pullAccount();
+
+            InitializeComponent ();
+            this.BindingContext = mvvm;
+
+            // If a chat connection is already open, the page shows the consultant as available
+            // without another sign-in.
+            if (fenmeRen.Chat.SignalrChatController.GetInstance().IsConnected)
+            {
+                mvvm.IsAvailable = true;
+                mvvm.StatusLabel = "已设置空闲";
+            }
+        }
+
+        private async Task<fenmeRen.Model.YUser> GetUserById(int id) {
+
+            var res = await fenmeRen.Controller.UserController.GetInstance().QueryUserById(id);
+            var user = res.TheObject;
+
+            return user;
+        }
+
+        private async void pullAccount() {
+            var yAcct = await
+                fenmeRen.Controller.SessionController.GetInstance().GetAccount();
+
+            var currUser = fenmeRen.Controller.SessionController.GetInstance().CurrentUser;
+            // Only the exact lowercase "consultant" type string gives true; any other value gives
+            // false.
+            mvvm.IsConsultant = currUser.UsertypeStr == "consultant" ? true : false;
+
+        }
+
+        public async void SetAvailable(object o, EventArgs e)
+        {
+            try
+            {
+                mvvm.IsBusy = true;
+                // IsBusy is reset only on success; if Signin throws, the page stays busy.
+                await fenmeRen.Chat.SignalrChatController.GetInstance().Signin();
+                mvvm.IsBusy = false;
+                await DisplayAlert("成功", "可以接受咨询", "OK");
+                mvvm.StatusLabel = "已设置空闲";
+                mvvm.IsAvailable = true;
+
+                // The listener uses the main page's navigation, so chat rooms it opens do not
+                // depend on this modal.
+                ConsultingListener listener = new ConsultingListener(Application.Current.MainPage.Navigation);
+                ConsultingManager.GetInstance().ConsultingListener = listener;
+
+                // The listener is registered before this modal closes.
+                await Navigation.PopModalAsync();
+            }
+            catch (Exception ee)
+            {
+                var msg = ee as Exception;
+                await DisplayAlert("失败", "不能连接服务器 " + msg, "OK");
+            }
+        }
+
+        public async void Exit(object sender, EventArgs e)
+        {
+            await Navigation.PopModalAsync();
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            // The account is pulled again each time the page appears, so a role change is seen.
+            pullAccount();
+        }
+
+    }
+}

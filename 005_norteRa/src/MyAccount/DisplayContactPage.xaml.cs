@@ -1,0 +1,16 @@
+using System;
+
+using Xamarin.Forms;
+
+namespace norteRa.MyAccount
+{
+	public partial class DisplayContactPage : ContentPage
+	{
+		public DisplayContactPage()
+		{
+			InitializeComponent();
+			// Shows the user agreement from a fixed web address.
+			webView1.Uri = new Uri ("https://campus-portal.example/useragreement_cn/");
+		}
+	}
+}

@@ -1,0 +1,22 @@
+using Xamarin.Forms;
+
+namespace norteRa
+{
+	public class MyPage : ContentPage
+	{
+		public MyPage ()
+		{
+			Title = "ArticlesM";
+			var label = new Button { Text = "Click Me!" ,VerticalOptions = LayoutOptions.CenterAndExpand, 
+				HorizontalOptions = LayoutOptions.CenterAndExpand, };
+			int clicked=0;
+			label.Clicked += (s, e) => {
+				// Post-increment, so the first tap shows "Clicked: 0", then 1, 2 and so on.
+				label.Text = "Clicked: " + (clicked++);
+			} ;
+
+			Content = label;
+				
+		}
+	}
+}

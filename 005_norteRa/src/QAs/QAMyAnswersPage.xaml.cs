@@ -1,0 +1,79 @@
+using System;
+
+using Xamarin.Forms;
+using MR.Gestures;
+using XLabs.Ioc;
+
+using fenmeRen.Views;
+using fenmeRen.Config;
+using fenmeRen.Model;
+using fenmeRen.Controller;
+
+using norteRa.Users;
+
+namespace norteRa.QAs
+{
+	public partial class QAMyAnswersPage : Xamarin.Forms.ContentPage
+	{
+		bool lastVisible = false;
+
+		public QAMyAnswersPageMVVM mvvm { get; set; } = new QAMyAnswersPageMVVM();
+
+		public QAMyAnswersPage ()
+		{
+			InitializeComponent ();
+			listView.ItemAppearing += OnItemAppearing;
+			listView.ItemDisappearing += OnItemDisappearing;
+			loadAnswers();
+		}
+
+		async void loadAnswers() 
+		{
+			await mvvm.LoadMore ();
+
+			// The binding is set only after the first page has arrived, so the list first renders
+			// with data.
+			BindingContext = this;
+		}
+
+		void Cell_Swiped(object sender, SwipeEventArgs e)
+		{
+			// Loads more only when the last row is on screen and the previous page came back full.
+			if (e.Direction == Direction.Up && lastVisible && mvvm.hasMore) {
+				mvvm.LoadMore ();
+			}
+		}
+
+		async public void QuestionTapped (object sender, EventArgs args) {
+			// The selected item is taken as the tapped answer.
+			YAnswer answer = (YAnswer)listView.SelectedItem;
+			YQuestion question = await QuestionController.GetInstance().GetQuestion (answer.QuestionId);
+			var questionPage = new ViewQuestionPage (question);
+			await Navigation.PushAsync (questionPage);
+		}
+			
+		async void OnItemAppearing(object Sender, ItemVisibilityEventArgs e) 
+		{
+			try {
+				YAnswer item = (YAnswer)e.Item;
+				// Only the current last item counts; an index error, such as on an empty list, is
+				// swallowed and leaves the flag unchanged.
+				if (item == mvvm [mvvm.Count - 1]) {
+					this.lastVisible = true;
+				}
+			} catch (Exception) {
+			}
+		}
+
+		async void OnItemDisappearing(object Sender, ItemVisibilityEventArgs e) 
+		{
+			try {
+				YAnswer item = (YAnswer)e.Item;
+				if (item == mvvm [mvvm.Count - 1]) {
+					this.lastVisible = false;
+				}
+			} catch (Exception) {
+			}
+		}
+	}
+}

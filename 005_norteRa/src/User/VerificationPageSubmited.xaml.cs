@@ -1,0 +1,19 @@
+using Xamarin.Forms;
+using fenmeRen.Controller;
+using norteRa.Login;
+using norteRa.Search;
+using XLabs;
+
+namespace norteRa.User
+{
+	public partial class VerificationPageSubmited : ContentPage
+	{
+        /// <summary>
+        /// Page that is shown after verification is submitted or skipped.
+        /// </summary>
+        public VerificationPageSubmited()
+        {
+            InitializeComponent();
+        }
+    }
+}
