@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using fenmeRen.Model;
 using fenmeRen.Dao;
-using fenmeRen.Protocal;
 
 
 namespace fenmeRen.Controller

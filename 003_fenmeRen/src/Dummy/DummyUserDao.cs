@@ -8,7 +8,6 @@ using fenmeRen.Config;
 using fenmeRen.Controller;
 using fenmeRen.Dao;
 using fenmeRen.Model;
-using fenmeRen.Resource;
 using fenmeRen.Utils;
 
 
@@ -54,7 +53,7 @@ namespace fenmeRen.Dummy
 			request.AddQueryString("password", password);
 
 			var restResponse = await restclient.SendAsync<YUser>(request);
-			await restResponse.CheckRestResponse();
+			await RestClientUtil.CheckRestResponse(restResponse);
 
 			if (restResponse.Content != null)
 			{
@@ -120,7 +119,7 @@ namespace fenmeRen.Dummy
 				return user;
 			}
 
-			await restResponse.CheckRestResponse();
+			await RestClientUtil.CheckRestResponse(restResponse);
 
 			int userid;
 			userid = int.Parse(restResponse.Content.ToString());
@@ -233,7 +232,7 @@ namespace fenmeRen.Dummy
 				return u;
 			}
 
-			await restResponse.CheckRestResponse();
+			await RestClientUtil.CheckRestResponse(restResponse);
 
 			return u;
         }
@@ -316,7 +315,7 @@ namespace fenmeRen.Dummy
 
 
 			var restResponse = await restclient3.SendAsync<object>(request);
-			await restResponse.CheckRestResponse();
+			await RestClientUtil.CheckRestResponse(restResponse);
 		}
 
         public async Task updateEducationFromUser(YUser ue)
