@@ -7,6 +7,10 @@ namespace fenmeRen.Config
         public static String HostURL = "https://consulting.example/main";
         public static String ChatURL = "https://consulting.example/main";
         public static String ScheduleURL = "https://consulting.example/appointment";
+        /// <summary>
+        /// Base address of the weather service that RestfulUserDao.simulateCallWeb asks.
+        /// </summary>
+        public static String WeatherURL = "http://api.geonames.org";
         public static String WechatAppId = "YOUR_WECHAT_APP_ID";
         public static Boolean forTest = false;
         /// <summary>

@@ -125,7 +125,7 @@ namespace fenmeRen.Restful
         // This function is for simulating the call the web
         public async Task simulateCallWeb()
         {
-            string strGoogleApi = "http://api.geonames.org/findNearByWeatherJSON?lat=34.265955&lng=-118.640516&username=demo";
+            string strGoogleApi = AppConfig.WeatherURL + "/findNearByWeatherJSON?lat=34.265955&lng=-118.640516&username=demo";
 
             var httpClientHandler = new HttpClientHandler();
             httpClientHandler.CookieContainer = new CookieContainer();
