@@ -115,8 +115,6 @@ namespace Server
 			{
 				lock (s)
 				{
-					if (Me(s, r) == null)
-						return NotSignedIn();
 					s.UserTags.TryGetValue(Int(r, "userId"), out var ids);
 					return Json(s.Tags.Where(t => ids != null && ids.Contains(t.Id)));
 				}
@@ -175,7 +173,7 @@ namespace Server
 			app.MapGet("api/UserEducation/Search", (HttpRequest r) =>
 			{
 				lock (s)
-					return Me(s, r) == null ? NotSignedIn() : Json(s.Educations.Where(e => e.UserId == Int(r, "userId")));
+					return Json(s.Educations.Where(e => e.UserId == Int(r, "userId")).ToList());
 			});
 
 			app.MapGet("api/avatar/{size}", (string size, HttpRequest r) =>
@@ -226,8 +224,6 @@ namespace Server
 			{
 				lock (s)
 				{
-					if (Me(s, r) == null)
-						return NotSignedIn();
 					var fa = s.FileAssets.FirstOrDefault(f => f.Id == id);
 					return fa == null ? Error(404, "No such file") : Json(fa);
 				}
@@ -235,11 +231,7 @@ namespace Server
 			app.MapGet("api/FileAsset/Search", (HttpRequest r) =>
 			{
 				lock (s)
-				{
-					if (Me(s, r) == null)
-						return NotSignedIn();
-					return Json(s.FileAssets.Where(f => f.OwnerType == Str(r, "ownerType") && f.OwnerId == Int(r, "ownerId")));
-				}
+					return Json(s.FileAssets.Where(f => f.OwnerType == Str(r, "ownerType") && f.OwnerId == Int(r, "ownerId")).ToList());
 			});
 		}
 	}

@@ -161,7 +161,8 @@ namespace fenmeRen.Dummy
 
 				var restResponse = await restclient.SendAsync<YAccount>(request);
 
-                return restResponse.Content;
+                myaccount = restResponse.Content;
+                return myaccount;
             }
         }
 

@@ -260,7 +260,7 @@ namespace fenmeRen.Dao.Dummy
                     user.CNSchoolId = edus[1].SchoolId;
                     user.CNMajorId = edus[1].MajorId;
                     user.CNEducationId = edus[1].Id;
-                    user.CNUniversity = edus[1].SchoolCity;
+                    user.CNUniversity = edus[1].SchoolName;
                     user.CNMajor = edus[1].MajorName;
                     user.CNDegree = edus[1].Degree;
                     user.CNStudyStart = edus[1].StartDate;
