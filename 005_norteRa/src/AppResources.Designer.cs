@@ -201,5 +201,83 @@ namespace norteRa {
                 return ResourceManager.GetString("Search_friend_text", resourceCulture);
             }
         }
+        
+        public static string yes {
+            get {
+                return ResourceManager.GetString("yes", resourceCulture);
+            }
+        }
+        
+        public static string no {
+            get {
+                return ResourceManager.GetString("no", resourceCulture);
+            }
+        }
+        
+        public static string ok {
+            get {
+                return ResourceManager.GetString("ok", resourceCulture);
+            }
+        }
+        
+        public static string question_detail_on_enter_null {
+            get {
+                return ResourceManager.GetString("question_detail_on_enter_null", resourceCulture);
+            }
+        }
+        
+        public static string submit_message_title {
+            get {
+                return ResourceManager.GetString("submit_message_title", resourceCulture);
+            }
+        }
+        
+        public static string message_anonymity_null {
+            get {
+                return ResourceManager.GetString("message_anonymity_null", resourceCulture);
+            }
+        }
+        
+        public static string message_create_question_fail {
+            get {
+                return ResourceManager.GetString("message_create_question_fail", resourceCulture);
+            }
+        }
+        
+        public static string popup_title {
+            get {
+                return ResourceManager.GetString("popup_title", resourceCulture);
+            }
+        }
+        
+        public static string popup_success_create_question {
+            get {
+                return ResourceManager.GetString("popup_success_create_question", resourceCulture);
+            }
+        }
+        
+        public static string Point_Manage_Info_1 {
+            get {
+                return ResourceManager.GetString("Point_Manage_Info_1", resourceCulture);
+            }
+        }
+        
+        public static string create_question_plugin {
+            get {
+                return ResourceManager.GetString("create_question_plugin", resourceCulture);
+            }
+        }
+        
+        public static string create_question_point {
+            get {
+                return ResourceManager.GetString("create_question_point", resourceCulture);
+            }
+        }
+        
+        public static string create_question_money {
+            get {
+                return ResourceManager.GetString("create_question_money", resourceCulture);
+            }
+        }
     }
 }

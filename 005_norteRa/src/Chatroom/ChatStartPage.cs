@@ -10,7 +10,7 @@ using fenmeRen.Chat;
 
 namespace norteRa.Chatroom
 {
-	public class ChatStartPage : ContentPage
+	public partial class ChatStartPage : ContentPage
 	{
 		ChatStartPageMVVM mvvm = new ChatStartPageMVVM ();
 
@@ -114,16 +114,5 @@ namespace norteRa.Chatroom
 
 		}
 
-
-		#pragma warning disable 649
-		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "0.0.0.0")]
-		private Button btnStartCall;
-		#pragma warning restore 649
-
-		[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "0.0.0.0")]
-		private void InitializeComponent() {
-			global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof (ChatStartPage));
-			btnStartCall = global::Xamarin.Forms.NameScopeExtensions.FindByName<global::Xamarin.Forms.Button>(this, "btnStartCall");
-		}
 	}
 }

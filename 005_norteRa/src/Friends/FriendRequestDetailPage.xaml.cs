@@ -6,7 +6,7 @@ using fenmeRen.Model;
 
 namespace norteRa.Friends
 {
-    public class FriendRequestDetailPage : ContentPage
+    public partial class FriendRequestDetailPage : ContentPage
     {
         public delegate void RequestRejectEventHandler(object sender, RejectEventArgs e);
         public event RequestRejectEventHandler RejectSucceeded;
@@ -103,18 +103,5 @@ namespace norteRa.Friends
             await Navigation.PopAsync();
         }
 		private int lasttab;
-		[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "0.0.0.0")]
-		private ImageCircle.Forms.Plugin.Abstractions.CircleImage Avatar;
-		
-		[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "0.0.0.0")]
-		private void InitializeComponent() {
-			global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(FriendRequestDetailPage));
-			Avatar = global::Xamarin.Forms.NameScopeExtensions.FindByName<ImageCircle.Forms.Plugin.Abstractions.CircleImage>(this, "Avatar");
-		}
-    }
-
-    public class RejectEventArgs : EventArgs
-    {
-        public YFriend RejectedFriend;
     }
 }
