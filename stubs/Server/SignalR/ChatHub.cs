@@ -1,6 +1,7 @@
 // Replacement of the app's server: the SignalR 2 wire protocol (serverSentEvents transport) at /signalr and the hub SolnenexChathub.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Channels;
@@ -8,6 +9,7 @@ using System.Threading.Tasks;
 using fenmeRen.Model;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.WebUtilities;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -79,8 +81,11 @@ namespace Server
 					await Answer(ctx, new { Response = "started" });
 					break;
 				case "send":
-					var form = await ctx.Request.ReadFormAsync();
-					await ctx.Response.WriteAsync(Receive(conn, JObject.Parse(form["data"])));
+					// The client posts data=<invocation> form-encoded without a Content-Type.
+					string body;
+					using (var reader = new StreamReader(ctx.Request.Body))
+						body = await reader.ReadToEndAsync();
+					await ctx.Response.WriteAsync(Receive(conn, JObject.Parse(QueryHelpers.ParseQuery("?" + body)["data"])));
 					break;
 				case "abort":
 					lock (store)
