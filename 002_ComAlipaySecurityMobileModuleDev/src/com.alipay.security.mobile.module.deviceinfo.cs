@@ -720,6 +720,22 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo {
 			return cb_getNetworkConnectionType_Landroid_content_Context_;
 		}
 
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.alipay.security.mobile.module.deviceinfo']/class[@name='EnvironmentInfo']/method[@name='getNetworkConnectionType' and count(parameter)=1 and parameter[1][@type='android.content.Context']]"
+		[global::Android.Runtime.Register ("getNetworkConnectionType", "(Landroid/content/Context;)Ljava/lang/String;", "GetGetNetworkConnectionType_Landroid_content_Context_Handler")]
+		public virtual unsafe string GetNetworkConnectionType (global::Android.Content.Context p0)
+		{
+			if (id_getNetworkConnectionType_Landroid_content_Context_ == IntPtr.Zero)
+				id_getNetworkConnectionType_Landroid_content_Context_ = JNIEnv.GetMethodID (class_ref, "getNetworkConnectionType", "(Landroid/content/Context;)Ljava/lang/String;");
+			try {
+
+				if (GetType () == ThresholdType)
+					return JNIEnv.GetString (JNIEnv.CallObjectMethod  (Handle, id_getNetworkConnectionType_Landroid_content_Context_, new JValue (p0)), JniHandleOwnership.TransferLocalRef);
+				else
+					return JNIEnv.GetString (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getNetworkConnectionType", "(Landroid/content/Context;)Ljava/lang/String;"), new JValue (p0)), JniHandleOwnership.TransferLocalRef);
+			} finally {
+			}
+		}
+
 		/// <summary>
 		/// The same Context-taking pattern, with a boolean result in place of a string.
 		/// </summary>
@@ -746,6 +762,22 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo {
 			if (cb_isEmulator_Landroid_content_Context_ == null)
 				cb_isEmulator_Landroid_content_Context_ = JNINativeWrapper.CreateDelegate ((Func<IntPtr, IntPtr, IntPtr, bool>) n_IsEmulator_Landroid_content_Context_);
 			return cb_isEmulator_Landroid_content_Context_;
+		}
+
+		// Metadata.xml XPath method reference: path="/api/package[@name='com.alipay.security.mobile.module.deviceinfo']/class[@name='EnvironmentInfo']/method[@name='isEmulator' and count(parameter)=1 and parameter[1][@type='android.content.Context']]"
+		[global::Android.Runtime.Register ("isEmulator", "(Landroid/content/Context;)Z", "GetIsEmulator_Landroid_content_Context_Handler")]
+		public virtual unsafe bool IsEmulator (global::Android.Content.Context p0)
+		{
+			if (id_isEmulator_Landroid_content_Context_ == IntPtr.Zero)
+				id_isEmulator_Landroid_content_Context_ = JNIEnv.GetMethodID (class_ref, "isEmulator", "(Landroid/content/Context;)Z");
+			try {
+
+				if (GetType () == ThresholdType)
+					return JNIEnv.CallBooleanMethod  (Handle, id_isEmulator_Landroid_content_Context_, new JValue (p0));
+				else
+					return JNIEnv.CallNonvirtualBooleanMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "isEmulator", "(Landroid/content/Context;)Z"), new JValue (p0));
+			} finally {
+			}
 		}
 	}
 }

@@ -1,5 +1,7 @@
 // Stand-in for Mono.Android's Java.Lang.Object and IJavaObject: the base of every bound Java type.
 using System;
+using System.Reflection;
+using Android.Runtime;
 
 namespace Android.Runtime
 {
@@ -13,10 +15,64 @@ namespace Java.Lang
 {
 	public partial class Object : Android.Runtime.IJavaObject
 	{
+		IntPtr handle;
+		bool peerOnly;
+
+		// A managed-made object is its own Java object here: its handle is made when first asked for.
 		public Object ()
 		{
+			peerOnly = true;
 		}
 
-		public IntPtr Handle { get; protected set; }
+		public Object (IntPtr handle, JniHandleOwnership transfer)
+		{
+			SetHandle (handle, transfer);
+		}
+
+		public IntPtr Handle {
+			get {
+				if (handle == IntPtr.Zero && peerOnly)
+					handle = JNIEnv.NewRef (this);
+				return handle;
+			}
+			protected set { handle = value; peerOnly = false; }
+		}
+
+		protected virtual IntPtr ThresholdClass {
+			get { return IntPtr.Zero; }
+		}
+
+		protected virtual Type ThresholdType {
+			get { return typeof (Object); }
+		}
+
+		// Binds this wrapper to a Java object: it takes over a transferred reference, or keeps its own.
+		protected void SetHandle (IntPtr value, JniHandleOwnership transfer)
+		{
+			peerOnly = false;
+			handle = value == IntPtr.Zero || transfer != JniHandleOwnership.DoNotTransfer ? value : JNIEnv.NewRef (JNIEnv.Target (value));
+			if (handle != IntPtr.Zero)
+				JNIEnv.SetPeer (JNIEnv.Target (handle), this);
+		}
+
+		public static T GetObject<T> (IntPtr jnienv, IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject
+		{
+			return GetObject<T> (handle, transfer);
+		}
+
+		// The managed wrapper of a Java object: the object itself, its peer, or a new wrapper of type T.
+		public static T GetObject<T> (IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject
+		{
+			if (handle == IntPtr.Zero)
+				return null;
+			object target = JNIEnv.Target (handle);
+			T found = target as T ?? JNIEnv.GetPeer (target) as T;
+			if (found != null) {
+				if (transfer != JniHandleOwnership.DoNotTransfer)
+					JNIEnv.DeleteLocalRef (handle);
+				return found;
+			}
+			return (T) Activator.CreateInstance (typeof (T), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object [] { handle, transfer }, null);
+		}
 	}
 }
