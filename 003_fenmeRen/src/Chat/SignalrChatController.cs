@@ -285,9 +285,9 @@ namespace fenmeRen.Chat {
       YUser currentuser = SessionController.GetInstance().CurrentUser;
       int studentid = targetUserId;
       int consultantid = currentuser.Id;
-      // Here the swap is the reverse of CreateChatLog: a "consultant" user makes the current user
-      // the student id. These ids are passed to the server's AcceptCall in that order.
-      if (currentuser.UsertypeStr == "consultant")
+      // As in CreateChatLog, a "student" user swaps the roles. These ids are passed to the server's
+      // AcceptCall in that order.
+      if (currentuser.UsertypeStr == "student")
       {
         studentid = currentuser.Id;
         consultantid = targetUserId;
