@@ -1,24 +1,15 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Autofac;
-using fenmeRen.DependencyServices;
 using fenmeRen.Chat;
 using fenmeRen.Model;
-using fenmeRen.Enum;
 using fenmeRen.Controller;
-using fenmeRen.Extensions;
 using Newtonsoft.Json;
 using XLabs.Ioc;
-using XLabs.Serialization;
 using XLabs.Platform.Device;
 using XLabs.Platform.Services.Media;
-using XLabs.Platform.Services.IO;
-using XLabs.Forms.Services;
-using XLabs.Platform.Mvvm;
-using Plugin.ImageCircle;
 using norteRa.SqliteDb;
 using FFImageLoading.Forms;
-using fenmeRen.DomainBean;
 using fenmeRen.Utils;
 
 namespace norteRa

@@ -2,10 +2,8 @@ using Xamarin.Forms;
 using XLabs.Forms.Controls;
 
 using fenmeRen.Model;
-using fenmeRen.Tools;
 using fenmeRen.Controller;
 using norteRa.SqliteDb;
-using norteRa.Resources;
 
 namespace norteRa
 {

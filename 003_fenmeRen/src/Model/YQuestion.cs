@@ -140,5 +140,22 @@ namespace fenmeRen.Model
 			set { }
 		}
 
+		/// <summary>
+		/// The points that asking costs, set by the page that creates the question.
+		/// </summary>
+		public int Question_Price { get; set; }
+
+		/// <summary>
+		/// 0 asks under the user's name, 1 anonymously; null until the asker has chosen.
+		/// </summary>
+		public int? AnonymousType { get; set; }
+
+		public RewardType? RewardType { get; set; }
+
+    }
+
+    public enum RewardType
+    {
+        Plugin, Point, Money
     }
 }

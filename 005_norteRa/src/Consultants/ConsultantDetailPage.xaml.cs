@@ -1,15 +1,10 @@
 using Xamarin.Forms;
 using System;
-using fenmeRen.Entity;
 using System.Net.Http;
 using System.Xml.Serialization;
-using fenmeRen.PageHeader;
-using fenmeRen.UnReadMessage;
 using norteRa.SqliteDb;
-using fenmeRen.CustomView;
 using fenmeRen.Controller;
 using fenmeRen.Model;
-using SOLNENEX.Common.Functional;
 using norteRa.Chatroom;
 using fenmeRen.Config;
 using norteRa.Message;

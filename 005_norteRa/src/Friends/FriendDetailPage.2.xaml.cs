@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 using fenmeRen;
 using norteRa;
 using ImageCircle.Forms.Plugin.Abstractions;
-using norteRa.Behaviors;
 
 namespace norteRa.Friends
 {

@@ -2,7 +2,6 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using fenmeRen.Model;
-using fenmeRen.Service;
 using fenmeRen.Controller;
 
 namespace norteRa.Friends

@@ -6,7 +6,6 @@ using System.Windows.Input;
 using fenmeRen.Model;
 using fenmeRen;
 using fenmeRen.Controller;
-using norteRa.Common;
 using XLabs.Data;
 using XLabs.Forms.Controls;
 using XLabs.Ioc;

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using fenmeRen.Model;
-using fenmeRen.Service;
 using fenmeRen.Controller;
 
 namespace norteRa.Friends

@@ -7,9 +7,7 @@ using XLabs.Platform.Services.Media;
 using XLabs.Forms.Controls;
 using XLabs;
 using XLabs.Data;
-using XLabs.Forms.Validation;
 using fenmeRen.Model;
-using fenmeRen.Util;
 using fenmeRen.Controller;
 using Xamarin.Forms.Xaml;
 

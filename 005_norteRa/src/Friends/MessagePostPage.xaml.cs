@@ -4,14 +4,9 @@ using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Conn = XLabs.Ioc;
-using fenmeRen.IServices;
 using fenmeRen.Model;
-using fenmeRen.Services;
 using fenmeRen.Controller;
-using fenmeRen.DAO;
-using norteRaResources = norteRa.Resx.AppResources;
 using XLabs.Forms.Controls;
-using XLabs.Forms.Mvvm;
 using System.Windows.Input;
 using MR.Gestures;
 

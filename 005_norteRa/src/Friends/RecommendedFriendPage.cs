@@ -5,7 +5,6 @@ using System.Linq;
 using Xamarin.Forms;
 using fenmeRen.Controller;
 using fenmeRen.Model;
-using norteRa.ViewModels;
 namespace norteRa.Friends
 {
     public partial class RecommendedFriendPage : ContentPage

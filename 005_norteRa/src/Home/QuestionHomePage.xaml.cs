@@ -9,7 +9,6 @@ namespace norteRa.Home
 	using fenmeRen.Controller;
 	using fenmeRen.Config;
 	using fenmeRen.Model;
-	using norteRa.Utils;
 	using norteRa.QAs;
 	using AdvancedTimer.Forms.Plugin;
 	using AdvancedTimer.Forms.Plugin.Abstractions;

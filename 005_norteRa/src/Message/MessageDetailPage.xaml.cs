@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Xamarin.Forms;
 using fenmeRen;
 using fenmeRen.Model;
-using fenmeRen.Util;
 using fenmeRen.Controller;
 
 

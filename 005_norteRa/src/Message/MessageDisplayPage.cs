@@ -2,7 +2,6 @@ using Xamarin.Forms;
 using XLabs;
 using XLabs.Data;
 using XLabs.Forms.Controls;
-using XLabs.Forms.Validation;
 using fenmeRen.Controller;
 using fenmeRen.Model;
 using Xamarin.Forms.Xaml;

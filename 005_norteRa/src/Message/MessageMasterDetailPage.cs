@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using System.Collections.Generic;
 using Xamarin.Forms;
-using fenmeRen.Util;
 
 namespace norteRa.Message
 {

@@ -6,7 +6,6 @@ using fenmeRen.Controller;
 using fenmeRen.Model;
 using fenmeRen.Event;
 using System.IO;
-using fenmeRen.StatisticalAnalysis;
 using norteRa.Util;
 using XLabs.Ioc;
 using norteRa.QAs;

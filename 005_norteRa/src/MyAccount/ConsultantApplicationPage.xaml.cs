@@ -1,6 +1,5 @@
 using System;
 using Xamarin.Forms;
-using norteRa.Resource;
 using fenmeRen.Controller;
 using fenmeRen.Model;
 

@@ -5,16 +5,12 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using DLToolkit.PageFactory;
-using XLabs.Forms.Pages;
 
 using fenmeRen.Chat;
 using fenmeRen.Controller;
 using fenmeRen.Model;
-using fenmeRen.ObjectManager;
 using norteRa.Chatroom;
 using norteRa.Payment;
-using norteRa.Root;
-using norteRa.Wallet;
 
 namespace norteRa.MyAccount
 {

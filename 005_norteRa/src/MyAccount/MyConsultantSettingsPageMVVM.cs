@@ -1,8 +1,5 @@
 using fenmeRen;
-using solnenexModels;
-using DLToolkit.PageFactory.Forms.Pages;
 using Xamarin.Forms;
-using XLabs.Forms.Mvvm;
 using System.Runtime.CompilerServices;
 using XLabs.Data;
 

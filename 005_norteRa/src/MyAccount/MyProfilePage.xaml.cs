@@ -5,7 +5,6 @@ using Xamarin.Forms;
 using XLabs.Platform.Services.Media;
 using DLToolkit.PageFactory;
 using FFImageLoading.Forms.Sample.PageModels;
-using norteRa.Config;
 using fenmeRen.Model;
 using fenmeRen.Controller;
 using norteRa.Util;

@@ -5,15 +5,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using fenmeRen.DependencyServices;
-using fenmeRen.R;
 using norteRa.SqliteDb;
 using fenmeRen.Chat;
 using fenmeRen.Controller;
 using fenmeRen.Model;
-using fenmeRen.Enum;
 using fenmeRen.Utils;
-using fenmeRen.Extensions;
 namespace norteRa.MyAccount
 {
     public partial class MyTransactionPage : ContentPage
@@ -38,12 +34,12 @@ namespace norteRa.MyAccount
         /// </summary>
         async public void LoadData(object sender, EventArgs args) 
         {
-            YUser me = SqliteService.GetInstance().GetCurrentUserInfo();
+            YUser me = SessionController.GetInstance().CurrentUser;
             YUser theOtherUser;
             YUser fromUser;
             YUser toUser;
 
-            List<YTransaction> transactionList = await TransactionController.GetInstance().GeTransactionsByUserId(me.UserId);
+            List<YTransaction> transactionList = await TransactionController.GetInstance().QueryMyTransactionsWithPaging(0, int.MaxValue);
             // One record per transaction, in the order returned. A type matching no branch is
             // still added, with only Transaction set.
             foreach (var transaction in transactionList)
@@ -67,7 +63,7 @@ namespace norteRa.MyAccount
                 {
                     // Being the payer makes this an outgoing transfer; any other case is treated
                     // as incoming.
-                    if (transaction.FromUserId == me.UserId)
+                    if (transaction.FromUserId == me.Id)
                     {
                         fromUser = me;
                         // query to user info through userId
@@ -96,7 +92,7 @@ namespace norteRa.MyAccount
                     }
                     // theOtherUser is the counterparty looked up above and must be non-null for
                     // ChineseName to be read.
-                    transactionRecord.Description = transactionRecord.IsReceipt() ? "付款方: " + theOtherUser.ChineseName : "收款方: " + theOtherUser.ChineseName;
+                    transactionRecord.Description = transactionRecord.IsReceipt() ? "付款方: " + theOtherUser.Name : "收款方: " + theOtherUser.Name;
                 
                 }
                 else if(transactionType == (int)YTransactionType.提现)
@@ -130,7 +126,7 @@ namespace norteRa.MyAccount
                     if (fromUser == null) fromUser = new YUser();
                     if (toUser == null) toUser = new YUser();
                     // Any charge where this user is not the payer is shown as income.
-                    if (fromUser.UserId != me.UserId)
+                    if (fromUser.Id != me.Id)
                     {
                         transactionRecord.ImageSource = "incommision.png";
                         transactionRecord.AmountText = "+" + FormatAount(transaction.Amount);
@@ -142,7 +138,7 @@ namespace norteRa.MyAccount
                         transactionRecord.AmountText = "-" + FormatAount(transaction.Amount);
                         theOtherUser = toUser;
                     }
-                    transactionRecord.Description = "咨询导师：" + theOtherUser.ChineseName;
+                    transactionRecord.Description = "咨询导师：" + theOtherUser.Name;
                 }
                 MyTransactionList.Add(transactionRecord);
             }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using XLabs.Forms.Mvvm;
 using XLabs.Data;
 using System.Collections.ObjectModel;
 

@@ -1,12 +1,8 @@
 using Xamarin.Forms;
-using norteRa.Resource;
-using DLToolkit.PageFactory.Forms;
 using XLabs.Ioc;
-using XLabs.Forms.Services;
 using XLabs.Forms.Controls;
 using fenmeRen.Controller;
 using fenmeRen.Model;
-using norteRa.Server;
 
 namespace norteRa.MyAccount
 {

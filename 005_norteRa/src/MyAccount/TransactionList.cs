@@ -16,6 +16,23 @@ namespace norteRa.MyAccount
         public String Subject { get; set; }
         public DateTime Date { get; set; }
         public String Type { get; set; }
+
+        /// <summary>
+        /// What the row shows: the kind of movement, its icon, the signed amount and the other
+        /// party.
+        /// </summary>
+        public String TransactInOut { get; set; }
+        public String ImageSource { get; set; }
+        public String AmountText { get; set; }
+        public String Description { get; set; }
+
+        /// <summary>
+        /// Money that came into this account: its amount is shown with "+".
+        /// </summary>
+        public bool IsReceipt()
+        {
+            return AmountText != null && AmountText.StartsWith("+");
+        }
     }
 
 

@@ -11,10 +11,8 @@ using TapEventArgs = MR.Gestures.TapEventArgs;
 using fenmeRen.Controller;
 using norteRa.Util;
 using fenmeRen;
-using XLabs.Forms.Pages;
 using XLabs.Platform.Device;
 using XLabs.Ioc;
-using XLabs.Platform.Services.IO;
 using XLabs.Platform.Services.Media;
 
 namespace norteRa.QAs
@@ -291,9 +289,9 @@ namespace norteRa.QAs
         async public void OnSubmitButtonClicked(object sender, EventArgs args)
         {
             // A missing or zero reward defaults to 5.
-            if (mvvm.TheQuestion.Reward == null || mvvm.TheQuestion.Reward == 0)
+            if (mvvm.TheQuestion.Rewards == 0)
             {
-                mvvm.TheQuestion.Reward = 5;
+                mvvm.TheQuestion.Rewards = 5;
             }
             // The privacy confirmation is asked before any validation; answering no leaves the
             // page unchanged.
@@ -302,7 +300,7 @@ namespace norteRa.QAs
                 var yesOrNot = await DisplayAlert("确认", "您所提供的图片的内容关系到您的隐私，可能会导致您的账户和个人信息的泄露，确认要提交吗？", AppResources.yes, AppResources.no);
                 if (!yesOrNot) return;
             }
-            mvvm.TheQuestion.AskedDateTime = DateTime.Now;
+            mvvm.TheQuestion.CreatedDate = DateTime.Now;
             // The entry still showing the placeholder counts as empty, since the focus handlers
             // put that text back when the field is left blank.
             if (string.IsNullOrEmpty(txtEntry.Text) || txtEntry.Text == stPlaceholder)
@@ -316,7 +314,7 @@ namespace norteRa.QAs
                 return;
             }
             mvvm.TheQuestion.Content = txtEntry.Text;
-            mvvm.TheQuestion.AskedDateTime = DateTime.Now;
+            mvvm.TheQuestion.CreatedDate = DateTime.Now;
             // Tags are appended to the question's list, so submitting twice after a failed check
             // or return would add them again.
             foreach (YQuestionTag tag in mvvm.QuestionTags)
@@ -328,11 +326,11 @@ namespace norteRa.QAs
                 mvvm.TheQuestion.QuestionTags.Add(tag);
             }
             //Upload picture files
-            mvvm.TheQuestion.AskedDateTime = DateTime.Now;
+            mvvm.TheQuestion.CreatedDate = DateTime.Now;
             mvvm.TheQuestion.Question_Price = 100;
             // The question is replaced by what the controller returns; a null result skips the
             // photo upload and shows the failure message.
-            mvvm.TheQuestion = await QuestionController.GetInstance().CreateNewQuestion(mvvm.TheQuestion);
+            mvvm.TheQuestion = await QuestionController.GetInstance().CreateQuestion(mvvm.TheQuestion);
             IMyAppUtil myutil = DependencyService.Get<IMyAppUtil>();
             if (mvvm.Bilds != null && mvvm.TheQuestion != null)
             {
@@ -341,7 +339,7 @@ namespace norteRa.QAs
                 foreach (var photo in mvvm.Bilds)
                 {
                     byte[] buffer = await myutil.FileToByte(photo.Path);
-                    YFileAsset fa = await mvvm.TheQuestion.AddPicture(buffer, AzureConfiguration.APP_CODE, FileAssetType.ImageFile);
+                    int fa = await FileAssetController.GetInstance().SaveFileAsset(new YFileAsset { OwnerType = "question", OwnerId = mvvm.TheQuestion.Id, BinaryData = buffer });
                 }
             }
             if (mvvm.TheQuestion == null)
@@ -361,10 +359,6 @@ namespace norteRa.QAs
                 string message_point = "";
                 string message_last_balance_info = ",帐户余额：";
                 string message_last_balance = "0";
-                string anonymityName = "用户" + SessionController.GetInstance().GetCurAccountId().ToString();
-                // The points record is started without awaiting, so the success page can open
-                // before it completes.
-                QuestionController.GetInstance().CreatePoint(SessionController.GetInstance().GetCurAccountId().ToString(), anonymityName, mvvm.TheQuestion.AnonymousType, mvvm.TheQuestion.ID, point_deducted, 0);
                 message_point = point_deducted.ToString() + "积分";
                 string message_info = AppResources.Point_Manage_Info_1 + message_point;
                 int balance = 0;
@@ -387,26 +381,12 @@ namespace norteRa.QAs
                 }
                 
                 await Navigation.PushAsync(new SubmitQuestionSucessPage(mvvm.TheQuestion ));
-                // A short pause after pushing the success page before flagging the return to the
-                // previous page.
-                await Task.Delay(10);
-                mvvm.BackToPreviousPage = true;
-                // Tab 3 of the list page refreshes the friends list; any other last tab refreshes
-                // the unanswered list.
-                if (norteRa.App.QAListPage.LastShownQATab != 3)
-                {
-                    norteRa.App.QAListPage.NeedRefreshingUnAnsweredPage = true;
-                }
-                else
-                {
-                    norteRa.App.QAListPage.NeedRefreshingMyFriendsPage = true;
-                }
             }
 
         }
         async public void ShowPointsInfoPage(object sender, EventArgs args)
         {
-            var page = new PointsInfoPage();
+            var page = new QuestionInfoPage();
             await Navigation.PushAsync(page);
         }
     }

@@ -4,12 +4,10 @@ using Xamarin.Forms;
 using MR.Gestures;
 using XLabs.Ioc;
 
-using fenmeRen.Views;
 using fenmeRen.Config;
 using fenmeRen.Model;
 using fenmeRen.Controller;
 
-using norteRa.Users;
 
 namespace norteRa.QAs
 {

@@ -7,7 +7,6 @@ using System.Collections.ObjectModel;
 using fenmeRen.Model;
 using fenmeRen.Controller;
 using fenmeRen.Config;
-using norteRa.Theme;
 
 using Xamarin.Forms;
 using System.Threading.Tasks;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using fenmeRen.Model;
 using fenmeRen.Controller;
 using fenmeRen.Config;
-using norteRa.Theme;
 
 
 using Xamarin.Forms;

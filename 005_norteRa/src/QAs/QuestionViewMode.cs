@@ -4,9 +4,7 @@ using System.Collections.ObjectModel;
 using XLabs.Data;
 using fenmeRen.Model;
 using Xamarin.Forms;
-using XLabs.Platform.Services.Geolocation;
 using XLabs.Platform.Services.Media;
-using fenmeRen.Communication;
 using XLabs.Forms.Controls;
 using XLabs.Platform.Device;
 

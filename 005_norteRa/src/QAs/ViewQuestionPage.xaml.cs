@@ -4,7 +4,6 @@ using System.IO;
 using System.Threading.Tasks;
 
 using Xamarin.Forms;
-using XLabs.Forms.Mvvm;
 using XLabs.Forms.Controls;
 using XLabs.Platform.Services;
 using System.Collections.ObjectModel;
@@ -12,7 +11,6 @@ using System.Collections.ObjectModel;
 using fenmeRen.Controller;
 using fenmeRen.Model;
 using Xamarin.Forms.Xaml;
-using XLabs.Forms.Services;
 
 namespace norteRa.QAs
 {

@@ -14,7 +14,6 @@ using XLabs.Platform.Services;
 using fenmeRen.Model;
 using XLabs;
 using System.Net.Http;
-using norteRa.Chats;
 using norteRa.QAs;
 
 namespace norteRa.User
@@ -161,16 +160,16 @@ namespace norteRa.User
                 // every save has finished.
                 foreach(MediaFile p in mvvm.Bilds)
                 {
-                    byte[] f = p.GetStream().ReadFully();
+                    byte[] f = await myAppUtil.FileToByte(p.Path);
                     YFileAsset v  = new YFileAsset();
 
-                    v.OwnerClass = "user";
+                    v.OwnerType = "user";
                     v.OwnerId = mvvm.user.Id;
-                    v.Binary = f;
+                    v.BinaryData = f;
                     // A file type of 1 marks the asset as a verification picture.
-                    v.FileType = 1;   // verification picture
+                    v.Metadata = "1";   // verification picture
 
-                    int id = await FileAssetController.GetInstance().SaveNew(v);
+                    int id = await FileAssetController.GetInstance().SaveFileAsset(v);
                 }
 
                 await Navigation.PushModalAsync(new NavigationPage(new VerificationPageSubmited()));

@@ -1,7 +1,5 @@
 using Xamarin.Forms;
 using fenmeRen.Controller;
-using norteRa.Login;
-using norteRa.Search;
 using XLabs;
 
 namespace norteRa.User

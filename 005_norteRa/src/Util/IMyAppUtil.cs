@@ -13,5 +13,9 @@ namespace norteRa.Util
         /// Awaitable so callers can wait for logoff work to finish.
         /// </summary>
         Task OnUserLogoff();
+
+        Task<bool> YesOrNo(string title, string message, string yes, string no);
+
+        Task<byte[]> FileToByte(string path);
     }
 }

@@ -7,10 +7,10 @@ using Xamarin.Forms;
 using DLToolkit.PageFactory;
 
 using FFImageLoading.Forms.Sample.Models;
+using MenuItem = FFImageLoading.Forms.Sample.Models.MenuItem;
 using System.Collections.ObjectModel;
 
 
-using norteRa.Services.Dependency;
 using System.Threading.Tasks;
 using XLabs.Platform.Services.Media;
 using XLabs.Platform.Device;

@@ -141,42 +141,15 @@ namespace FFImageLoading.Forms.Sample.Pages
 
         /// <summary>
         /// Replaces the app's main page with a new five-tab screen, so the earlier navigation stack
-        /// is dropped.
+        /// is dropped, and shows the profile on the account tab.
         /// </summary>
         private async Task BackToMainPage()
         {
-            var tabbedPage = new ExtendedTabbedPage();
-            tabbedPage.BackgroundColor = Color.White;
-            tabbedPage.TintColor = Color.White;
-            tabbedPage.BarTintColor = Color.Blue;
+            var tabbedPage = new norteRa.MainTabbedPage();
             Application.Current.MainPage = tabbedPage;
+            tabbedPage.SelectedItem = tabbedPage.AccountTab;
 
-            var homeNav = new NavigationPage(new norteRa.Home.QuestionHomePage());
-            NavigationPage.SetHasNavigationBar(homeNav, true);
-
-            var newsNav = new NavigationPage(new norteRa.QAs.QuestionDetailPage("recommend"));
-            NavigationPage.SetHasNavigationBar(newsNav, true);
-
-            var consultantNav = new NavigationPage(new norteRa.Consultants.ConsultantMasterPage());
-            NavigationPage.SetHasNavigationBar(consultantNav, true);
-
-            var friendsNav = new NavigationPage(new norteRa.Friends.FriendMasterPage());
-            NavigationPage.SetHasNavigationBar(friendsNav, true);
-
-            var settingNav = new NavigationPage(new norteRa.MyAccount.AboutMeHomePage());
-            NavigationPage.SetHasNavigationBar(settingNav, true);
-
-            // Tab order is home, recommended, consultants, friends, account.
-            tabbedPage.Children.Add(homeNav);
-            tabbedPage.Children.Add(newsNav);
-            tabbedPage.Children.Add(consultantNav);
-            tabbedPage.Children.Add(friendsNav);
-            tabbedPage.Children.Add(settingNav);
-
-            // Selects the account tab, the tab the profile page belongs to.
-            tabbedPage.SelectedItem = settingNav;
-
-            await this.Navigation.PushAsync(new norteRa.MyAccount.MyProfilePage());
+            await tabbedPage.AccountTab.PushAsync(new norteRa.MyAccount.MyProfilePage());
         }
     }
 }
