@@ -56,7 +56,7 @@ namespace Xamarin.Forms.Platform.Android
 		{
 			if (IsMainThread)
 				return func();
-			var done = new TaskCompletionSourceResult<T>();
+			var done = new Waiter<T>();
 			BeginInvokeOnMainThread(() => {
 				try { done.Result = func(); }
 				catch (Exception e) { done.Error = e; }
@@ -124,7 +124,7 @@ namespace Xamarin.Forms.Platform.Android
 			}
 		}
 
-		class TaskCompletionSourceResult<T>
+		class Waiter<T>
 		{
 			public readonly ManualResetEventSlim Signal = new ManualResetEventSlim();
 			public T Result;
