@@ -29,7 +29,7 @@ namespace Server
 			if (done != null)
 				return Json(done.Id);
 			var tran = new YTransaction { Id = s.NextId(), AccountId = userId.ToString(), StudentId = userId, Amount = amount, DeductAddType = "add",
-				TransactionType = 0, Description = description, TransactionDate = DateTime.UtcNow };
+				TransactionType = 1, Description = description, TransactionDate = DateTime.UtcNow };
 			s.Transactions.Add(tran);
 			var account = s.Account(userId);
 			account.CurrentBalance += amount;
