@@ -26,7 +26,6 @@ using fenmeRen.Controller;
 using fenmeRen.Chat;
 
 using valraRex.Droid;
-using norteRa.htmlViews;
 using Xamarin;
 using fenmeRen;
 using System.Threading;

@@ -3,6 +3,7 @@ using Android.Media;
 using valraRex.Droid.Utils;
 using norteRa.Util;
 using Android.App;
+using Application = Android.App.Application;
 
 [assembly: Dependency(typeof(AudioService))]
 namespace valraRex.Droid.Utils
