@@ -8,6 +8,14 @@ namespace norteRa
 		}
 
 		/// <summary>
+		/// The chat room the listener opened last.
+		/// </summary>
+		public norteRa.Chatroom.Consulting.ConsultingChatroomPage CurrentChatroom{
+			get;
+			set;
+		}
+
+		/// <summary>
 		/// One shared instance is created when the type is first used. The private constructor
 		/// prevents any others.
 		/// </summary>

@@ -42,8 +42,8 @@ namespace Server
 					var me = Me(s, r);
 					if (me == null)
 						return NotSignedIn();
-					if (q == null || string.IsNullOrWhiteSpace(q.Title))
-						return Error(400, "The question needs a title");
+					if (q == null || (string.IsNullOrWhiteSpace(q.Title) && string.IsNullOrWhiteSpace(q.Content)))
+						return Error(400, "The question is empty");
 					q.Id = s.NextId();
 					q.CreatedById = me.Id;
 					q.UserName = DisplayName(me);

@@ -76,7 +76,7 @@ namespace Server
 				{
 					var name = Str(r, "loginName");
 					return Json(s.Users.Any(u => string.Equals(u.LoginName, name, StringComparison.OrdinalIgnoreCase)
-						|| string.Equals(u.Email, name, StringComparison.OrdinalIgnoreCase)) ? 1 : 0);
+						|| string.Equals(u.Email, name, StringComparison.OrdinalIgnoreCase)) ? 1 : -1);
 				}
 			});
 			app.MapPut("api/user", async (HttpRequest r) =>

@@ -92,6 +92,23 @@ namespace fenmeRen.Controller
             return await DaoFactory.GetQuestionDao().CreateQuestion(qc);
         }
 
+        /// <summary>
+        /// Records the points a question moved on the asker's account: pointType 0 deducts them,
+        /// any other adds them.
+        /// </summary>
+        public Task CreatePoint(string accountId, string userName, int? anonymousType, int questionId, int point, int pointType)
+        {
+            YTransaction t = new YTransaction
+            {
+                AccountId = accountId,
+                Amount = point,
+                DeductAddType = pointType == 0 ? "deduct" : "add",
+                Description = userName + " question " + questionId,
+                TransactionDate = DateTime.UtcNow
+            };
+            return Task.FromResult(TransactionController.GetInstance().ApplyTransactionToMyAccount(t));
+        }
+
         public async Task<YAnswer> CreateAnswer(YAnswer qc)
         {
             return await DaoFactory.GetQuestionDao().CreateAnswer(qc);

@@ -58,6 +58,14 @@ namespace fenmeRen.Controller
             Password = password;
         }
 
+        /// <summary>
+        /// The account is the signed-in user's own, so its id is the user's.
+        /// </summary>
+        public int GetCurAccountId()
+        {
+            return CurrentUser.Id;
+        }
+
         public async Task<YAccount> GetAccount()
         {
                 // Always refetched rather than served from the field. Needs CurrentUser set by

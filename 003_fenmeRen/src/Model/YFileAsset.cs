@@ -24,4 +24,12 @@ namespace fenmeRen.Model
 
         public string Metadata { get; set; }
     }
+
+    /// <summary>
+    /// What a stored file holds.
+    /// </summary>
+    public enum FileAssetType
+    {
+        ImageFile
+    }
 }

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
+using fenmeRen.Controller;
 
 namespace fenmeRen.Model
 {
@@ -151,6 +153,17 @@ namespace fenmeRen.Model
 		public int? AnonymousType { get; set; }
 
 		public RewardType? RewardType { get; set; }
+
+		/// <summary>
+		/// Stores a picture as a file asset of this question (owner "question" and this Id, so
+		/// the question's page finds it); call once the question has its Id.
+		/// </summary>
+		public async Task<YFileAsset> AddPicture(byte[] data, string appCode, FileAssetType type)
+		{
+			var fa = new YFileAsset { OwnerType = "question", OwnerId = Id, BinaryData = data, Metadata = appCode + "/" + type };
+			fa.Id = await FileAssetController.GetInstance().SaveFileAsset(fa);
+			return fa;
+		}
 
     }
 

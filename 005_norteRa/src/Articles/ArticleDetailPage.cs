@@ -5,12 +5,16 @@ namespace norteRa.Articles
 	public class ArticleDetailPage : ContentPage
 	{
 		/// <summary>
-		/// Shows a fixed label; no control here binds to the selected article.
+		/// Shows the article that is its BindingContext (the one selected in the master list).
 		/// </summary>
 		public ArticleDetailPage ()
 		{
 			var layout = new StackLayout ();
-			layout.Children.Add (new Label{ Text = "Hello ContentPage"});
+			foreach (var field in new[] { "Title", "Content", "SourceUrl", "CreatedDtUtc" }) {
+				var label = new Label ();
+				label.SetBinding (Label.TextProperty, field);
+				layout.Children.Add (label);
+			}
 			Content = layout;
 
 		}

@@ -1,8 +1,5 @@
 using norteRa.Chatroom;
 using norteRa.Chatroom.Consulting;
-using norteRa.Chatroom.Customer;
-using norteRa.Chatroom.Timing;
-using norteRa.Chatroom.Waiting;
 using System;
 using System.Collections.Generic;
 using Xamarin.Forms;
@@ -10,14 +7,8 @@ using System.Diagnostics;
 
 namespace norteRa.Chatroom
 {
-    public class ConsultingListener
+    public partial class ConsultingListener
     {
-        INavigation Navigation;
-
-        public ConsultingListener(INavigation nav){
-            Navigation = nav;
-        }
-
         public void UpdateCustomerWaitingList(List<fenmeRen.Chat.SolnenexClientRoomInfo> list)
         {
             // let the user know there is a customer waiting

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xamarin.Forms;
 using fenmeRen;
 using fenmeRen.Chat;
@@ -12,7 +13,7 @@ namespace norteRa.Chatroom
 	/// Registers itself with the shared chat controller on construction, so every instance created
 	/// receives call signals.
 	/// </summary>
-	public class ConsultingListener: ISignalrCallMessageListener
+	public partial class ConsultingListener: ISignalrCallMessageListener
 	{
 		INavigation Navigation;
 		public ConsultingListener(INavigation navigation)
@@ -38,11 +39,13 @@ namespace norteRa.Chatroom
 			case "cancel-call":
 					// Navigation and alerts run through BeginInvokeOnMainThread because UI work
 					// has to happen on the main thread.
-					Device.BeginInvokeOnMainThread (()=>{
+					Device.BeginInvokeOnMainThread (async ()=>{
 						//close the call page
-						new Page().DisplayAlert ("注意", "呼叫取消了", "OK");
 						// Pops whichever modal page is on top, without animation.
-						this.Navigation.PopModalAsync(false);
+						await this.Navigation.PopModalAsync(false);
+						// The notice goes to the page shown once the call page is gone.
+						Page shown = this.Navigation.ModalStack.LastOrDefault () ?? Application.Current.MainPage;
+						await shown.DisplayAlert ("注意", "呼叫取消了", "OK");
 				});
 				break;
 			}

@@ -112,6 +112,13 @@ namespace norteRa.Friends
 
         public async void OnSubmitButtonClicked(object sender, EventArgs args)
         {
+            // The friend's names and email are checked before anything is sent.
+            mvvm.IsFormValid = ValidateInput(mvvm.Friend.FirstName, mvvm.Friend.LastName, mvvm.Friend.Email);
+            mvvm.Errors = mvvm.IsFormValid ? string.Empty : "请填写好友的名、姓和邮箱";
+            if (!mvvm.IsFormValid)
+            {
+                return;
+            }
             mvvm.IsBusy = true;
             
             // The sender's own name travels with the referral, built from the current user's first

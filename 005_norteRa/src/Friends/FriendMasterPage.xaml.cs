@@ -120,6 +120,7 @@ namespace norteRa.Friends
 			YFriend friendSelected = (YFriend) listView.SelectedItem;
 
 			FriendDetailPage detailPage = new FriendDetailPage (friendSelected);
+			detailPage.DeleteSucceeded += OnFriendDeleteSucceeded;
 			await Navigation.PushAsync (detailPage);
 		}
 
@@ -206,6 +207,7 @@ namespace norteRa.Friends
 			if (SessionController.GetInstance ().CurrentUser == null) {
 				if (MyFriends.Count > 0) {
 					MyFriends.Clear ();
+					MyFriends.NotifyChanges ();
 					// Reset so the next signed-in OnAppearing loads the list again.
 					loaded = false;
 				}
@@ -251,14 +253,18 @@ namespace norteRa.Friends
 					Navigation.PopAsync (false);
 				}
 			}
+			// The list is the signed-in user's: loaded again for them.
+			LoadFriends (null, null);
+			loaded = true;
 		}
 
 		public void Logedout(LogoutEvent e)
 		{
 			if (MyFriends.Count > 0) {
 				MyFriends.Clear ();
-				loaded = false;
+				MyFriends.NotifyChanges ();
 			}
+			loaded = false;
 		}
 
 	}

@@ -123,21 +123,25 @@ namespace norteRa.Friends
         async void LoadMore()
         {
             // Only the "system" category pages in more items; other categories just refresh.
+            // The requests come as one list: those not shown yet are added, and none new means
+            // there are no more.
             if (category == "system")
             {
-                List<YFriend> list = await fenmeRen.Controller.FriendController.GetInstance().GetRecommendedFriendsByUserId(me.Id);
+                List<YFriend> list = await fenmeRen.Controller.FriendController.GetInstance().GetMyFriendRequestsByUserId(me.Id);
+                list = list.Where(f => !MyFriends.Any(shown => shown.Id == f.Id)).ToList();
                 foreach (YFriend f in list)
                 {
+                    f.Name = SolnenexUtil.FullName(f.FirstName, f.LastName);
                     MyFriends.Add(f);
                 }
+                hasMore = list.Count > 0;
             }
 
             MyFriends.NotifyChanges();
         }
 
         /// <summary>
-        /// Never set to false here, so swipes keep triggering LoadMore whenever the last row is
-        /// visible.
+        /// Cleared by LoadMore when it finds no request not yet shown.
         /// </summary>
         bool hasMore = true;
         private void OnItemAppearing(object Sender, ItemVisibilityEventArgs e)

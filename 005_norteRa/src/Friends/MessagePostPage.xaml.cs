@@ -184,7 +184,7 @@ namespace norteRa.Friends
         }
 
         /// <summary>
-        /// Starts as true and is never set to false in this class.
+        /// Starts as true; LoadMore clears it on a short page.
         /// </summary>
         private bool hasMore = true;
         private async void LoadMore()
@@ -196,13 +196,15 @@ namespace norteRa.Friends
                 // sends a refresh.
                 if (category == "system")
                 {
-                    // Takes no offset, so every call requests the same set of messages and appends
-                    // it again.
-                    List<YMessage> messages = await FriendController.GetInstance().GetMyMessagesByUserId(me.Id);
+                    // The next page of the messages from this friend, from the rows already shown;
+                    // a short page means there are no more.
+                    int t = me.Id == Friend.ToUserId ? Friend.FromUserId : Friend.ToUserId;
+                    List<YMessage> messages = await MessageController.GetInstance().GetMyReceivedMessageFromFriend(me.Id, t, MyMessageList.Count, 20);
 					foreach (YMessage m in messages)
                     {
 						MyMessageList.Add(m);
                     }
+                    hasMore = messages.Count >= 20;
                 }
 
 

@@ -2,7 +2,7 @@ using Xamarin.Forms;
 
 namespace norteRa.Friends
 {
-	public class MyFriendPage : ContentPage
+	public class MyFriendPage : CarouselPage
 	{
 		/// <summary>
 		/// Uses the same view names as ShowFriends; any other name gets the default title.
@@ -23,6 +23,9 @@ namespace norteRa.Friends
 				Title = "我的好友"; 
 			}
 
+			// Its one page is the page it is named for.
+			Children.Add (Pagename == "system" ? new FriendRequestPage () : Pagename == "invite" ? new FriendInvitePage ()
+				: Pagename == "recommend" ? new RecommendedFriendPage () : Pagename == "search" ? new FriendSearchPage () : (ContentPage)new FriendMasterPage ());
 		}
 
 		public string Pagename { get; set;}

@@ -208,7 +208,7 @@ namespace norteRa.Friends
             // Status 1 is what a new outgoing request is given.
             request.Status = 1;
 
-            FriendController.GetInstance().SendFriendRequest(request);
+            await FriendController.GetInstance().SendFriendRequest(request);
             // The id is added to the shared sent list right away, so later loads and taps treat
             // this friend as already asked.
             FriendController.GetInstance().GetFriendRequestSent().Add(friend.Id);

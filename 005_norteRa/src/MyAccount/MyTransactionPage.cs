@@ -142,6 +142,7 @@ namespace norteRa.MyAccount
                 }
                 MyTransactionList.Add(transactionRecord);
             }
+            MyTransactionList.NotifyChanges();
         }
 
         async public void ItemTapped(object sender, EventArgs args) 

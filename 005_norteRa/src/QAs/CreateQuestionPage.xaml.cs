@@ -339,7 +339,7 @@ namespace norteRa.QAs
                 foreach (var photo in mvvm.Bilds)
                 {
                     byte[] buffer = await myutil.FileToByte(photo.Path);
-                    int fa = await FileAssetController.GetInstance().SaveFileAsset(new YFileAsset { OwnerType = "question", OwnerId = mvvm.TheQuestion.Id, BinaryData = buffer });
+                    YFileAsset fa = await mvvm.TheQuestion.AddPicture(buffer, AzureConfiguration.APP_CODE, FileAssetType.ImageFile);
                 }
             }
             if (mvvm.TheQuestion == null)
@@ -359,6 +359,10 @@ namespace norteRa.QAs
                 string message_point = "";
                 string message_last_balance_info = ",帐户余额：";
                 string message_last_balance = "0";
+                string anonymityName = "用户" + SessionController.GetInstance().GetCurAccountId().ToString();
+                // The points record is started without awaiting, so the success page can open
+                // before it completes.
+                QuestionController.GetInstance().CreatePoint(SessionController.GetInstance().GetCurAccountId().ToString(), anonymityName, mvvm.TheQuestion.AnonymousType, mvvm.TheQuestion.Id, point_deducted, 0);
                 message_point = point_deducted.ToString() + "积分";
                 string message_info = AppResources.Point_Manage_Info_1 + message_point;
                 int balance = 0;
@@ -381,12 +385,26 @@ namespace norteRa.QAs
                 }
                 
                 await Navigation.PushAsync(new SubmitQuestionSucessPage(mvvm.TheQuestion ));
+                // A short pause after pushing the success page before flagging the return to the
+                // previous page.
+                await Task.Delay(10);
+                mvvm.BackToPreviousPage = true;
+                // Tab 3 of the list page refreshes the friends list; any other last tab refreshes
+                // the unanswered list.
+                if (norteRa.App.QAListPage.LastShownQATab != 3)
+                {
+                    norteRa.App.QAListPage.NeedRefreshingUnAnsweredPage = true;
+                }
+                else
+                {
+                    norteRa.App.QAListPage.NeedRefreshingMyFriendsPage = true;
+                }
             }
 
         }
         async public void ShowPointsInfoPage(object sender, EventArgs args)
         {
-            var page = new QuestionInfoPage();
+            var page = new PointsInfoPage();
             await Navigation.PushAsync(page);
         }
     }

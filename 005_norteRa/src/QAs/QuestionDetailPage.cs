@@ -77,9 +77,9 @@ namespace norteRa.QAs
 		private void Cell_Swiped (object sender, MR.Gestures.SwipeEventArgs e)
 		{
 			// Checks the list's own hasMore, not this page's field, so paging stops once
-			// QuestionList reports no more results.
+			// QuestionList reports no more results. A search pages on with its text.
 			if (e.Direction == MR.Gestures.Direction.Up && lastVisible && this.ListItems.hasMore) {
-				this.ListItems.LoadMore (category,String.Empty);
+				this.ListItems.LoadMore (category,this.searchText.Text);
 			}
 		}
 

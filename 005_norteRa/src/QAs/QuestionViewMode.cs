@@ -95,6 +95,11 @@ namespace norteRa.QAs
 
         public Boolean IsBusy { get; set; }
 
+        /// <summary>
+        /// Set once the question is posted, when the page is done and the user returns.
+        /// </summary>
+        public Boolean BackToPreviousPage { get; set; }
+
         public void NotifyAnswerUpdated(YAnswer ans)
         {
             // Swapping the item at the same index makes the ObservableCollection raise a change

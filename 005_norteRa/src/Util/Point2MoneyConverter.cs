@@ -18,9 +18,9 @@ namespace norteRa.Util
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            // The boxed value must be a float, since unboxing another numeric type throws; points
-            // are divided by 100, so 1250 gives 12.50.
-            double money = ((float)value) / 100;
+            // Any boxed number (a float price, a double balance) is read as a double; points are
+            // divided by 100, so 1250 gives 12.50.
+            double money = System.Convert.ToDouble(value) / 100;
             // The format always keeps two decimals and rounds, so 5 points shows as $0.05.
             return "$" + money.ToString("0.00");
         }

@@ -73,7 +73,14 @@ namespace Xamarin.Forms.Platform.Android
 			this.application = application;
 			application.NavigationProxy.Inner = this;
 			Watch(application);
-			MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (sender, args) => ShowAlert(args));
+			MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (sender, args) => {
+				// Only the alerts of this platform's application's pages.
+				Element e = sender;
+				while (e != null && e != application)
+					e = e.Parent;
+				if (e != null)
+					ShowAlert(args);
+			});
 		}
 
 		/// <summary>The renderer drawing this page, if its page type has one (ExportRenderer) and it is shown.</summary>
