@@ -253,9 +253,6 @@ namespace norteRa.Friends
 					Navigation.PopAsync (false);
 				}
 			}
-			// The list is the signed-in user's: loaded again for them.
-			LoadFriends (null, null);
-			loaded = true;
 		}
 
 		public void Logedout(LogoutEvent e)
