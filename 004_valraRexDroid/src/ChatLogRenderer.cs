@@ -37,6 +37,8 @@ using RelativeLayout = Android.Widget.RelativeLayout;
 using ProgressBar = Android.Widget.ProgressBar;
 using Color = Android.Graphics.Color;
 
+[assembly: ExportRenderer(typeof(ChatLogPage), typeof(valraRex.Droid.ChatLogRenderer))]
+
 
 namespace valraRex.Droid {
 	public class ChatLogRenderer : PageRenderer {        
@@ -224,7 +226,7 @@ namespace valraRex.Droid {
 			case "text":
 				Android.Views.View view2 = activity.LayoutInflater.Inflate (Resource.Layout.chatroom_right, null);
 				TextView tvStringData = view2.FindViewById<TextView> (Resource.Id.stringData);
-				view2.FindViewById<TextView> (Resource.Id.timestamp).Text = DateTime.Now.ToString ();
+				view2.FindViewById<TextView> (Resource.Id.timestamp).Text = message.SentDtUtc.ToLocalTime ().ToString ();
 				tvStringData.Text = message.StringData;
 				LinearLayout chatview = view.FindViewById<LinearLayout> (Resource.Id.chatroom_chat);
 				chatview.AddView (view2);
@@ -237,7 +239,7 @@ namespace valraRex.Droid {
 				break;
 			case "image":
 				view2 = activity.LayoutInflater.Inflate (Resource.Layout.chatroom_right2, null);
-				view2.FindViewById<TextView> (Resource.Id.timestamp).Text = DateTime.Now.ToString ();
+				view2.FindViewById<TextView> (Resource.Id.timestamp).Text = message.SentDtUtc.ToLocalTime ().ToString ();
 				ImageView imgData = view2.FindViewById<ImageView> (Resource.Id.imageData);
 				imgData.SetImageBitmap (GetImageBitmapFromBytes (message.BinaryData));
 				chatview = view.FindViewById<LinearLayout> (Resource.Id.chatroom_chat);
@@ -251,7 +253,7 @@ namespace valraRex.Droid {
 			case "audio":
 				
 				view2 = activity.LayoutInflater.Inflate (Resource.Layout.chatroom_right3, null);
-				view2.FindViewById<TextView> (Resource.Id.timestamp).Text = DateTime.Now.ToString ();
+				view2.FindViewById<TextView> (Resource.Id.timestamp).Text = message.SentDtUtc.ToLocalTime ().ToString ();
 				ImageView imageView = view2.FindViewById<ImageView> (Resource.Id.chatting_container_iv);
 				// Voice bubbles show a fixed length label rather than a length measured from the
 				// audio data.
@@ -272,7 +274,7 @@ namespace valraRex.Droid {
 			case "text":
 				View view2 = activity.LayoutInflater.Inflate (Resource.Layout.chatroom_left, null);
 				TextView tvStringData = view2.FindViewById<TextView> (Resource.Id.stringData);
-				view2.FindViewById<TextView> (Resource.Id.timestamp).Text = DateTime.Now.ToString ();
+				view2.FindViewById<TextView> (Resource.Id.timestamp).Text = message.SentDtUtc.ToLocalTime ().ToString ();
 				tvStringData.Text = message.StringData;
 				LinearLayout chatview = view.FindViewById<LinearLayout> (Resource.Id.chatroom_chat);
 				chatview.AddView (view2);
@@ -285,7 +287,7 @@ namespace valraRex.Droid {
 				break;
 			case "image":
 				view2 = activity.LayoutInflater.Inflate (Resource.Layout.chatroom_left2, null);
-				view2.FindViewById<TextView> (Resource.Id.timestamp).Text = DateTime.Now.ToString ();
+				view2.FindViewById<TextView> (Resource.Id.timestamp).Text = message.SentDtUtc.ToLocalTime ().ToString ();
 				ImageView imgData = view2.FindViewById<ImageView> (Resource.Id.imageData);
 				imgData.SetImageBitmap (GetImageBitmapFromBytes (message.BinaryData));
 				
@@ -299,7 +301,7 @@ namespace valraRex.Droid {
 				break;
 			case "audio":
 				view2 = activity.LayoutInflater.Inflate (Resource.Layout.chatroom_left3, null);
-				view2.FindViewById<TextView> (Resource.Id.timestamp).Text = DateTime.Now.ToString ();
+				view2.FindViewById<TextView> (Resource.Id.timestamp).Text = message.SentDtUtc.ToLocalTime ().ToString ();
 				ImageView imageView = view2.FindViewById<ImageView> (Resource.Id.chatting_container_iv);
 				view2.FindViewById<TextView> (Resource.Id.tv_length).Text = "8\"";
 				chatview = view.FindViewById<LinearLayout> (Resource.Id.chatroom_chat);
@@ -598,7 +600,7 @@ namespace valraRex.Droid {
 			try {
 				// Every clip is written to the same temporary file before playing, so each one
 				// overwrites the previous clip.
-				string tempMp3 = "/sdcard/musicfile.3gp";
+				string tempMp3 = System.IO.Path.Combine(activity.CacheDir.AbsolutePath, "musicfile.3gp");
 				File.WriteAllBytes(tempMp3, mp3SoundByteArray);
 				_player.SetDataSource(tempMp3);
 				_player.Prepare();

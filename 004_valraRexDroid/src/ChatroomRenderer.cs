@@ -34,6 +34,7 @@ using RelativeLayout = Android.Widget.RelativeLayout;
 using ListView = Android.Widget.ListView;
 using Stream = System.IO.Stream;
 
+[assembly: ExportRenderer(typeof(ChatroomPage), typeof(valraRex.Droid.ChatroomRenderer))]
 namespace valraRex.Droid
 {
     public class ChatroomRenderer : PageRenderer, Android.Text.ITextWatcher, fenmeRen.ISignalrMessageListener
@@ -86,9 +87,13 @@ namespace valraRex.Droid
         {
             base.OnElementChanged(e);
 
-            // The page's chat log, user and avatar are read before the OldElement/Element check,
-            // so they are refreshed on every element change, including when the setup below is
-            // skipped.
+            // A renderer let go (no new page) keeps its page: the chat's end still sends ChatEnded
+            // from it. Otherwise the page's chat log, user and avatar are read before the
+            // OldElement/Element check, so they are refreshed on every element change.
+            if (e.NewElement == null)
+            {
+                return;
+            }
             page = e.NewElement as ChatroomPage;
             chatLog = this.page.ChatLog;
             user = this.page.User;

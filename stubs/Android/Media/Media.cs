@@ -1,5 +1,6 @@
 // Stand-in for Android.Media's MediaPlayer and MediaRecorder: they keep the state a player or recorder goes through;
-// no sound is played or recorded (the recorder writes an empty file where a recording would be).
+// no sound is played or heard. A player started without looping completes in the main thread's next turn; the
+// recorder writes an AMR file of silent frames as long as the recording lasted.
 using System;
 using System.IO;
 using Android.Content;
@@ -15,7 +16,7 @@ namespace Android.Media
 
 	public class MediaPlayer : Java.Lang.Object
 	{
-		enum State { Idle, Initialized, Prepared, Started, Stopped, Released }
+		enum State { Idle, Initialized, Prepared, Started, PlaybackCompleted, Stopped, Released }
 
 		State state = State.Idle;
 
@@ -61,6 +62,12 @@ namespace Android.Media
 		{
 			Require(state == State.Prepared || state == State.Started, "start");
 			state = State.Started;
+			Xamarin.Forms.Platform.Android.Forms.BeginInvokeOnMainThread(() => {
+				if (state != State.Started || Looping)
+					return;
+				state = State.PlaybackCompleted;
+				Completion?.Invoke(this, EventArgs.Empty);
+			});
 		}
 
 		public void Stop()
@@ -92,6 +99,7 @@ namespace Android.Media
 	{
 		string output;
 		bool recording;
+		DateTime started;
 
 		public void SetAudioSource(AudioSource source)
 		{
@@ -114,13 +122,24 @@ namespace Android.Media
 			File.WriteAllBytes(output, Array.Empty<byte>());
 		}
 
-		public void Start() => recording = true;
+		public void Start()
+		{
+			recording = true;
+			started = DateTime.UtcNow;
+		}
 
+		/// <summary>Ends the recording: the "#!AMR" header and one silent (no data) frame for each 20 ms.</summary>
 		public void Stop()
 		{
 			if (!recording)
 				throw new InvalidOperationException("stop called in an invalid state");
 			recording = false;
+			var frames = (int)Math.Max(1, (DateTime.UtcNow - started).TotalMilliseconds / 20);
+			var amr = new byte[6 + frames];
+			System.Text.Encoding.ASCII.GetBytes("#!AMR\n").CopyTo(amr, 0);
+			for (int i = 6; i < amr.Length; i++)
+				amr[i] = 0x7C;
+			File.WriteAllBytes(output, amr);
 		}
 
 		public void Reset()

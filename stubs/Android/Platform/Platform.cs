@@ -130,12 +130,39 @@ namespace Xamarin.Forms.Platform.Android
 				if (e is Page)
 					platformEnabled.SetValue(e, true);
 			}
+			ShowRenderers(top);
 			if (top == shown)
 				return;
 			shown?.SendDisappearing();
 			shown = top;
 			top?.SendAppearing();
 		}
+
+		// A page shown whose type has a renderer (ExportRenderer) gets one, attached to the window; a page no longer
+		// among the app's pages lets its renderer go.
+		void ShowRenderers(Page top)
+		{
+			var pages = new HashSet<Element>(new[] { application.MainPage }.Concat(modals).Where(p => p != null).SelectMany(Pages));
+			List<KeyValuePair<VisualElement, PageRenderer>> gone;
+			lock (renderers)
+				gone = renderers.Where(r => r.Value.Context == activity && !pages.Contains(r.Key)).ToList();
+			foreach (var r in gone)
+			{
+				r.Value.DispatchAttached(false);
+				r.Value.SetElement(null);
+			}
+			if (top == null || GetRenderer(top) != null)
+				return;
+			var type = Registrar.Registered.GetHandlerType(top.GetType());
+			if (type == null || !typeof(PageRenderer).IsAssignableFrom(type))
+				return;
+			var renderer = (PageRenderer)Activator.CreateInstance(type);
+			renderer.SetElement(top);
+			renderer.DispatchAttached(true);
+		}
+
+		static IEnumerable<Element> Pages(Element e) => new[] { e }.Concat(e is NavigationPage n ? n.Navigation.NavigationStack.SelectMany(Pages)
+			: ((IElementController)e).LogicalChildren.OfType<Page>().SelectMany(Pages));
 
 		void Watch(BindableObject element)
 		{
