@@ -42,36 +42,6 @@ namespace valraRex.Tests
 			}
 		}
 
-		/// <summary>The other party: a plain hub connection signed in as userId, keeping each server call it receives.</summary>
-		class Party
-		{
-			public readonly int Id;
-			public readonly HubConnection Connection = new HubConnection(AppConfig.ChatURL);
-			public readonly IHubProxy Hub;
-			readonly BlockingCollection<(string Method, IList<JToken> Args)> calls = new BlockingCollection<(string, IList<JToken>)>();
-
-			public Party(int id)
-			{
-				Id = id;
-				Hub = Connection.CreateHubProxy("SolnenexChathub");
-				foreach (var m in new[] { "ReceiveChatMessage", "ReceiveCall", "CallAccepted", "CallEnded", "CallCanceled", "CallRejected" })
-					Hub.Subscribe(m).Received += args => calls.Add((m, args));
-			}
-
-			public async Task SignIn()
-			{
-				await Connection.Start().WaitAsync(Wait);
-				await Hub.Invoke("LoginUser", Id).WaitAsync(Wait);
-			}
-
-			public IList<JToken> Next(string method)
-			{
-				Assert.True(calls.TryTake(out var c, Wait), "nothing received");
-				Assert.Equal(method, c.Method);
-				return c.Args;
-			}
-		}
-
 		public Task InitializeAsync()
 		{
 			SignalrChatController.currentLiveChatLogStatus = string.Empty;
@@ -107,7 +77,7 @@ namespace valraRex.Tests
 		{
 			var student = await ServerTests.SignIn();
 			var consultant = Consultant();
-			other = new Party(consultant.Id);
+			other = new Party(consultant.Id, Party.Everything);
 			await other.SignIn();
 			await chat.Signin().WaitAsync(Wait);
 			return (student, consultant);
@@ -167,7 +137,7 @@ namespace valraRex.Tests
 		{
 			var consultant = Consultant();
 			var me = (await UserController.GetInstance().ValidateUserLogin(consultant.LoginName, consultant.Password)).TheObject;
-			other = new Party((await ServerTests.SignIn()).Id);
+			other = new Party((await ServerTests.SignIn()).Id, Party.Everything);
 			SessionController.GetInstance().OnUserLogin(me, consultant.Password);
 			await other.SignIn();
 			await chat.Signin().WaitAsync(Wait);

@@ -61,34 +61,8 @@ namespace valraRex.Tests
 			SessionController.GetInstance().ClearInfo();
 		}
 
-		/// <summary>The other party: a plain hub connection signed in as id, keeping the calls it receives.</summary>
-		class Party
-		{
-			public readonly int Id;
-			public readonly HubConnection Connection = new HubConnection(AppConfig.ChatURL);
-			public readonly IHubProxy Hub;
-			readonly BlockingCollection<(string Method, IList<JToken> Args)> calls = new BlockingCollection<(string, IList<JToken>)>();
-
-			public Party(int id)
-			{
-				Id = id;
-				Hub = Connection.CreateHubProxy("SolnenexChathub");
-				foreach (var m in new[] { "ReceiveCall", "CallAccepted", "CallCanceled", "CallRejected" })
-					Hub.Subscribe(m).Received += args => calls.Add((m, args));
-				Assert.True(Connection.Start().Wait(Wait));
-				Assert.True(Hub.Invoke("LoginUser", id).Wait(Wait));
-			}
-
-			public IList<JToken> Next(string method)
-			{
-				Assert.True(calls.TryTake(out var c, Wait), "nothing received");
-				return c.Method == method ? c.Args : throw new Xunit.Sdk.XunitException(c.Method);
-			}
-
-			public void Call(string method, params object[] args) => Assert.True(Hub.Invoke(method, args).Wait(Wait));
-
-			public bool Quiet => calls.Count == 0;
-		}
+		/// <summary>The other party, signed in, hearing the call signals only.</summary>
+		static Party Caller(int id) => Party.SignedIn(id, "ReceiveCall", "CallAccepted", "CallCanceled", "CallRejected");
 
 		/// <summary>The pages shown get their platform as renderers give it (a page's alerts wait for it); true when there were new ones.</summary>
 		static bool Show() => Forms.RunOnMainThread(() => new[] { Application.Current.MainPage }.Concat(Application.Current.NavigationProxy.ModalStack)
@@ -177,7 +151,7 @@ namespace valraRex.Tests
 			var me = await ServerTests.SignIn();
 			Balance(me, balance);
 			var c = Consultant(2);
-			other = new Party(c.Id);
+			other = Caller(c.Id);
 			var (_, tab, master) = Start();
 			var detail = Detail(tab, master, c);
 			Until(() => Texts(detail).Contains("当前在线空闲"));
@@ -231,7 +205,7 @@ namespace valraRex.Tests
 				var search = master.FindByName<SearchBar>("searchText");
 				Ui(() => { search.Text = "Finance"; search.OnSearchButtonPressed(); });
 				Until(() => master.Consultants.Count > 0 && master.Consultants.All(c => c.Industry == "Finance"));
-				other = new Party(Consultant(1).Id);
+				other = Caller(Consultant(1).Id);
 				Choose(master, "room");
 				Until(() => Ids(master.Consultants).SequenceEqual(new[] { other.Id }));
 				Choose(master, "history");
@@ -364,7 +338,7 @@ namespace valraRex.Tests
 			var student = await ServerTests.SignIn();
 			student.FirstName = "Sam";
 			await UserController.GetInstance().UpdateUserProfile(student);
-			other = new Party(student.Id);
+			other = Caller(student.Id);
 			await LogIn(c);
 			return (FormsAppTests.StartApp(), c);
 		}

@@ -25,7 +25,7 @@ namespace valraRex.Tests
 	[Collection("App")]
 	public class DroidTests
 	{
-		static Activity Launch(bool firstRun)
+		internal static Activity Launch(bool firstRun)
 		{
 			TestServer.EnsureStarted();
 			var prefs = PreferenceManager.GetDefaultSharedPreferences(Android.App.Application.Context);

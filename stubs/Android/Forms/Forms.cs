@@ -70,7 +70,8 @@ namespace Xamarin.Forms.Platform.Android
 
 		/// <summary>
 		/// Waits until the main thread is idle: nothing queued or running, and no async void method (event handler)
-		/// still awaiting. False when it is not idle within the timeout (default 30 s).
+		/// still awaiting, or none that ran anything for half a second. False when it is not idle within the timeout
+		/// (default 30 s).
 		/// </summary>
 		public static bool Pump(TimeSpan? timeout = null)
 		{
@@ -80,9 +81,11 @@ namespace Xamarin.Forms.Platform.Android
 			int idleChecks = 0;
 			while (DateTime.UtcNow < end)
 			{
-				if (queue.Count == 0 && Volatile.Read(ref running) == 0 && Volatile.Read(ref pendingAsync) == 0)
+				if (queue.Count == 0 && Volatile.Read(ref running) == 0)
 				{
-					if (++idleChecks == 3)
+					// An async void method that keeps awaiting (a countdown ticking each second) is settled after
+					// half a second with nothing to run.
+					if (++idleChecks >= (Volatile.Read(ref pendingAsync) == 0 ? 3 : 50))
 						return true;
 				}
 				else

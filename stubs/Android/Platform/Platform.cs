@@ -161,8 +161,7 @@ namespace Xamarin.Forms.Platform.Android
 			renderer.DispatchAttached(true);
 		}
 
-		static IEnumerable<Element> Pages(Element e) => new[] { e }.Concat(e is NavigationPage n ? n.Navigation.NavigationStack.SelectMany(Pages)
-			: ((IElementController)e).LogicalChildren.OfType<Page>().SelectMany(Pages));
+		static IEnumerable<Element> Pages(Element e) => new[] { e }.Concat(((IElementController)e).LogicalChildren.OfType<Page>().SelectMany(Pages));
 
 		void Watch(BindableObject element)
 		{
