@@ -5,11 +5,8 @@ namespace com.alipay.sdk.app
 {
 	public class PayTask
 	{
-		readonly Activity activity;
-
 		public PayTask (Activity activity)
 		{
-			this.activity = activity;
 		}
 
 		/// <summary>Pays the order text (key="value" pairs joined by &amp;); blocks, as the SDK's does, so call it off the main
