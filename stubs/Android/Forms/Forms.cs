@@ -14,7 +14,8 @@ namespace Xamarin.Forms.Platform.Android
 		static readonly object startLock = new object();
 		static Thread mainThread;
 		static int running;
-		static int pendingAsync;
+		// When each async void method still under way started.
+		static readonly System.Collections.Generic.List<DateTime> pendingAsync = new System.Collections.Generic.List<DateTime>();
 
 		public static bool IsInitialized { get; private set; }
 
@@ -70,8 +71,8 @@ namespace Xamarin.Forms.Platform.Android
 
 		/// <summary>
 		/// Waits until the main thread is idle: nothing queued or running, and no async void method (event handler)
-		/// still awaiting, or none that ran anything for half a second. False when it is not idle within the timeout
-		/// (default 30 s).
+		/// still awaiting but one that has been under way for five seconds (a countdown ticking each second runs beside
+		/// the app). False when it is not idle within the timeout (default 30 s).
 		/// </summary>
 		public static bool Pump(TimeSpan? timeout = null)
 		{
@@ -81,11 +82,9 @@ namespace Xamarin.Forms.Platform.Android
 			int idleChecks = 0;
 			while (DateTime.UtcNow < end)
 			{
-				if (queue.Count == 0 && Volatile.Read(ref running) == 0)
+				if (queue.Count == 0 && Volatile.Read(ref running) == 0 && !AsyncUnderWay())
 				{
-					// An async void method that keeps awaiting (a countdown ticking each second) is settled after
-					// half a second with nothing to run.
-					if (++idleChecks >= (Volatile.Read(ref pendingAsync) == 0 ? 3 : 50))
+					if (++idleChecks == 3)
 						return true;
 				}
 				else
@@ -93,6 +92,12 @@ namespace Xamarin.Forms.Platform.Android
 				Thread.Sleep(10);
 			}
 			return false;
+		}
+
+		static bool AsyncUnderWay()
+		{
+			lock (pendingAsync)
+				return pendingAsync.Exists(started => DateTime.UtcNow - started < TimeSpan.FromSeconds(5));
 		}
 
 		static void StartMainThread()
@@ -141,9 +146,18 @@ namespace Xamarin.Forms.Platform.Android
 
 			public override void Send(SendOrPostCallback d, object state) => RunOnMainThread(() => d(state));
 
-			public override void OperationStarted() => Interlocked.Increment(ref pendingAsync);
+			public override void OperationStarted()
+			{
+				lock (pendingAsync)
+					pendingAsync.Add(DateTime.UtcNow);
+			}
 
-			public override void OperationCompleted() => Interlocked.Decrement(ref pendingAsync);
+			// Which method ended is not told: the latest started is taken off.
+			public override void OperationCompleted()
+			{
+				lock (pendingAsync)
+					pendingAsync.RemoveAt(pendingAsync.Count - 1);
+			}
 
 			public override SynchronizationContext CreateCopy() => this;
 		}
