@@ -36,7 +36,7 @@ namespace valraRex.Tests
 		static string Shown(ViewPager pager) => Forms.RunOnMainThread(() => ((ImageView)pager.GetChildAt(0)).Drawable.Name);
 
 		[Fact]
-		public void FirstRunShowsThreeWelcomePagesAndTheLastOneOpensTheApp()
+		public void FirstRunShowsThreeWelcomePagesTheLastOneOpensTheAppAndALaterStartSkipsThem()
 		{
 			var splash = Assert.IsType<SplashScreen>(Launch(true));
 			var pager = splash.FindViewById<ViewPager>(Resource.Id.viewpager);
@@ -61,12 +61,9 @@ namespace valraRex.Tests
 			Assert.IsType<AndroidDevice>(Resolver.Resolve<IDevice>());
 			Assert.IsType<MyAppUtil>(Resolver.Resolve<IMyAppUtil>());
 			Assert.IsType<AudioService>(Resolver.Resolve<IAudio>());
-		}
 
-		[Fact]
-		public void LaterStartGoesStraightToMainActivity()
-		{
-			Launch(false);
+			// The next start reads the kept preference and goes straight to the tabs.
+			ActivityThread.Launch(typeof(SplashScreen).Assembly);
 			Assert.IsType<MainActivity>(Assert.Single(ActivityThread.Activities));
 			Assert.IsAssignableFrom<TabbedPage>(Xamarin.Forms.Application.Current.MainPage);
 		}

@@ -34,7 +34,8 @@ namespace Android.App
 		{
 			var launcher = app.GetTypes().Single(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
 			MainThread.RunOnMainThread(() => {
-				dialogs.Clear();
+				lock (dialogs)
+					dialogs.Clear();
 				foreach (var activity in activities.ToArray())
 					Finish(activity);
 				Start(new Intent(Application.Context, launcher));
@@ -127,13 +128,35 @@ namespace Android.App
 			if (wasOnTop)
 				activity.PerformStop();
 			activities.Remove(activity);
-			dialogs.RemoveAll(d => d.Context == activity);
+			lock (dialogs)
+				dialogs.RemoveAll(d => d.Context == activity);
 			activity.PerformDestroy();
 		}
 
-		internal static void Show(AlertDialog dialog) => dialogs.Add(dialog);
+		internal static void Show(AlertDialog dialog)
+		{
+			lock (dialogs)
+			{
+				dialog.ShownAt = DateTime.UtcNow;
+				dialogs.Add(dialog);
+			}
+		}
 
-		internal static void Dismiss(AlertDialog dialog) => dialogs.Remove(dialog);
+		internal static void Dismiss(AlertDialog dialog)
+		{
+			lock (dialogs)
+				dialogs.Remove(dialog);
+		}
+
+		/// <summary>When the dialog on top was shown, or null when none shows (read from any thread).</summary>
+		internal static DateTime? TopDialogShownAt
+		{
+			get
+			{
+				lock (dialogs)
+					return dialogs.Count > 0 ? dialogs[dialogs.Count - 1].ShownAt : null;
+			}
+		}
 
 		internal static void Toast(string text)
 		{

@@ -19,6 +19,7 @@ namespace Android.App
 		public bool Cancelable { get; private set; } = true;
 		public string Title { get; private set; }
 		public string Message { get; private set; }
+		internal DateTime ShownAt { get; set; }
 
 		/// <summary>The buttons' texts, in the order the dialog shows them (positive, neutral, negative... as set).</summary>
 		public IEnumerable<string> Buttons

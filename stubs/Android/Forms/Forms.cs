@@ -72,7 +72,8 @@ namespace Xamarin.Forms.Platform.Android
 		/// <summary>
 		/// Waits until the main thread is idle: nothing queued or running, and no async void method (event handler)
 		/// still awaiting but one that has been under way for five seconds (a countdown ticking each second runs beside
-		/// the app). False when it is not idle within the timeout (default 30 s).
+		/// the app) or one that started before the dialog on top was shown (it waits on the user). False when it is
+		/// not idle within the timeout (default 30 s).
 		/// </summary>
 		public static bool Pump(TimeSpan? timeout = null)
 		{
@@ -96,8 +97,9 @@ namespace Xamarin.Forms.Platform.Android
 
 		static bool AsyncUnderWay()
 		{
+			var dialog = global::Android.App.ActivityThread.TopDialogShownAt;
 			lock (pendingAsync)
-				return pendingAsync.Exists(started => DateTime.UtcNow - started < TimeSpan.FromSeconds(5));
+				return pendingAsync.Exists(started => DateTime.UtcNow - started < TimeSpan.FromSeconds(5) && !(started <= dialog));
 		}
 
 		static void StartMainThread()

@@ -1,6 +1,8 @@
-// Stand-in for Android.Preferences.PreferenceManager: the app's default shared preferences, kept for the process.
-using System.Collections.Concurrent;
+// Stand-in for Android.Preferences.PreferenceManager: the app's default shared preferences, kept in the app's data
+// folder (as Android keeps shared_prefs) so that they last across starts.
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using Android.Content;
 
 namespace Android.Preferences
@@ -13,21 +15,20 @@ namespace Android.Preferences
 
 		class SharedPreferences : Java.Lang.Object, ISharedPreferences
 		{
-			readonly ConcurrentDictionary<string, object> values = new ConcurrentDictionary<string, object>();
+			// One line a value: key=value.
+			static string FileName => Path.Combine(Context.DataDir, "preferences");
 
-			public bool GetBoolean(string key, bool defValue) => values.TryGetValue(key, out var v) ? (bool)v : defValue;
+			static Dictionary<string, string> Read() => File.Exists(FileName)
+				? File.ReadAllLines(FileName).Select(l => l.Split('=', 2)).Where(p => p.Length == 2).ToDictionary(p => p[0], p => p[1])
+				: new Dictionary<string, string>();
 
-			public ISharedPreferencesEditor Edit() => new Editor(this);
+			public bool GetBoolean(string key, bool defValue) => Read().TryGetValue(key, out var v) && bool.TryParse(v, out var b) ? b : defValue;
+
+			public ISharedPreferencesEditor Edit() => new Editor();
 
 			class Editor : Java.Lang.Object, ISharedPreferencesEditor
 			{
-				readonly SharedPreferences owner;
 				readonly Dictionary<string, object> changes = new Dictionary<string, object>();
-
-				public Editor(SharedPreferences owner)
-				{
-					this.owner = owner;
-				}
 
 				public ISharedPreferencesEditor PutBoolean(string key, bool value)
 				{
@@ -38,8 +39,14 @@ namespace Android.Preferences
 				// The edits reach the preferences only when applied.
 				public void Apply()
 				{
-					foreach (var change in changes)
-						owner.values[change.Key] = change.Value;
+					lock (defaults)
+					{
+						var values = Read();
+						foreach (var change in changes)
+							values[change.Key] = change.Value.ToString();
+						Directory.CreateDirectory(Context.DataDir);
+						File.WriteAllLines(FileName, values.Select(v => v.Key + "=" + v.Value));
+					}
 				}
 			}
 		}
