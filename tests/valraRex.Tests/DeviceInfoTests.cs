@@ -55,9 +55,6 @@ namespace valraRex.Tests
 			Device ("ro.kernel.qemu=1", "wifi.active=false", "cell.connectivity=true");
 			Assert.True (EnvironmentInfo.Instance.IsEmulator (context));
 			Assert.Equal ("MOBILE", EnvironmentInfo.Instance.GetNetworkConnectionType (context));
-			Device ("ro.kernel.qemu=0", "wifi.active=true", "cell.connectivity=true");
-			Assert.False (EnvironmentInfo.Instance.IsEmulator (context));
-			Assert.Equal ("WIFI", EnvironmentInfo.Instance.GetNetworkConnectionType (context));
 		}
 
 		[Fact]

@@ -12,10 +12,11 @@ namespace valraRex.Tests
 		public void EventsAreAddedFoundAndPoppedByCodeAndParameter()
 		{
 			var manager = new FrontEndEventManager();
-			manager.AddEvent(new FrontEndEvent(FrontEndEventCode.Delete, "question"));
-			manager.AddEvent(new FrontEndEvent(FrontEndEventCode.Delete, "question"));
+			var first = new FrontEndEvent(FrontEndEventCode.Delete, "question");
+			manager.AddEvent(first);
+			manager.AddEvent(new FrontEndEvent(FrontEndEventCode.Delete, "question") { LastEventTime = first.LastEventTime.AddDays(1) });
 
-			Assert.Single(manager.Events);
+			Assert.Equal(first.LastEventTime, Assert.Single(manager.Events).LastEventTime);
 			Assert.True(manager.ContainsEvent(new FrontEndEvent(FrontEndEventCode.Delete, "question")));
 			Assert.False(manager.ContainsEvent(new FrontEndEvent(FrontEndEventCode.Refresh, "question")));
 			Assert.True(manager.PopEvent(new FrontEndEvent(FrontEndEventCode.Delete, "question")));
@@ -38,19 +39,9 @@ namespace valraRex.Tests
 			Assert.Single(manager.Events);
 			Assert.True(manager.NeedRefreshUIView("friends", lastRefresh));
 		}
-
-		[Fact]
-		public void ARepeatedNonRefreshEventKeepsItsTime()
-		{
-			var manager = new FrontEndEventManager();
-			var first = new FrontEndEvent(FrontEndEventCode.Refresh, "x");
-			manager.AddEvent(first);
-			var time = first.LastEventTime;
-			manager.AddEvent(new FrontEndEvent(FrontEndEventCode.Refresh, "x") { LastEventTime = time.AddDays(1) });
-			Assert.Equal(time, manager.Events[0].LastEventTime);
-		}
 	}
 
+	[Collection("App")]
 	public class EventManagerTests : LoginEventListener, LogoutEventListener, FriendRequestStateChangeListener
 	{
 		int logins, logouts;
