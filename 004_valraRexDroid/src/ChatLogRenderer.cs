@@ -136,17 +136,13 @@ namespace valraRex.Droid {
 				
 				AddView(view);
 
-				// Messages from the current user are drawn right away on the right, while everyone
-				// else's are queued to the main thread, so stored messages may appear in a
-				// different order than in the list.
+				// Drawn in the log's order: the current user's messages on the right, everyone
+				// else's on the left.
 				foreach (var message in chatLog.Items) {
 					if (message.FromUserId == me.Id) {
 						HandleMyChatLogMessage (message);
 					} else {
-						Device.BeginInvokeOnMainThread (() => {
-
-							HandleNewChatLogMessageFromOther (message);
-						});
+						HandleNewChatLogMessageFromOther (message);
 					}
 				}
 			} catch (System.Exception ex) {

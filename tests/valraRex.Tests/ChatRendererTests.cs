@@ -254,19 +254,18 @@ namespace valraRex.Tests
 			var chat = Forms.RunOnMainThread(() => renderer.FindViewById<LinearLayout>(Id.chatroom_chat));
 			Until(() => chat.ChildCount == 4);
 
-			// Mine are drawn at once (right), the other's after (left): each with the time it was sent.
+			// Both parties' rows in the log's order, each with the time it was sent.
 			var rows = Rows(chat);
-			string Time(int minute) => t0.AddMinutes(minute).ToLocalTime().ToString();
-			Assert.Equal(new[] { Time(1), Time(3), Time(0), Time(2) }, rows.Select(r => Text(r, Id.timestamp)));
-			Assert.Equal(new[] { "answer", "question?" }, new[] { rows[0], rows[2] }.Select(r => Text(r, Id.stringData)));
+			Assert.Equal(Enumerable.Range(0, 4).Select(i => t0.AddMinutes(i).ToLocalTime().ToString()), rows.Select(r => Text(r, Id.timestamp)));
+			Assert.Equal(new[] { "question?", "answer" }, rows.Take(2).Select(r => Text(r, Id.stringData)));
 
-			Tap(rows[2], Id.stringData);
+			Tap(rows[0], Id.stringData);
 			Assert.IsType<ChatTextMsgItemPage>(Modal);
 			Ui(() => Application.Current.MainPage.Navigation.PopModalAsync());
-			Tap(rows[3], Id.imageData);
+			Tap(rows[2], Id.imageData);
 			Assert.IsType<ChatImageMsgItemPage>(Modal);
 			Ui(() => Application.Current.MainPage.Navigation.PopModalAsync());
-			Tap(rows[1], Id.chatting_container_iv);
+			Tap(rows[3], Id.chatting_container_iv);
 			Assert.Equal(voice, File.ReadAllBytes(Path.Combine(ActivityThread.Current.CacheDir.AbsolutePath, "musicfile.3gp")));
 		}
 	}

@@ -276,9 +276,11 @@ namespace valraRex.Tests
 		[Fact]
 		public async Task StudentCallsAnOnlineConsultantWhoAcceptsAndTheEndShowsTheTransaction()
 		{
-			var (me, c, tab, start) = await CallStart(1000);
-			Assert.Contains("账户余额 $10.00", Texts(start));
-			var price = "$" + (c.Price.Value / 100).ToString("0.00");
+			// A balance just over the price: enough for one call.
+			var (me, c, tab, start) = await CallStart(Consultant(2).Price.Value + 1);
+			string Money(float v) => "$" + (v / 100).ToString("0.00");
+			var price = Money(c.Price.Value);
+			Assert.Contains("账户余额 " + Money(c.Price.Value + 1), Texts(start));
 			Assert.Contains("咨询价格 " + price + "/30分钟", Texts(start));
 			Tap(start, "开始咨询");
 			Assert.Equal(me.Id, (int)other.Next("ReceiveCall")[0]);
@@ -295,6 +297,13 @@ namespace valraRex.Tests
 			var tran = await Chat.SendEndCall(c.Id, room.ChatLog.Id).WaitAsync(Wait);
 			Ui(() => { app.MainPage.Navigation.PopModalAsync(); MessagingCenter.Send(room, "ChatEnded", tran); });
 			Assert.Contains(price, Texts(Until(() => tab.CurrentPage as TransactionDetailPage)));
+
+			// Back on the start page the balance left shows, and it does not cover another call.
+			Ui(() => tab.PopAsync());
+			Assert.Contains("账户余额 " + Money(1), Texts(start));
+			Tap(start, "开始咨询");
+			Assert.Equal("您的余额不够，请到账户充值", Alert().Message);
+			Assert.True(other.Quiet);
 		}
 
 		[Fact]
@@ -400,6 +409,15 @@ namespace valraRex.Tests
 			other.Call("CancelCall", other.Id, c.Id);
 			Assert.Equal((app.MainPage, "呼叫取消了"), Alert());
 			Assert.Empty(app.MainPage.Navigation.ModalStack);
+
+			// Logging out leaves the hub: the consultant is no longer offered as available.
+			Assert.Contains(c.Id, Ids(await ConsultantController.GetInstance().GetAvailableConsultants(0, 100)));
+			Ui(() => tab.PopToRootAsync());
+			Ui(tab.RootPage.SendAppearing);
+			Ui(() => tab.RootPage.FindByName<ListView>("listView").NotifyRowTapped(items.IndexOf(items.First(m => m.Title == "退出账号")), null));
+			Assert.Equal("确认退出", Alert().Message);
+			Until(() => SessionController.GetInstance().CurrentUser == null);
+			Assert.DoesNotContain(c.Id, Ids(await ConsultantController.GetInstance().GetAvailableConsultants(0, 100)));
 		}
 	}
 }

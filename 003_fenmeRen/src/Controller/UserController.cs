@@ -4,6 +4,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using fenmeRen.Model;
 using fenmeRen.Dao;
+using fenmeRen.Chat;
 using System.Collections.Generic;
 
 namespace fenmeRen.Controller
@@ -204,6 +205,8 @@ namespace fenmeRen.Controller
         {
             UserMessage usermessage = null;
             usermessage = new UserMessage("L Successful");
+            // Leaves the chat hub while the user is still known, so a consultant is no longer offered as available.
+            await SignalrChatController.GetInstance().DisconnectFromServer();
             await Task.Run(() => DaoFactory.GetUserDao().Logoff());
             // The session is cleared only after the service logoff completes. If that call throws,
             // the session stays set and no logout event is raised.

@@ -27,8 +27,9 @@ namespace norteRa.Chatroom
 			this.BindingContext = mvvm;
 
 
-			//when call is ended, show the transaction detail
+			//when call is ended, read the balance left again and show the transaction detail
 			MessagingCenter.Subscribe<ChatroomPage, YTransaction> (this, "ChatEnded", (sender, arg) => {
+				PullAccount (consultant.Price ?? 0);
 				// Only calls that end with a transaction open its details.
 				try{
 					if(arg == null){
