@@ -5,6 +5,8 @@ using System.Linq;
 using fenmeRen.Model;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace Server
 {
@@ -14,10 +16,15 @@ namespace Server
 		static IResult Questions(Store s, HttpRequest r, Func<IEnumerable<YQuestion>, IEnumerable<YQuestion>> pick)
 		{
 			var userId = Int(r, "userId");
-			var list = Page(pick(s.Questions), Int(r, "ifrom"), Int(r, "isize"));
-			foreach (var q in list)
-				q.QuestionLikeFlag = s.QuestionLikes.Contains((userId, q.Id));
-			return Json(list);
+			return Json(Page(pick(s.Questions), Int(r, "ifrom"), Int(r, "isize")).Select(q => Seen(s, q, userId)));
+		}
+
+		/// <summary>A copy of the question with this user's QuestionLikeFlag; the stored one is left as it is.</summary>
+		static JObject Seen(Store s, YQuestion q, int userId)
+		{
+			var o = JObject.FromObject(q, JsonSerializer.Create(settings));
+			o["QuestionLikeFlag"] = s.QuestionLikes.Contains((userId, q.Id));
+			return o;
 		}
 
 		static void MapQuestions(WebApplication app, Store s)
@@ -46,7 +53,7 @@ namespace Server
 						return Error(400, "The question is empty");
 					q.Id = s.NextId();
 					q.CreatedById = me.Id;
-					q.UserName = DisplayName(me);
+					q.UserName = q.AnonymousType == 1 ? "用户" + me.Id : DisplayName(me);   // the name CreateQuestionPage gives an anonymous asker
 					q.CreatedDtUtc = DateTime.UtcNow;
 					q.NumLikes = q.ReplyNum = 0;
 					s.Questions.Add(q);
@@ -82,12 +89,12 @@ namespace Server
 				lock (s)
 					return Json(Page(s.Answers.Where(a => a.CreatedById == Int(r, "userId")).OrderByDescending(a => a.CreatedDtUtc), Int(r, "pageIndex"), Int(r, "pageSize")));
 			});
-			app.MapGet("api/QA/{id:int}", (int id) =>
+			app.MapGet("api/QA/{id:int}", (int id, HttpRequest r) =>
 			{
 				lock (s)
 				{
 					var q = s.Questions.FirstOrDefault(x => x.Id == id);
-					return q == null ? Error(404, "No such question") : Json(q);
+					return q == null ? Error(404, "No such question") : Json(Seen(s, q, Me(s, r)?.Id ?? 0));
 				}
 			});
 			app.MapGet("api/QA/getanswers", (HttpRequest r) =>

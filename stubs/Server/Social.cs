@@ -18,7 +18,8 @@ namespace Server
 
 		static IResult Messages(Store s, HttpRequest r, Func<YNote, bool> pick)
 		{
-			var list = s.Notes.Where(n => n.ReceiverStatus == 0 && pick(n)).OrderByDescending(n => n.CreatedDate);
+			var me = Me(s, r)?.Id ?? 0;
+			var list = s.Notes.Where(n => n.ReceiverStatus == 0 && !s.NotesDeleted.Contains((me, n.Id)) && pick(n)).OrderByDescending(n => n.CreatedDate);
 			return Json(Page(list, Int(r, "pageIndex"), Int(r, "pageSize")).Select(n => MessageOf(s, n)));
 		}
 
@@ -97,10 +98,12 @@ namespace Server
 					if (me == null)
 						return NotSignedIn();
 					bool received = action.EndsWith("received", StringComparison.OrdinalIgnoreCase);
-					var n = s.Notes.FirstOrDefault(x => x.Id == Int(r, "messageId") && (received ? x.ToUserId : x.FromUserId) == me.Id);
+					var n = s.Notes.FirstOrDefault(x => x.Id == Int(r, "messageId") && (received ? x.ToUserId : x.FromUserId) is var id && (id == me.Id || received && id == 0));
 					if (n == null)
 						return Error(404, "No such message");
-					if (received)
+					if (n.ToUserId == 0)
+						s.NotesDeleted.Add((me.Id, n.Id));   // a system or event message leaves this user's lists only
+					else if (received)
 						n.ReceiverStatus = 1;
 					else
 						n.SenderStatus = 1;

@@ -36,6 +36,7 @@ namespace Server
 		public readonly HashSet<(int UserId, int QuestionId)> QuestionLikes = new HashSet<(int, int)>();
 		public readonly HashSet<(int UserId, int AnswerId)> AnswerLikes = new HashSet<(int, int)>();
 		public readonly List<YNote> Notes = new List<YNote>();           // messages; system/event ones have ToUserId 0
+		public readonly HashSet<(int UserId, int NoteId)> NotesDeleted = new HashSet<(int, int)>();   // system/event messages a user deleted
 		public readonly List<YFriend> Friends = new List<YFriend>();     // Status 0 pending, 1 accepted, 2 rejected
 		public readonly List<Referral> Referrals = new List<Referral>();
 		public readonly Dictionary<int, Avatar> Avatars = new Dictionary<int, Avatar>();

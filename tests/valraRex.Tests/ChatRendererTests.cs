@@ -108,7 +108,7 @@ namespace valraRex.Tests
 			var c = JObject.FromObject(Consultant()).ToObject<YConsultant>();
 			c.ThumbnailAvatar = Png(150, 150);
 			lock (TestServer.Store)
-				TestServer.Store.Account(me.Id).CurrentBalance = 1000;
+				TestServer.Store.Account(me.Id).CurrentBalance = 10000;
 			other = Party.SignedIn(c.Id, Party.Everything);
 			DroidTests.Launch(false);
 			var tab = (NavigationPage)((TabbedPage)Application.Current.MainPage).Children[2];

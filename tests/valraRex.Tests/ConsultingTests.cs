@@ -225,6 +225,16 @@ namespace valraRex.Tests
 		}
 
 		[Fact]
+		public void TheListShowsTheSeededPricesInDollars()
+		{
+			var (_, tab, master) = Start();
+			Until(() => master.Consultants.Count == 3);
+			var list = master.FindByName<ListView>("listView");
+			Assert.Equal(new[] { "Alice $30.00", "Bob $25.00", "Carol $40.00" },
+				Forms.RunOnMainThread(() => list.TemplatedItems.Select(cell => ((YConsultant)cell.BindingContext).NickName + " " + Texts(cell)[2]).OrderBy(x => x).ToList()));
+		}
+
+		[Fact]
 		public async Task ConsultantDetailTabsFavouriteBookingAndFriendRequest()
 		{
 			var me = await ServerTests.SignIn();
@@ -316,7 +326,7 @@ namespace valraRex.Tests
 			Assert.True(other.Quiet);
 
 			// Back on the detail page with money, the start page opens again.
-			Balance(me, 1000);
+			Balance(me, 10000);
 			Ui(() => tab.PopAsync());
 			Tap(tab.CurrentPage, "立即咨询");
 			start = Assert.IsType<ChatStartPage>(tab.CurrentPage);

@@ -342,6 +342,24 @@ namespace valraRex.Tests
 		}
 
 		[Fact]
+		public async Task ASystemMessageDeletedLeavesOnlyThatUsersList()
+		{
+			YUser ann = await ServerTests.SignIn(), bob = await ServerTests.SignIn();
+			As(ann);
+			var tab = Tab(FormsAppTests.StartApp(), 0);
+			Ui(() => typeof(QuestionHomePage).GetMethod("GotoMessages").Invoke(tab.RootPage, new object[] { null, EventArgs.Empty }));
+			var page = Assert.IsType<MessageDetailPage>(tab.CurrentPage);
+			var list = List(page);
+			var title = Rows<YMessage>(list).First().Title;
+			ClickRow(list, 0, "删除");
+			Click(page, "系统");
+			Assert.DoesNotContain(title, Rows<YMessage>(list).Select(m => m.Title));
+			As(bob);
+			Click(page, "系统");
+			Assert.Contains(title, Rows<YMessage>(list).Select(m => m.Title));
+		}
+
+		[Fact]
 		public async Task PagesNothingOpensShowTheirContentWhenPushed()
 		{
 			var ann = await User("Ann");

@@ -227,6 +227,25 @@ namespace valraRex.Tests
 		}
 
 		[Fact]
+		public async Task TwoUsersViewingAQuestionEachSeeTheirOwnLike()
+		{
+			var ann = await ServerTests.SignIn();
+			var q = (await Ask(1))[0];
+			await QuestionController.GetInstance().ILikeQuestion(q.Id);
+			var bob = await ServerTests.SignIn();
+			var (tab, page) = QuestionsTab();
+			Tap(page, "最新");
+			var list = page.FindByName<ListView>("listView");
+			foreach (var (user, liked) in new[] { (ann, true), (bob, false) })
+			{
+				SessionController.GetInstance().OnUserLogin(user, "pw");
+				Ui(() => list.NotifyRowTapped(page.ListItems.FindIndex(x => x.Id == q.Id), null));
+				Assert.Equal(liked, Assert.IsType<ViewQuestionPage>(tab.CurrentPage).mvvm.TheQuestion.QuestionLikeFlag);
+				Back(tab);
+			}
+		}
+
+		[Fact]
 		public async Task AskWithPicturesTagsAndRewardPostsTheQuestion()
 		{
 			var me = await ServerTests.SignIn();
@@ -278,6 +297,29 @@ namespace valraRex.Tests
 			Assert.Equal(new[] { "Visa", "Stanford University" }, q.QuestionTags.Select(t => t.Name));
 			Assert.Equal(File.ReadAllBytes(picture), Stored(s => s.FileAssets.Single(f => f.OwnerType == "question" && f.OwnerId == q.Id)).BinaryData);
 			File.Delete(picture);
+		}
+
+		[Fact]
+		public async Task AnAnonymousQuestionShowsTheAnonymousNameInTheListAndOnItsPage()
+		{
+			var me = await ServerTests.SignIn();
+			var (tab, page) = QuestionsTab();
+			Tap(page, "提问");
+			var ask = Assert.IsType<CreateQuestionPage>(tab.CurrentPage);
+			Ui(() => {
+				All(ask).OfType<Entry>().First().Text = kw;
+				ask.FindByName<Editor>("txtEntry").Text = "c";
+				All(ask).OfType<Picker>().Single().SelectedIndex = 1;
+			});
+			Tap(ask, "提交问题");
+			Ui(() => { tab.PopToRootAsync(); });
+			Tap(page, "最新");
+			var list = page.FindByName<ListView>("listView");
+			var row = page.ListItems.FindIndex(x => x.Title == kw);
+			var name = "用户" + me.Id;
+			Assert.Equal(new[] { kw, name }, All(list.TemplatedItems[row]).OfType<Label>().Take(2).Select(l => l.Text));
+			Ui(() => list.NotifyRowTapped(row, null));
+			Assert.Contains(name, All(Assert.IsType<ViewQuestionPage>(tab.CurrentPage)).OfType<Label>().Select(l => l.Text));
 		}
 
 		[Fact]
