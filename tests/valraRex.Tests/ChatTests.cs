@@ -151,7 +151,8 @@ namespace valraRex.Tests
 
 			await other.Hub.Invoke<YTransaction>("EndCall", other.Id, consultant.Id, log.Id, 5f).WaitAsync(Wait);
 			Assert.Equal(("end-call", other.Id), listener.Signal());
-			Assert.Null(SignalrChatController.currentLiveChatLog);
+			// The controller lets the call go after telling its listeners.
+			Assert.True(System.Threading.SpinWait.SpinUntil(() => SignalrChatController.currentLiveChatLog == null, Wait));
 		}
 
 		[Fact]
