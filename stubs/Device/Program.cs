@@ -54,7 +54,11 @@ while ((line = Console.ReadLine()) != null)
 			break;
 		case "swipe":
 			if (Values(1) != null && Enum.TryParse<Direction>(Values(1)[0], true, out var direction))
-				Gesture<IGestureAwareElement>(screen, Named(1), v => v as IGestureAwareElement, (g, v, item) => g.OnSwiped(Screen.At<SwipeEventArgs>(item.Element, v, direction)));
+				Gesture<IGestureAwareElement>(screen, Named(1), v => v as IGestureAwareElement, (g, v, item) => {
+					var swipe = Screen.At<SwipeEventArgs>(item.Element, v);
+					swipe.Direction = direction;
+					g.OnSwiped(swipe);
+				});
 			else
 				Console.WriteLine("swipe TEXT up|down|left|right");
 			break;
@@ -302,7 +306,7 @@ static class Screen
 	/// Where a finger lands on the gesture's view: the middle of the element tapped, within that view. Nothing is laid
 	/// out here, so a grid's cells are taken as squares of one size, and any other view as one such square.
 	/// </summary>
-	public static T At<T>(Element element, VisualElement view, Direction direction = Direction.NotClear) where T : BaseGestureEventArgs, new()
+	public static T At<T>(Element element, VisualElement view) where T : BaseGestureEventArgs, new()
 	{
 		const double size = 100;
 		double column = 0, row = 0, columns = 1, rows = 1;
@@ -316,10 +320,7 @@ static class Screen
 			column = child != null ? Xamarin.Forms.Grid.GetColumn(child) : (columns - 1) / 2;
 			row = child != null ? Xamarin.Forms.Grid.GetRow(child) : (rows - 1) / 2;
 		}
-		var args = new T { Touches = new[] { new Point((column + 0.5) * size, (row + 0.5) * size) }, ViewPosition = new Rectangle(0, 0, columns * size, rows * size) };
-		if (args is SwipeEventArgs swipe)
-			swipe.Direction = direction;
-		return args;
+		return new T { Touches = new[] { new Point((column + 0.5) * size, (row + 0.5) * size) }, ViewPosition = new Rectangle(0, 0, columns * size, rows * size) };
 	}
 
 	static void Input(List<Item> items, string kind, string text, string placeholder, Action<string> type)
