@@ -724,7 +724,7 @@ namespace valraRex.Droid
                         recordingHint.SetTextColor(Android.Graphics.Color.White);
                         recordingHint.SetBackgroundColor(Android.Graphics.Color.Transparent);
                         // If the recorder fails to start, only the pressed state is cleared. The
-                        // release branch still calls Stop on the recorder.
+                        // release branch's Stop then fails, and nothing is sent.
                         try
                         {
                             buttonPressToSpeak.Pressed = true;
@@ -746,7 +746,17 @@ namespace valraRex.Droid
                         recordingContainer.Visibility = ViewStates.Invisible;
 
                         // stop recording and send voice file
-                        _recorder.Stop();
+                        try
+                        {
+                            _recorder.Stop();
+                        }
+                        catch (Exception)
+                        {
+                            // Nothing was recorded (the start failed or the press was too short).
+                            _recorder.Reset();
+                            e.Handled = true;
+                            return;
+                        }
                         _recorder.Reset();
                         View itemView = activity.LayoutInflater.Inflate(Resource.Layout.row_sent_voice, null);
                         itemView.FindViewById<TextView>(Resource.Id.timestamp_textview).Text = DateTime.Now.ToString();
@@ -798,15 +808,24 @@ namespace valraRex.Droid
         /// </summary>
         protected override void OnAttachedToWindow()
         {
+            base.OnAttachedToWindow();
             _recorder = new MediaRecorder();
             _player = new MediaPlayer();
             // The player is reset after each playback, so PlayMp3 can set a new data source next
             // time.
             _player.Completion += (sender, e) => { _player.Reset(); };
         }
+
+        protected override void OnDetachedFromWindow()
+        {
+            base.OnDetachedFromWindow();
+            _recorder.Release();
+            _player.Release();
+        }
         /// <summary>
         /// The received audio is written to a fixed cache file before playback, overwriting the
-        /// previous one. Bad data is silently ignored.
+        /// previous one. Bad data is silently ignored; the player is reset first, so a clip still
+        /// playing or a failed one doesn't stop the next.
         /// </summary>
         void PlayMp3(byte[] mp3SoundByteArray)
         {
@@ -814,6 +833,7 @@ namespace valraRex.Droid
             {
                 String voiceFilePath = System.IO.Path.Combine(activity.CacheDir.AbsolutePath, "musicfile.3gp");
                 System.IO.File.WriteAllBytes(voiceFilePath, mp3SoundByteArray);
+                _player.Reset();
                 _player.SetDataSource(voiceFilePath);
                 _player.Prepare();
                 _player.Start();

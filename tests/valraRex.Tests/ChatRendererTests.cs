@@ -177,6 +177,12 @@ namespace valraRex.Tests
 			// Push-to-talk records and sends the voice.
 			Tap(renderer, Id.btn_set_mode_voice);
 			Assert.Equal(ViewStates.Visible, Forms.RunOnMainThread(() => renderer.FindViewById(Id.btn_press_to_speak).Visibility));
+			// While another app records, the recorder can't start: the press sends nothing.
+			var otherApp = new Android.Media.MediaRecorder();
+			otherApp.SetOutputFile(picture);
+			otherApp.Start();
+			Tap(renderer, Id.btn_press_to_speak);
+			otherApp.Stop();
 			Tap(renderer, Id.btn_press_to_speak);
 			Assert.StartsWith("#!AMR\n", Encoding.ASCII.GetString(Received("audio").BinaryData));
 			Until(() => area.ChildCount == 6);

@@ -1,6 +1,6 @@
 // Stand-in for Android.Media's MediaPlayer and MediaRecorder: they keep the state a player or recorder goes through;
 // no sound is played or heard. A player started without looping completes in the main thread's next turn; the
-// recorder writes an AMR file of silent frames as long as the recording lasted.
+// recorder writes an AMR file of silent frames as long as the recording lasted; one recorder at a time has the microphone.
 using System;
 using System.IO;
 using Android.Content;
@@ -97,6 +97,8 @@ namespace Android.Media
 
 	public class MediaRecorder : Java.Lang.Object
 	{
+		// The recorder recording now: another's start fails meanwhile, as when another app holds the microphone.
+		static MediaRecorder microphone;
 		string output;
 		bool recording;
 		DateTime started;
@@ -124,6 +126,9 @@ namespace Android.Media
 
 		public void Start()
 		{
+			if (microphone != null && microphone != this)
+				throw new InvalidOperationException("start failed.");
+			microphone = this;
 			recording = true;
 			started = DateTime.UtcNow;
 		}
@@ -134,6 +139,7 @@ namespace Android.Media
 			if (!recording)
 				throw new InvalidOperationException("stop called in an invalid state");
 			recording = false;
+			microphone = null;
 			var frames = (int)Math.Max(1, (DateTime.UtcNow - started).TotalMilliseconds / 20);
 			var amr = new byte[6 + frames];
 			System.Text.Encoding.ASCII.GetBytes("#!AMR\n").CopyTo(amr, 0);
@@ -144,8 +150,12 @@ namespace Android.Media
 
 		public void Reset()
 		{
+			if (microphone == this)
+				microphone = null;
 			output = null;
 			recording = false;
 		}
+
+		public void Release() => Reset();
 	}
 }
