@@ -512,7 +512,7 @@ namespace valraRex.Droid {
 			buttonPressToSpeak.Touch += (object s, View.TouchEventArgs e) => {
 				// Every recording goes to the same file path, so each new clip overwrites the
 				// previous one.
-				string audioTempFile = "/sdcard/test.3gpp";
+				string audioTempFile = System.IO.Path.Combine(activity.CacheDir.AbsolutePath, "test.3gpp");
 				var processed = false;
 				if (e.Event.Action == MotionEventActions.Down) {
 					recordingContainer.Visibility = ViewStates.Visible;
@@ -535,10 +535,18 @@ namespace valraRex.Droid {
 				} else if (e.Event.Action == MotionEventActions.Up) {
 					buttonPressToSpeak.Pressed = false;
 					recordingContainer.Visibility = ViewStates.Invisible;
-					_recorder.Stop();
+					try {
+						_recorder.Stop();
+					} catch (System.Exception) {
+						// Nothing was recorded (the start failed or the press was too short).
+						_recorder.Reset();
+						e.Handled = true;
+						return;
+					}
 					// Reset brings the recorder back to its idle state, so it can be set up again
 					// on the next press.
 					_recorder.Reset();
+					_player.Reset();
 					_player.SetDataSource(audioTempFile);
 					_player.Prepare();
 					_player.Start();
@@ -576,6 +584,7 @@ namespace valraRex.Droid {
 		/// and playback handlers used before that point would find them null.
 		/// </summary>
 		protected override void OnAttachedToWindow() {
+			base.OnAttachedToWindow();
 			_recorder = new MediaRecorder();
 			_player = new MediaPlayer();
 			// The player is reset when playback completes, so a new data source can be set for the
@@ -583,6 +592,11 @@ namespace valraRex.Droid {
 			_player.Completion += (object sender, EventArgs e) => {
 				_player.Reset();
 			};
+		}
+		protected override void OnDetachedFromWindow() {
+			base.OnDetachedFromWindow();
+			_recorder.Release();
+			_player.Release();
 		}
 		public void UpdateTimeInHeader() {
 			try {
@@ -595,9 +609,11 @@ namespace valraRex.Droid {
 		private void playMp3(byte[] mp3SoundByteArray) {
 			try {
 				// Every clip is written to the same temporary file before playing, so each one
-				// overwrites the previous clip.
+				// overwrites the previous clip; the player is reset first, so a clip still playing
+				// or a failed one doesn't stop the next.
 				string tempMp3 = System.IO.Path.Combine(activity.CacheDir.AbsolutePath, "musicfile.3gp");
 				File.WriteAllBytes(tempMp3, mp3SoundByteArray);
+				_player.Reset();
 				_player.SetDataSource(tempMp3);
 				_player.Prepare();
 				_player.Start();

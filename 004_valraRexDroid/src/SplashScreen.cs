@@ -85,8 +85,8 @@ namespace valraRex.Droid
             while (Continue)
             {
                 imageValue++;
-                // The value goes 1, 2, 3, then back to 0.
-                if (imageValue > 3)
+                // The value goes 1, 2, then back to 0: the three pages.
+                if (imageValue > 2)
                 {
                     imageValue = 0;
                     System.Console.WriteLine("Compute reset : t" + imageValue.ToString());
