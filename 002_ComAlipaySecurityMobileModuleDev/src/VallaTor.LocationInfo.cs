@@ -145,8 +145,11 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo
 				// NewString creates a local reference that this code owns and must release.
 				IntPtr native_value = JNIEnv.NewString (value);
 				try {
-					// The setter always makes a virtual call through the cached ID.
-					JNIEnv.CallVoidMethod (Handle, id_setBssid_Ljava_lang_String_, new JValue (native_value));
+					// The same virtual or nonvirtual call as the getter.
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (Handle, id_setBssid_Ljava_lang_String_, new JValue (native_value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setBssid", "(Ljava/lang/String;)V"), new JValue (native_value));
 				} finally {
 					// Freed in finally so the reference is dropped even when the Java setter
 					// throws. Repeated sets in a loop would otherwise fill the local reference
@@ -255,7 +258,10 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo
 					id_setCellId_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setCellId", "(Ljava/lang/String;)V");
 				IntPtr native_value = JNIEnv.NewString (value);
 				try {
-					JNIEnv.CallVoidMethod (Handle, id_setCellId_Ljava_lang_String_, new JValue (native_value));
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (Handle, id_setCellId_Ljava_lang_String_, new JValue (native_value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setCellId", "(Ljava/lang/String;)V"), new JValue (native_value));
 				} finally {
 					JNIEnv.DeleteLocalRef (native_value);
 				}
@@ -400,7 +406,10 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo
 					id_setIsWifiActive_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setIsWifiActive", "(Ljava/lang/String;)V");
 				IntPtr native_value = JNIEnv.NewString (value);
 				try {
-					JNIEnv.CallVoidMethod (Handle, id_setIsWifiActive_Ljava_lang_String_, new JValue (native_value));
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (Handle, id_setIsWifiActive_Ljava_lang_String_, new JValue (native_value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setIsWifiActive", "(Ljava/lang/String;)V"), new JValue (native_value));
 				} finally {
 					JNIEnv.DeleteLocalRef (native_value);
 				}
@@ -505,7 +514,10 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo
 					id_setLac_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setLac", "(Ljava/lang/String;)V");
 				IntPtr native_value = JNIEnv.NewString (value);
 				try {
-					JNIEnv.CallVoidMethod (Handle, id_setLac_Ljava_lang_String_, new JValue (native_value));
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (Handle, id_setLac_Ljava_lang_String_, new JValue (native_value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setLac", "(Ljava/lang/String;)V"), new JValue (native_value));
 				} finally {
 					JNIEnv.DeleteLocalRef (native_value);
 				}
@@ -573,7 +585,10 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo
 					id_setLatitude_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setLatitude", "(Ljava/lang/String;)V");
 				IntPtr native_value = JNIEnv.NewString (value);
 				try {
-					JNIEnv.CallVoidMethod (Handle, id_setLatitude_Ljava_lang_String_, new JValue (native_value));
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (Handle, id_setLatitude_Ljava_lang_String_, new JValue (native_value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setLatitude", "(Ljava/lang/String;)V"), new JValue (native_value));
 				} finally {
 					JNIEnv.DeleteLocalRef (native_value);
 				}
@@ -641,7 +656,10 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo
 					id_setLongitude_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setLongitude", "(Ljava/lang/String;)V");
 				IntPtr native_value = JNIEnv.NewString (value);
 				try {
-					JNIEnv.CallVoidMethod (Handle, id_setLongitude_Ljava_lang_String_, new JValue (native_value));
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (Handle, id_setLongitude_Ljava_lang_String_, new JValue (native_value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setLongitude", "(Ljava/lang/String;)V"), new JValue (native_value));
 				} finally {
 					JNIEnv.DeleteLocalRef (native_value);
 				}
@@ -708,7 +726,10 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo
 					id_setMcc_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setMcc", "(Ljava/lang/String;)V");
 				IntPtr native_value = JNIEnv.NewString (value);
 				try {
-					JNIEnv.CallVoidMethod (Handle, id_setMcc_Ljava_lang_String_, new JValue (native_value));
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (Handle, id_setMcc_Ljava_lang_String_, new JValue (native_value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setMcc", "(Ljava/lang/String;)V"), new JValue (native_value));
 				} finally {
 					JNIEnv.DeleteLocalRef (native_value);
 				}
@@ -775,7 +796,10 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo
 					id_setMnc_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setMnc", "(Ljava/lang/String;)V");
 				IntPtr native_value = JNIEnv.NewString (value);
 				try {
-					JNIEnv.CallVoidMethod (Handle, id_setMnc_Ljava_lang_String_, new JValue (native_value));
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (Handle, id_setMnc_Ljava_lang_String_, new JValue (native_value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setMnc", "(Ljava/lang/String;)V"), new JValue (native_value));
 				} finally {
 					JNIEnv.DeleteLocalRef (native_value);
 				}
@@ -842,7 +866,10 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo
 					id_setSsid_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setSsid", "(Ljava/lang/String;)V");
 				IntPtr native_value = JNIEnv.NewString (value);
 				try {
-					JNIEnv.CallVoidMethod (Handle, id_setSsid_Ljava_lang_String_, new JValue (native_value));
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (Handle, id_setSsid_Ljava_lang_String_, new JValue (native_value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setSsid", "(Ljava/lang/String;)V"), new JValue (native_value));
 				} finally {
 					JNIEnv.DeleteLocalRef (native_value);
 				}
@@ -951,7 +978,10 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo
 					id_setWifiStrength_Ljava_lang_String_ = JNIEnv.GetMethodID (class_ref, "setWifiStrength", "(Ljava/lang/String;)V");
 				IntPtr native_value = JNIEnv.NewString (value);
 				try {
-					JNIEnv.CallVoidMethod (Handle, id_setWifiStrength_Ljava_lang_String_, new JValue (native_value));
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod (Handle, id_setWifiStrength_Ljava_lang_String_, new JValue (native_value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setWifiStrength", "(Ljava/lang/String;)V"), new JValue (native_value));
 				} finally {
 					JNIEnv.DeleteLocalRef (native_value);
 				}
@@ -967,6 +997,11 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo
 		[Register (".ctor", "(Landroid/content/Context;)V", "")]
 		public LocationInfo (global::Android.Content.Context p0) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
+			// A handle already set is the Java object that Java made and this managed object is
+			// built for: there is nothing more to create.
+			if (((global::Java.Lang.Object) this).Handle != IntPtr.Zero)
+				return;
+
 			// A managed subclass must be backed by its own generated Java class, not by
 			// LocationInfo itself; otherwise Java calls to overridden getters would never reach
 			// the subclass's overrides.
@@ -1025,8 +1060,7 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo
 				id_setCellRssi_I = JNIEnv.GetMethodID (class_ref, "setCellRssi", "(I)V");
 			try {
 
-				// Uses the same virtual or nonvirtual dispatch rule as the getters, unlike the
-				// string property setters.
+				// Uses the same virtual or nonvirtual dispatch rule as the properties.
 				if (GetType () == ThresholdType)
 					JNIEnv.CallVoidMethod (Handle, id_setCellRssi_I, new JValue (p0));
 				else

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Android.Content;
+using Android.Runtime;
 using Com.Alipay.Security.Mobile.Module.Deviceinfo;
 using Xunit;
 
@@ -28,9 +29,14 @@ namespace valraRex.Tests
 
 		class MyLocationInfo : LocationInfo
 		{
+			public int Sets;
+
 			public MyLocationInfo (Context context) : base (context)
 			{
 			}
+
+			// Counts its calls; stops at three should Java call it again.
+			public override string Ssid { get { return base.Ssid; } set { if (++Sets < 3) base.Ssid = value; } }
 		}
 
 		[Fact]
@@ -63,7 +69,8 @@ namespace valraRex.Tests
 			Device ("location.latitude=31.2", "cell.rssi=-85", "cell.connectivity=true", "gps.open=true", "wifi.encrypted=false",
 				"wifi.nearby=A,02:00:00:00:00:0a,-50;B,02:00:00:00:00:0b,-70");
 			// The binding's own class calls Java virtually; a managed subclass is made and called nonvirtually.
-			foreach (LocationInfo location in new [] { new LocationInfo (new Context ()), new MyLocationInfo (new Context ()) }) {
+			var mine = new MyLocationInfo (new Context ());
+			foreach (LocationInfo location in new [] { new LocationInfo (new Context ()), mine }) {
 				Assert.Equal ("31.2", location.Latitude);
 				Assert.Equal (-85, location.CellRssi);
 				Assert.True (location.CellConnectivity && location.IsGPSOpen && !location.IsWifiEncrypted);
@@ -84,6 +91,12 @@ namespace valraRex.Tests
 						location.CellId, location.Lac, location.Mcc, location.Mnc });
 				Assert.Equal (-60, location.CellRssi);
 			}
+			// The subclass's setter ran once: its base set the Java value without calling back into the override.
+			Assert.Equal (1, mine.Sets);
+
+			// Java makes a subclass's object: the managed object built for it wraps that object, not a second one.
+			IntPtr made = JNIEnv.CreateInstance (typeof (MyLocationInfo), "(Landroid/content/Context;)V", new JValue (new Context ()));
+			Assert.True (JNIEnv.IsSameObject (made, Java.Lang.Object.GetObject<MyLocationInfo> (made, JniHandleOwnership.DoNotTransfer).Handle));
 		}
 	}
 }

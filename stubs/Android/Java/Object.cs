@@ -26,7 +26,17 @@ namespace Java.Lang
 
 		public Object (IntPtr handle, JniHandleOwnership transfer)
 		{
+			// A handle set already is the Java object that this one is built for (JNIEnv.CreateInstance): it stays.
+			if (this.handle != IntPtr.Zero) {
+				handle = this.handle;
+				transfer = JniHandleOwnership.DoNotTransfer;
+			}
 			SetHandle (handle, transfer);
+		}
+
+		internal void Activate (IntPtr handle)
+		{
+			this.handle = handle;
 		}
 
 		public IntPtr Handle {

@@ -1,6 +1,8 @@
 // Stand-in for Mono.Android's JNIEnv: a JNI with no Java VM. It keeps a table of handles (strings, lists, Java
 // objects, classes, method ids). A Java class is a .NET type that the Java side (e.g. stubs/AlipaySdk) registers
-// under its JNI name; a method id runs that type's method of the same name and JNI signature.
+// under its JNI name; a method id runs that type's method of the same name and JNI signature. A managed subclass's
+// Java object stands for its generated Java class (ACW): a virtual call of a bound method that the subclass overrides
+// goes through the binding's callback to the override.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -189,11 +191,32 @@ namespace Android.Runtime
 			return method.Invoke (self, BindingFlags.DoNotWrapExceptions, null, values, null);
 		}
 
-		// A virtual call runs the method of the object's own class, a nonvirtual one the method of kls.
+		// The callback that the connector named in a bound method's Register makes, if type (a managed subclass) overrides it.
+		static Delegate Override (Type type, MethodId id)
+		{
+			foreach (MethodInfo m in type.GetMethods (BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)) {
+				MethodInfo bound = m.GetBaseDefinition ();
+				RegisterAttribute r = bound.GetCustomAttribute<RegisterAttribute> ();
+				if (r != null && r.Name == id.Name && r.Signature == id.Signature && m.DeclaringType.GetCustomAttribute<RegisterAttribute> (false) == null)
+					return (Delegate) bound.DeclaringType.GetMethod (r.Connector, BindingFlags.Static | BindingFlags.NonPublic).Invoke (null, null);
+			}
+			return null;
+		}
+
+		// A virtual call runs the method of the object's own class (a managed subclass's override through its callback),
+		// a nonvirtual one the method of kls.
 		static object Call (IntPtr jobject, IntPtr kls, IntPtr jmethod, JValue [] args)
 		{
 			MethodId id = (MethodId) Target (jmethod);
 			object self = Target (jobject) ?? throw new NullReferenceException ("java.lang.NullPointerException: " + id.Name);
+			if (kls == IntPtr.Zero && GetPeer (self) is Java.Lang.Object peer && Override (peer.GetType (), id) is Delegate callback) {
+				List<string> types = Descriptors (id.Signature);
+				var values = new List<object> { IntPtr.Zero, jobject };
+				for (int i = 0; i < args.Length; i++)
+					values.Add (types [i] == "Z" ? args [i].j != 0 : types [i] == "I" ? (int) args [i].j : types [i] == "J" ? args [i].j : (object) new IntPtr (args [i].j));
+				object result = callback.DynamicInvoke (values.ToArray ());
+				return types [types.Count - 1] [0] == 'L' ? Target ((IntPtr) result) : result;
+			}
 			Type type = kls == IntPtr.Zero ? self.GetType () : ((JavaClass) Target (kls)).Type;
 			return Invoke (self, Method (type, id.Name, id.Signature, false), id.Signature, args);
 		}
@@ -242,6 +265,25 @@ namespace Android.Runtime
 		{
 			MethodId id = (MethodId) Target (jmethod);
 			return NewRef (Invoke (null, Method (((JavaClass) Target (jclass)).Type, id.Name, id.Signature, true), id.Signature, parms));
+		}
+
+		// Java's new of type's Java class. A managed subclass's (its ACW) runs the bound base's constructor, then builds
+		// the managed object on it: its handle is set before its constructor runs, as Mono.Android's activation does.
+		public static IntPtr CreateInstance (Type type, string signature, params JValue [] constructorParameters)
+		{
+			IntPtr handle = StartCreateInstance (type, signature, constructorParameters);
+			FinishCreateInstance (handle, signature, constructorParameters);
+			if (type.GetCustomAttribute<RegisterAttribute> (false) == null) {
+				var managed = (Java.Lang.Object) RuntimeHelpers.GetUninitializedObject (type);
+				managed.Activate (handle);
+				Invoke (managed, Method (type, "<init>", signature, false), signature, constructorParameters);
+			}
+			return handle;
+		}
+
+		public static bool IsSameObject (IntPtr ref1, IntPtr ref2)
+		{
+			return Target (ref1) == Target (ref2);
 		}
 
 		// Allocates the Java object, then runs its constructor on it, as Java's new and <init> do.
