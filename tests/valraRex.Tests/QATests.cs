@@ -300,6 +300,42 @@ namespace valraRex.Tests
 		}
 
 		[Fact]
+		public async Task RemovingAPictureAndRetryingAFailedSubmitKeepTheQuestion()
+		{
+			var me = await ServerTests.SignIn();
+			var (tab, page) = QuestionsTab();
+			Tap(page, "提问");
+			var ask = Assert.IsType<CreateQuestionPage>(tab.CurrentPage);
+			var pictures = Enumerable.Range(0, 4).Select(i => Path.GetTempFileName()).ToList();
+			foreach (var p in pictures)
+			{
+				File.WriteAllBytes(p, Guid.NewGuid().ToByteArray());
+				MediaPicker.PictureFile = p;
+				Raise(ask, "AddPicture");
+			}
+			var grid = ask.FindByName<Gestures.Grid>("questionPictureGrid");
+			Ui(() => ((Gestures.IGestureAwareElement)grid).OnTapped(new Gestures.TapEventArgs { Touches = new[] { new Point(50, 10) }, ViewPosition = new Rectangle(0, 0, 300, 300) }));
+			Raise(ask, "RemovePicture");
+			var kept = pictures.Skip(1).ToList();
+			Assert.Equal(kept, grid.Children.Select(v => ((FileImageSource)((Image)v).Source).File));
+			Assert.Equal(new[] { 0, 1, 2 }, grid.Children.Select(Grid.GetColumn));
+
+			Ui(() => {
+				ask.FindByName<Editor>("txtEntry").Text = " ";
+				All(ask).OfType<Picker>().Single().SelectedIndex = 0;
+				ask.mvvm.QuestionTags.Add(new YQuestionTag { Name = "Visa" });
+			});
+			Tap(ask, "提交问题");
+			Assert.Equal(norteRa.AppResources.popup_title + ": " + norteRa.AppResources.message_create_question_fail, alerts.Last());
+			Ui(() => ask.FindByName<Editor>("txtEntry").Text = "c");
+			Tap(ask, "提交问题");
+			var q = Stored(s => s.Questions.Single(x => x.CreatedById == me.Id));
+			Assert.Equal("Visa", Assert.Single(q.QuestionTags).Name);
+			Assert.Equal(kept.Select(File.ReadAllBytes), Stored(s => s.FileAssets.Where(f => f.OwnerId == q.Id).Select(f => f.BinaryData).ToList()));
+			pictures.ForEach(File.Delete);
+		}
+
+		[Fact]
 		public async Task AnAnonymousQuestionShowsTheAnonymousNameInTheListAndOnItsPage()
 		{
 			var me = await ServerTests.SignIn();

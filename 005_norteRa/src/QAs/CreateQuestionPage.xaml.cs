@@ -214,14 +214,13 @@ namespace norteRa.QAs
                         row++;
                         col = 0;
                     }
-                    // Removing at i and re-adding at the end keeps the child order in step with
-                    // Bilds as each view moves back one slot.
-                    questionPictureGrid.Children.RemoveAt(i);
-                    questionPictureGrid.Children.Add(view, col, row);
+                    // Each view moves back one cell; the child order stays in step with Bilds.
+                    Grid.SetRow(view, row);
+                    Grid.SetColumn(view, col);
                 }
-                // One surplus child is left at the end after the shift and is dropped here.
+                // The removed picture's view is still a child and is dropped here.
                 if (questionPictureGrid.Children.Count > mvvm.Bilds.Count) {
-                    questionPictureGrid.Children.RemoveAt(mvvm.Bilds.Count);
+                    questionPictureGrid.Children.RemoveAt(selectedImageNo);
                 }
                 // Nothing is selected after a removal, so a second tap on remove does nothing
                 // until a picture is tapped again.
@@ -315,8 +314,9 @@ namespace norteRa.QAs
             }
             mvvm.TheQuestion.Content = txtEntry.Text;
             mvvm.TheQuestion.CreatedDate = DateTime.Now;
-            // Tags are appended to the question's list, so submitting twice after a failed check
-            // or return would add them again.
+            // The question's tags are refilled from the page's list, so a submit again after a
+            // failed one sends each tag once.
+            mvvm.TheQuestion.QuestionTags?.Clear();
             foreach (YQuestionTag tag in mvvm.QuestionTags)
             {
                 if (mvvm.TheQuestion.QuestionTags == null)
@@ -328,11 +328,19 @@ namespace norteRa.QAs
             //Upload picture files
             mvvm.TheQuestion.CreatedDate = DateTime.Now;
             mvvm.TheQuestion.Question_Price = 100;
-            // The question is replaced by what the controller returns; a null result skips the
-            // photo upload and shows the failure message.
-            mvvm.TheQuestion = await QuestionController.GetInstance().CreateQuestion(mvvm.TheQuestion);
+            // The question is replaced by what the controller returns; a failure (it throws) skips
+            // the photo upload, shows the failure message and keeps the draft for another try.
+            YQuestion created = null;
+            try
+            {
+                created = await QuestionController.GetInstance().CreateQuestion(mvvm.TheQuestion);
+            }
+            catch (Exception)
+            {
+            }
+            mvvm.TheQuestion = created ?? mvvm.TheQuestion;
             IMyAppUtil myutil = DependencyService.Get<IMyAppUtil>();
-            if (mvvm.Bilds != null && mvvm.TheQuestion != null)
+            if (mvvm.Bilds != null && created != null)
             {
                 // Photos are uploaded one at a time in the order they were added, after the
                 // question exists.
@@ -342,7 +350,7 @@ namespace norteRa.QAs
                     YFileAsset fa = await mvvm.TheQuestion.AddPicture(buffer, AzureConfiguration.APP_CODE, FileAssetType.ImageFile);
                 }
             }
-            if (mvvm.TheQuestion == null)
+            if (created == null)
             {
                 string message = AppResources.message_create_question_fail;
                 await DisplayAlert(AppResources.popup_title, message, AppResources.ok);
