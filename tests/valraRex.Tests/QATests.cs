@@ -218,6 +218,8 @@ namespace valraRex.Tests
 			Assert.True(Stored(s => s.AnswerLikes.Contains((me.Id, a.Id))));
 
 			Raise(view, "CreateReply");
+			Tap(view, "提交回复");
+			Assert.Equal("回复失败: ", alerts.Last());
 			Assert.True(view.mvvm.IsAnswering);
 			Ui(() => view.FindByName<Editor>("editorAnswer1").Text = "Second");
 			Tap(view, "提交回复");

@@ -207,7 +207,17 @@ namespace norteRa.QAs
 				CreatedDtUtc = DateTime.UtcNow,
 				QuestionId = mvvm.TheQuestion.Id
 			};
-			YAnswer createdA = await QuestionController.GetInstance().CreateAnswer(a);
+			YAnswer createdA;
+			// A reply the server refuses (an empty one) or can't take throws; the editor stays open.
+			try
+			{
+				createdA = await QuestionController.GetInstance().CreateAnswer(a);
+			}
+			catch (Exception)
+			{
+				await DisplayAlert("回复失败", String.Empty, "OK");
+				return;
+			}
 			a.UserName = SessionController.GetInstance().CurrentUser.NickName;
 			mvvm.TheAnswers.Add(createdA);
 			mvvm.IsAnswering = false;
