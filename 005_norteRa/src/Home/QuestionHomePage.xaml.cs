@@ -85,6 +85,7 @@ namespace norteRa.Home
 				}
 			} 
 			catch (Exception ex) {
+				DisplayAlert("失败", "不能连接服务器", "OK");
 			} 
 
 			this.progressPanel.IsVisible = false;
@@ -178,8 +179,10 @@ namespace norteRa.Home
         {
 			// Loads the next page only when the last row is on screen and the previous page came
 			// back full. The offset is the current row count, so after two pages of 5 the request
-			// starts at 10.
+			// starts at 10. hasMore stays false until that page comes, so a second swipe meanwhile
+			// loads nothing.
 			if (e.Direction == MR.Gestures.Direction.Up && lastVisible && hasMore) {
+				hasMore = false;
 				await FillQuestions (this.searchText.Text, this.mvvm.QueriedQuestions.Count, 5);
 			}
         }

@@ -36,8 +36,10 @@ namespace norteRa.QAs
 
 		void Cell_Swiped(object sender, SwipeEventArgs e)
 		{
-			// Loads more only when the last row is on screen and the previous page came back full.
+			// Loads more only when the last row is on screen and the previous page came back full;
+			// hasMore stays false until this page comes, so a second swipe meanwhile loads nothing.
 			if (e.Direction == Direction.Up && lastVisible && mvvm.hasMore) {
+				mvvm.hasMore = false;
 				mvvm.LoadMore ();
 			}
 		}

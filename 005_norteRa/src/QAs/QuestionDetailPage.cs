@@ -77,8 +77,10 @@ namespace norteRa.QAs
 		private void Cell_Swiped (object sender, MR.Gestures.SwipeEventArgs e)
 		{
 			// Checks the list's own hasMore, not this page's field, so paging stops once
-			// QuestionList reports no more results. A search pages on with its text.
+			// QuestionList reports no more results. A search pages on with its text. hasMore stays
+			// false until this page comes, so a second swipe meanwhile loads nothing.
 			if (e.Direction == MR.Gestures.Direction.Up && lastVisible && this.ListItems.hasMore) {
+				this.ListItems.hasMore = false;
 				this.ListItems.LoadMore (category,this.searchText.Text);
 			}
 		}

@@ -39,7 +39,7 @@ namespace norteRa.QAs
 			base.Reverse ();
 
 			// Adds one more item on every refresh, so the list grows by one each pull.
-			base.Add ("n" + (new Random()) );
+			base.Add ("n" + new Random().Next() );
 			if (CollectionChanged != null)
 				CollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
 		}
