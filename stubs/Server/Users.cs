@@ -13,12 +13,13 @@ namespace Server
 	{
 		static void MapUsers(WebApplication app, Store s)
 		{
-			app.MapGet("api/user/login", (HttpRequest r) =>
+			app.MapPost("api/user/login", async (HttpRequest r) =>
 			{
+				var login = await Body<YUser>(r);
 				lock (s)
 				{
-					var u = s.Users.FirstOrDefault(x => string.Equals(x.LoginName, Str(r, "loginName"), StringComparison.OrdinalIgnoreCase));
-					if (u == null || u.Password != Str(r, "password"))
+					var u = s.Users.FirstOrDefault(x => string.Equals(x.LoginName, login?.LoginName, StringComparison.OrdinalIgnoreCase));
+					if (u == null || u.Password != login.Password)
 						return Error(401, "Wrong login name or password");
 					return Json(u);
 				}

@@ -46,11 +46,10 @@ namespace fenmeRen.Dummy
 
 		public async Task<YUser> LoginUser(string login, string password)
 		{
-			RestRequest request = new RestRequest("login", HttpMethod.Get);
+			RestRequest request = new RestRequest("login", HttpMethod.Post);
 			request.ContentType = ContentTypes.Json;
 
-			request.AddQueryString("loginName", login);
-			request.AddQueryString("password", password);
+			request.AddParameter(new YUser { LoginName = login, Password = password });
 
 			var restResponse = await restclient.SendAsync<YUser>(request);
 			await RestClientUtil.CheckRestResponse(restResponse);

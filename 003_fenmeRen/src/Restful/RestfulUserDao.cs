@@ -23,10 +23,11 @@ namespace fenmeRen.Restful
 
         public async Task<YUser> LoginUser(string login, string password)
         { 
-            string requestStr = AppConfig.HostURL + "/api/user/login?loginName=" + Uri.EscapeDataString(login ?? string.Empty) + "&password=" + Uri.EscapeDataString(password ?? string.Empty);
+            string requestStr = AppConfig.HostURL + "/api/user/login";
 
             var httpClient = new HttpClient(httpClientHandler);
-            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, requestStr);
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, requestStr);
+            request.Content = new StringContent(JsonConvert.SerializeObject(new YUser { LoginName = login, Password = password }), System.Text.Encoding.UTF8, "application/json");
 
             HttpResponseMessage response = await httpClient.SendAsync(request);
 
