@@ -118,6 +118,15 @@ namespace valraRex.Tests
 			var (student, consultant) = await StudentAndConsultant();
 			var log = await Accepted(student, consultant);
 			var store = TestServer.Store;
+			// A second caller during the call is turned away and the call goes on.
+			YConsultant busy;
+			lock (store)
+				busy = store.Users.OfType<YConsultant>().First();
+			var second = Party.SignedIn(busy.Id, "CallRejected");
+			second.Call("StartCall", busy.Id, student.Id);
+			Assert.Equal(student.Id, (int)second.Next("CallRejected")[0]);
+			second.Call("Logout", busy.Id);
+			second.Connection.Stop();
 			float consultantBefore;
 			lock (store)
 				consultantBefore = store.Account(consultant.Id).CurrentBalance;
@@ -130,6 +139,10 @@ namespace valraRex.Tests
 				Assert.Equal((-consultant.Price.Value, consultantBefore + consultant.Price.Value),
 					(store.Account(student.Id).CurrentBalance, store.Account(consultant.Id).CurrentBalance));
 			Assert.Contains(await TransactionController.GetInstance().QueryMyTransactionsWithPaging(0, 10), t => t.Id == tran.Id);
+
+			// The consultant's side ends it at the same moment: the student is told all the same.
+			await other.Hub.Invoke<YTransaction>("EndCall", consultant.Id, student.Id, log.Id, consultant.Price.Value).WaitAsync(Wait);
+			Assert.Equal(("end-call", consultant.Id), listener.Signal());
 		}
 
 		[Fact]

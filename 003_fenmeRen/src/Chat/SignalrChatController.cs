@@ -228,9 +228,12 @@ namespace fenmeRen.Chat {
 
     public async void OnReceiveCall(int from)
     {
-      // If a call is already taking place, reject new call
+      // If a call is already taking place, reject new call; the call under way keeps its state
       if (SignalrChatController.currentLiveChatLogStatus != string.Empty) {
-        await RejectCall(from);
+        try {
+          await hubProxy.Invoke("RejectCall", SessionController.GetInstance().CurrentUser.Id, from);
+        } catch (Exception) {
+        }
         return;
       }
 
@@ -269,9 +272,10 @@ namespace fenmeRen.Chat {
     {
       SignalrChatController.currentLiveChatLogStatus = string.Empty;
 
-      // Throws if no live chat log is set, for example when an end-call signal arrives after the
-      // local state has already been cleared.
-      SignalrChatController.currentLiveChatLog.EndDtUtc = DateTime.UtcNow;
+      // No live chat log is set when this side has already ended the call, for example when both
+      // sides end it at once; the listeners are told all the same.
+      if (SignalrChatController.currentLiveChatLog != null)
+        SignalrChatController.currentLiveChatLog.EndDtUtc = DateTime.UtcNow;
 
       foreach (ISignalrMessageListener subscriber in this.subscribers)
       {
