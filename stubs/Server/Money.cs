@@ -94,11 +94,12 @@ namespace Server
 					return Json(s.ChatMessages.Where(m => m.ChatLogId == Int(r, "chatlogId")).OrderBy(m => m.SentDtUtc).ToList());
 				}
 			});
-			app.MapPost("api/Chat/chatlog", (HttpRequest r) =>
+			app.MapPost("api/Chat/chatlog", async (HttpRequest r) =>
 			{
+				var posted = await Body<YChatLog>(r);
 				lock (s)
 				{
-					var log = new YChatLog { Id = s.NextId(), StartDtUtc = DateTime.UtcNow, StudentId = Me(s, r)?.Id ?? 0 };
+					var log = new YChatLog { Id = s.NextId(), StartDtUtc = DateTime.UtcNow, StudentId = posted?.StudentId ?? 0, ConsultantId = posted?.ConsultantId ?? 0 };
 					s.ChatLogs.Add(log);
 					return Json(log);
 				}

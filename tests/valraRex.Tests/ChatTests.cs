@@ -7,11 +7,14 @@ using fenmeRen;
 using fenmeRen.Chat;
 using fenmeRen.Config;
 using fenmeRen.Controller;
+using fenmeRen.Dao;
+using fenmeRen.Dummy;
 using fenmeRen.Model;
 using Microsoft.AspNet.SignalR.Client;
 using Newtonsoft.Json.Linq;
 using Server;
 using Xunit;
+using Forms = Xamarin.Forms.Platform.Android.Forms;
 
 namespace valraRex.Tests
 {
@@ -223,6 +226,14 @@ namespace valraRex.Tests
 			Assert.Equal(balance - 2000f, account.CurrentBalance);
 			Assert.False(chatController.IsChatSessionLive());
 			Assert.Null(ChatController.currentLiveChatLog);
+
+			// Taking a call the consultant makes: the log made is the two parties'.
+			chatController.OnReceiveCall(new YChatLogMessage { FromUserId = Consultant().Id });
+			Forms.RunOnMainThread(() => chatController.AcceptCall(Consultant().Id));
+			Assert.True(Forms.Pump());
+			lock (TestServer.Store)
+				Assert.Contains(TestServer.Store.ChatLogs, l => l.Id == ChatController.currentLiveChatLog?.Id && (l.StudentId, l.ConsultantId) == (student.Id, Consultant().Id));
+			chatController.OnEndCall(Consultant().Id);
 		}
 	}
 }

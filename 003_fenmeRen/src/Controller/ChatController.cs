@@ -116,8 +116,14 @@ namespace fenmeRen.Controller
         public async void AcceptCall(int targetUserId)
         {
             YUser user = SessionController.GetInstance().CurrentUser;
-            // Needs currentAppointment set by MakeCall or CancelCall; the new log becomes the live
-            // one before its id goes into the accept signal.
+            YAppointment app = new YAppointment();
+            // The current user's type decides which side of the appointment the target user fills.
+            app.StudentId = user.UsertypeStr == "student" ? user.Id : targetUserId;
+            app.ConsultantId = user.UsertypeStr == "student" ? targetUserId : user.Id;
+
+            ChatController.currentAppointment = app;
+            // The log is made for this appointment; the new log becomes the live one before its
+            // id goes into the accept signal.
             ChatController.currentLiveChatLog = await this.CreateChatLog(ChatController.currentAppointment);
 
             YChatLogMessage message = new YChatLogMessage();
@@ -130,12 +136,6 @@ namespace fenmeRen.Controller
 
             this.sendChatMessage(message, targetUserId);
 
-            YAppointment app = new YAppointment();
-            // The current user's type decides which side of the appointment the target user fills.
-            app.StudentId = user.UsertypeStr == "student" ? user.Id : targetUserId;
-            app.ConsultantId = user.UsertypeStr == "student" ? targetUserId : user.Id;
-
-            ChatController.currentAppointment = app;
             ChatController.currentLiveChatLogStatus = "started";
         }
 

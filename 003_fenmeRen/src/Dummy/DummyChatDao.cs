@@ -114,6 +114,8 @@ namespace fenmeRen.Dummy
 		{
 				var request = new RestRequest ("chatlog", HttpMethod.Post); 
 				request.ContentType = ContentTypes.Json;
+				request.AddParameter (chatlog);
+				RestClientUtil.AddHeader (request);
 				try{	
 				
                 var response = await restclient.SendAsync<YChatLog>(request);
