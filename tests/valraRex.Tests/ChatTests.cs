@@ -113,6 +113,14 @@ namespace valraRex.Tests
 			var got = listener.Next();
 			Assert.Equal(("message", "hi", consultant.Id), (got.Signal, got.Message.StringData, got.From));
 			Assert.Equal(new[] { "hello", "hi" }, (await chat.GetChatLogById(log.Id).WaitAsync(Wait)).Items.Select(m => m.StringData));
+
+			// Each picture's own bytes come back by its message id.
+			var picture = new YChatLogMessage { ChatLogId = log.Id, FromUserId = student.Id, ItemType = "image", BinaryData = new byte[] { 1, 2 } };
+			await chat.sendChatMessage(picture).WaitAsync(Wait);
+			other.Next("ReceiveChatMessage");
+			await other.Hub.Invoke<int>("SendChatMessage", student.Id, new YChatLogMessage { ChatLogId = log.Id, FromUserId = consultant.Id, ItemType = "image", BinaryData = new byte[] { 3 } }).WaitAsync(Wait);
+			listener.Next();
+			Assert.Equal(new byte[] { 1, 2 }, await ((DummyChatDao)DaoFactory.GetChatDao()).pullMessageBlob(picture.Id));
 		}
 
 		[Fact]

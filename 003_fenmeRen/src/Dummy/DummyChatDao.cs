@@ -179,8 +179,9 @@ namespace fenmeRen.Dummy
 		{
 		   var request = new RestRequest ("msgblog", HttpMethod.Get); 
 		    request.ContentType = ContentTypes.Json;
+		    request.AddQueryString ("msgId", msgid);
 	
-		    // Exceptions are swallowed and reported as null; msgid is not sent in the request.
+		    // Exceptions are swallowed and reported as null.
 		    try{	var response = await restclient.SendAsync<byte[]>(request);
 	
 		         return response.Content;
