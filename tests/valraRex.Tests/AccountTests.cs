@@ -195,6 +195,7 @@ namespace valraRex.Tests
 			Tap(page, "重置密码");
 			Assert.Equal(new[] { "查无此邮箱号码", "请稍后查看邮箱， 按指示重置密码" }, alerts);
 			Assert.IsType<LoginPage>(tab.CurrentPage);
+			Assert.False((await UserController.GetInstance().RetrievePasswordByEmail("a@a.com")).TheObject);
 		}
 
 		[Fact]

@@ -173,7 +173,7 @@ namespace fenmeRen.Controller
             catch (System.Exception e)
             {
                 usermessage = new UserMessage(UserMessage.ERRORCODE_SERVICE, null, e.Message);
-                return new ResponseObject<bool>(true, usermessage);
+                return new ResponseObject<bool>(false, usermessage);
             }
         }
 
