@@ -54,10 +54,9 @@ namespace fenmeRen.Dummy
 
         public async Task<List<YTransaction>> QueryMyTransactionsWithConsultantIdWithPaging(int meid, int consultantid,int from,int size)
         {
-            // The cache is static and initialised to an empty list, so this fetch runs only if an
-            // earlier query left it null; an empty cache is filtered as is and yields an empty
-            // result.
-            if(transactions==null)await QueryMyTransactionsWithPaging(meid,from,size);
+            // The cache is static and starts as an empty list, so the list is fetched while the
+            // cache holds nothing.
+            if(transactions==null || transactions.Count==0)await QueryMyTransactionsWithPaging(meid,from,size);
 
             if (transactions != null)
                 return transactions.FindAll(t => t.ConsultantId == consultantid);

@@ -225,7 +225,9 @@ namespace fenmeRen.Restful
             request.AddQueryString("questionId", id + string.Empty);
             request.AddQueryString("userId", userid + string.Empty);
 
+            Utils.RestClientUtil.AddHeader(request);
             RestResponse<List<YAnswer>> response = await restclient.SendAsync<List<YAnswer>>(request);
+            await Utils.RestClientUtil.CheckRestResponse(response);
 
             return response.Content;
         }

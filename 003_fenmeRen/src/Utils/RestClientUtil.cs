@@ -30,7 +30,7 @@ namespace fenmeRen.Utils
                 String error = await rresponse.HttpResponseMessage.Content.ReadAsStringAsync();
                 try
                 {
-                    RestResponseError rerror = JsonConvert.DeserializeObject<RestResponseError>(error);
+                    RestResponseError rerror = JsonConvert.DeserializeObject<RestResponseError>(error) ?? new RestResponseError { Code = (int)rresponse.HttpResponseMessage.StatusCode, Message = rresponse.HttpResponseMessage.ReasonPhrase };
                     throw new SolnenexRestException(rerror);
                 }
                 catch (Exception e)

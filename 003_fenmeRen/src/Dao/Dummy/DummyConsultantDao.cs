@@ -227,14 +227,11 @@ namespace fenmeRen.Dao.Dummy
 
             if (result.Content != null)
             {
-                // The comparer returns 1 only when both end dates are set and t ends earlier, so
-                // later end dates sort first. Any pair with a null end date returns -1, which
-                // leaves its order up to the sort.
+                // Later end dates sort first and a record with no end date after those with one;
+                // records with equal end dates compare equal.
                 result.Content.Sort((YUserEducation t, YUserEducation m) =>
                 {
-                    if (t.EndDate != null && m.EndDate != null && t.EndDate < m.EndDate)
-                        return 1;
-                    return -1;
+                    return Nullable.Compare(m.EndDate, t.EndDate);
                 });
                 var edus = result.Content;
                 // The first record after sorting fills the US fields. With an empty list, the user
