@@ -12,8 +12,7 @@ namespace PortableRest
 {
     public enum ContentTypes
     {
-        Json,
-        JSON = Json
+        Json
     }
 
     public class RestRequest

@@ -36,7 +36,7 @@ namespace fenmeRen.Dummy
     {
       ///api/Message/mymessagesbycategory
       var request = new RestRequest("mymessagesbycategory", HttpMethod.Get);
-      request.ContentType = ContentTypes.JSON;
+      request.ContentType = ContentTypes.Json;
 
       // For "system" and "event" the server receives userId 0 as a marker instead of the caller's
       // id, so meid is ignored for those two categories.
@@ -66,7 +66,7 @@ namespace fenmeRen.Dummy
       // Uses the same "deletereceived" endpoint as DeleteMyReceivedMessage but returns nothing, so
       // callers get no 1/-1 result.
       var request = new RestRequest("deletereceived", HttpMethod.Get);
-      request.ContentType = ContentTypes.JSON;
+      request.ContentType = ContentTypes.Json;
       request.AddQueryString("messageId", message.Id + "");
       RestClientUtil.AddHeader(request);
       var response = await restclient.SendAsync<object>(request);
@@ -78,7 +78,7 @@ namespace fenmeRen.Dummy
     {
       // /api/Message/searchmyreceive?keyword=12&userId=0&pageIndex=0&pageSize=20 
       var request = new RestRequest("searchmyreceive", HttpMethod.Get);
-      request.ContentType = ContentTypes.JSON;
+      request.ContentType = ContentTypes.Json;
       request.AddQueryString("keyword", keyword);
       request.AddQueryString("userId", myid + "");
       // Same offset-to-page conversion as in GetMyMessagesByCategory; isize must be nonzero.
@@ -94,7 +94,7 @@ namespace fenmeRen.Dummy
     {
       //api/Message/receivedfrom?userId=1&friendId=5&pageIndex=0&pageSize=20
       var request = new RestRequest("receivedfrom", HttpMethod.Get);
-      request.ContentType = ContentTypes.JSON;
+      request.ContentType = ContentTypes.Json;
       request.AddQueryString("userId", userId + "");
       request.AddQueryString("friendId", friendId + "");
       // Same offset-to-page conversion; isize must be nonzero.
@@ -110,7 +110,7 @@ namespace fenmeRen.Dummy
     public async Task<int> DeleteMyReceivedMessage(int messageId)
     {
       var request = new RestRequest("deletereceived", HttpMethod.Get);
-      request.ContentType = ContentTypes.JSON;
+      request.ContentType = ContentTypes.Json;
       request.AddQueryString("messageId", messageId + "");
       RestClientUtil.AddHeader(request);
       var response = await restclient.SendAsync<object>(request);
@@ -125,7 +125,7 @@ namespace fenmeRen.Dummy
       // Sent messages are removed through "deletesent", separate from received ones, so the same
       // id under the other endpoint targets a different list.
       var request = new RestRequest("deletesent", HttpMethod.Get);
-      request.ContentType = ContentTypes.JSON;
+      request.ContentType = ContentTypes.Json;
       request.AddQueryString("messageId", messageId + "");
       RestClientUtil.AddHeader(request);
       var response = await restclient.SendAsync<object>(request);
@@ -140,7 +140,7 @@ namespace fenmeRen.Dummy
       // the JSON body.
       var request = new RestRequest("", HttpMethod.Post);
       // /api/Message
-      request.ContentType = ContentTypes.JSON;
+      request.ContentType = ContentTypes.Json;
       request.AddParameter(message);
       RestClientUtil.AddHeader(request);
       var response = await restclient.SendAsync<object>(request);
