@@ -9,7 +9,7 @@ namespace fenmeRen.CommonUtil
 
         /// <summary>
         /// One cookie container per server key, kept for the life of the process; the dictionary
-        /// has no lock, so concurrent first requests to a new server can race.
+        /// is locked, so concurrent first requests to a new server share one container.
         /// </summary>
         static Dictionary<string, CookieContainer> containers = new Dictionary<string, CookieContainer>();
 
@@ -22,10 +22,13 @@ namespace fenmeRen.CommonUtil
             // server shares one container and its session cookies.
             var serverKey = uri.Scheme + uri.Host + uri.Port;
             CookieContainer container;
-            if (!containers.TryGetValue(serverKey, out container))
+            lock (containers)
             {
-                container = new CookieContainer();
-                containers[serverKey] = container;
+                if (!containers.TryGetValue(serverKey, out container))
+                {
+                    container = new CookieContainer();
+                    containers[serverKey] = container;
+                }
             }
 
             request.CookieContainer = container; // share the server's cookie container

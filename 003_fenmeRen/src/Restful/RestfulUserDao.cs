@@ -144,6 +144,7 @@ namespace fenmeRen.Restful
         public static void simulateWait1Second()
         {
             Task task = Task.Delay(TimeSpan.FromMilliseconds(2000));
+            task.Wait();
         }
 
     }
