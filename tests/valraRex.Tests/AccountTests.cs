@@ -318,14 +318,17 @@ namespace valraRex.Tests
 				store.ChatLogs.Add(log = new YChatLog { Id = store.NextId(), StudentId = me.Id, ConsultantId = c.Id });
 				store.Transactions.Add(new YTransaction { Id = store.NextId(), StudentId = me.Id, ConsultantId = c.Id, ChatLogId = log.Id, Amount = 250,
 					DeductAddType = "deduct", TransactionType = 4, TransactionDate = DateTime.UtcNow.AddMinutes(1) });
+				// A transfer to someone the server no longer knows.
+				store.Transactions.Add(new YTransaction { Id = store.NextId(), StudentId = me.Id, ConsultantId = int.MaxValue, Amount = 100,
+					TransactionType = 2, TransactionDate = DateTime.UtcNow.AddMinutes(-1) });
 			}
 
 			int shown = 0;
 			var page = Menu(tab, home, "我的咨询", p => { var l = p.FindByName<ListView>("listView"); l.TemplatedItems.CollectionChanged += (s, e) => shown = l.TemplatedItems.Count; });
 			var list = page.FindByName<ListView>("listView");
-			Assert.Equal(2, shown);
-			var rows = Enumerable.Range(0, 2).Select(i => Row<TransactionRecord>(list, i)).Select(r => (r.TransactInOut, r.AmountText, r.Description));
-			Assert.Equal(new[] { ("咨询消费", "-$2.50", "咨询导师：" + c.Name), ("账户收款", "+$10.00", "初始款") }, rows);
+			Assert.Equal(3, shown);
+			var rows = Enumerable.Range(0, 3).Select(i => Row<TransactionRecord>(list, i)).Select(r => (r.TransactInOut, r.AmountText, r.Description));
+			Assert.Equal(new[] { ("咨询消费", "-$2.50", "咨询导师：" + c.Name), ("账户收款", "+$10.00", "初始款"), ("账户转帐", "-$1.00", "收款方: ") }, rows);
 
 			Ui(() => list.NotifyRowTapped(0, null));
 			Assert.Equal(log.Id, Assert.IsType<ChatLogPage>(tab.CurrentPage).ChatLog.Id);

@@ -90,8 +90,9 @@ namespace norteRa.MyAccount
                         transactionRecord.AmountText = "+" + FormatAount(transaction.Amount);
 
                     }
-                    // theOtherUser is the counterparty looked up above and must be non-null for
-                    // ChineseName to be read.
+                    // theOtherUser is the counterparty looked up above; a missing or failed lookup
+                    // becomes an empty user, as for charges below.
+                    if (theOtherUser == null) theOtherUser = new YUser();
                     transactionRecord.Description = transactionRecord.IsReceipt() ? "付款方: " + theOtherUser.Name : "收款方: " + theOtherUser.Name;
                 
                 }
