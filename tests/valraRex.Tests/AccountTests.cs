@@ -348,7 +348,8 @@ namespace valraRex.Tests
 			var old = university.First(t => t.Name != "Stanford University");
 			await UserController.GetInstance().AddMyTags(new() { old.Id });
 
-			Tap(home, "我的标签");
+			// Saved at once, before the page's tags come: nothing to send.
+			Ui(() => { foreach (var b in new[] { "我的标签", "保存" }) ((IButtonController)All(tab.CurrentPage).OfType<Button>().First(x => x.Text == b)).SendClicked(); });
 			var page = Assert.IsType<MyUserTagPage>(tab.CurrentPage);
 			Tap(page, "添加标签");
 			var add = Assert.IsType<AddTagPage>(tab.CurrentPage);
@@ -362,7 +363,7 @@ namespace valraRex.Tests
 			Assert.Equal(new[] { old.Name, "Stanford University" }, Enumerable.Range(0, 2).Select(i => Row<YQuestionTag>(list, i).Name));
 			Tap(list.TemplatedItems[0], "删除");
 			Tap(page, "保存");
-			Assert.Equal("记录保存成功", alerts.Single());
+			Assert.Equal(new[] { "记录保存成功", "记录保存成功" }, alerts);
 			Assert.Equal(new[] { "Stanford University" }, (await UserController.GetInstance().GetMyTags()).Select(t => t.Name));
 		}
 

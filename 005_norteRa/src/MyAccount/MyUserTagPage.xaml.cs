@@ -21,7 +21,7 @@ namespace norteRa.MyAccount
 
 	public partial class MyUserTagPage : ContentPage
 	{
-		private MyUserTagPageMVVM mvvm = new MyUserTagPageMVVM();
+		private MyUserTagPageMVVM mvvm = new MyUserTagPageMVVM { Tags = new ObservableCollection<YQuestionTag>() };
 		private List<YTag> initialTags = new List<YTag>();
 
 		public MyUserTagPage()
@@ -34,7 +34,9 @@ namespace norteRa.MyAccount
 		{
 			// The server's tag list is kept as the baseline that SaveUserTags compares against.
 			initialTags = await UserController.GetInstance().GetMyTags();
-			var list = new ObservableCollection<YQuestionTag>();
+			// The server's tags join the list the page has had from the start, so taps made
+			// before they arrive (save, add) have a list to work on.
+			var list = mvvm.Tags;
 			foreach (YTag t in initialTags)
 			{
 				YQuestionTag tag = new YQuestionTag ();
@@ -99,6 +101,8 @@ namespace norteRa.MyAccount
 			if (tagsToRemove.Count > 0) {
 				await UserController.GetInstance().RemoveMyTags (tagsToRemove);
 			}
+			// What the server now holds is the baseline for the next save.
+			initialTags = await UserController.GetInstance().GetMyTags();
 
 			await this.DisplayAlert("成功", "记录保存成功", "OK");
 		}
