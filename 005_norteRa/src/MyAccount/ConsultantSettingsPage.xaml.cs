@@ -58,7 +58,7 @@ namespace norteRa.MyAccount
             try
             {
                 mvvm.IsBusy = true;
-                // IsBusy is reset only on success; if Signin throws, the page stays busy.
+                // IsBusy is reset here on success and in the catch below if Signin throws.
                 await fenmeRen.Chat.SignalrChatController.GetInstance().Signin();
                 mvvm.IsBusy = false;
                 await DisplayAlert("成功", "可以接受咨询", "OK");
@@ -76,6 +76,7 @@ namespace norteRa.MyAccount
             catch (Exception ee)
             {
                 var msg = ee as Exception;
+                mvvm.IsBusy = false;
                 await DisplayAlert("失败", "不能连接服务器 " + msg, "OK");
             }
         }
