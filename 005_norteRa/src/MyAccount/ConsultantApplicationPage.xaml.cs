@@ -208,10 +208,17 @@ namespace norteRa.MyAccount
                 //注册consultant 1对1
                 yitem.Id = uItem.Id;
                 yitem.UserId = uItem.Id;
-                var saveResult = await ConsultantController.GetInstance().SaveConsultant(yitem);
-                // The result of saving the consultant is not checked; success is shown and the
-                // page is popped regardless.
+                bool saveResult;
+                try { saveResult = await ConsultantController.GetInstance().SaveConsultant(yitem); }
+                catch (Exception) { saveResult = false; }
+                // A failed save of the consultant is told and the page stays; success is shown
+                // and the page is popped only once it is saved.
                 this.IsBusy = false;
+                if (!saveResult)
+                {
+                    await this.DisplayAlert("注册失败", "导师申请没有保存", "好");
+                    return;
+                }
                 await this.DisplayAlert("成功", "启明团队将尽快与您联系,进一步办理导师注册手续,请您耐心等候。", "好");
                 await Navigation.PopAsync();
             }
