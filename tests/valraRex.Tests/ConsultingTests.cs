@@ -178,10 +178,11 @@ namespace valraRex.Tests
 				var list = master.FindByName<MR.Gestures.ListView>("listView");
 				var all = Ids(await ConsultantController.GetInstance().GetRecommendedConsultants(0, 5));
 				Until(() => Ids(master.Consultants).SequenceEqual(all.Take(2)));
-				// The last row on screen and a swipe up bring the next page.
+				// The last row on screen and a swipe up bring the next page, once for two quick swipes.
 				Ui(() => list.SendCellAppearing(list.TemplatedItems[1]));
-				Ui(() => list.OnSwiped(new MR.Gestures.SwipeEventArgs { Direction = MR.Gestures.Direction.Up }));
+				Ui(() => { for (int i = 0; i < 2; i++) list.OnSwiped(new MR.Gestures.SwipeEventArgs { Direction = MR.Gestures.Direction.Up }); });
 				Until(() => Ids(master.Consultants).SequenceEqual(all));
+				Assert.Equal(all, Ids(master.Consultants));
 
 				// A guest's favourites ask for a login; logged in, the list is back on the recommended tab.
 				Choose(master, "favorite");

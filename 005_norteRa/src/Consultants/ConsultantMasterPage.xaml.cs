@@ -362,10 +362,12 @@ namespace norteRa.Consultants
 
 		/// <summary>
 		/// Appends the next page using the current Count as offset; only "system" and "search"
-		/// page.
+		/// page. The last item counts as off screen till the new last one appears, so another
+		/// swipe meanwhile loads nothing.
 		/// </summary>
 		async void LoadMore()
 		{
+			lastVisible = false;
 			if (ConsultantMasterPage.category == "system")
 			{
 				var recommendConsultants = await ConsultantController.GetInstance().GetRecommendedConsultants(Consultants.Count, AppConfig.PageSize);
