@@ -112,6 +112,14 @@ namespace norteRa.Consultants
 				MyFavoriteConsultantList = await ConsultantController.GetInstance().GetMyFavoriteConsultant();
 				categoryTab1.Text = user.UsertypeStr == "consultant" ? "其他导师" : "导师推荐";
 			}
+			// Favourites and the available list need a session: a guest goes to the login flow
+			// and the tab shown stays as it was.
+			else if (viewname == "favorite" || viewname == "room")
+			{
+				await SolnenexUtil.HandleUserNotLoggedIn(this.Navigation);
+				IsBusy = false;
+				return;
+			}
 
 
 			if (viewname == "searchconsultant")
