@@ -288,7 +288,12 @@ namespace valraRex.Tests
 		public async Task StudentCallsAnOnlineConsultantWhoAcceptsAndTheEndShowsTheTransaction()
 		{
 			// A balance just over the price: enough for one call.
-			var (me, c, tab, start) = await CallStart(Consultant(2).Price.Value + 1);
+			var (me, c, tab, left) = await CallStart(Consultant(2).Price.Value + 1);
+			// A start page left earlier has no part in the chat below.
+			Ui(() => tab.PopAsync());
+			Tap(tab.CurrentPage, "立即咨询");
+			var start = Assert.IsType<ChatStartPage>(tab.CurrentPage);
+			Until(() => ((ChatStartPageMVVM)start.BindingContext).Balance != null);
 			string Money(float v) => "$" + (v / 100).ToString("0.00");
 			var price = Money(c.Price.Value);
 			Assert.Contains("账户余额 " + Money(c.Price.Value + 1), Texts(start));
@@ -308,6 +313,7 @@ namespace valraRex.Tests
 			var tran = await Chat.SendEndCall(c.Id, room.ChatLog.Id).WaitAsync(Wait);
 			Ui(() => { app.MainPage.Navigation.PopModalAsync(); MessagingCenter.Send(room, "ChatEnded", tran); });
 			Assert.Contains(price, Texts(Until(() => tab.CurrentPage as TransactionDetailPage)));
+			Assert.Empty(left.Navigation.NavigationStack);
 
 			// Back on the start page the balance left shows, and it does not cover another call.
 			Ui(() => tab.PopAsync());

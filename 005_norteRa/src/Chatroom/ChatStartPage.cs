@@ -47,6 +47,16 @@ namespace norteRa.Chatroom
 
 		}
 
+		/// <summary>
+		/// Taken off its navigation stack the page is done with: it stops hearing of chats ending.
+		/// </summary>
+		protected override void OnParentSet ()
+		{
+			base.OnParentSet ();
+			if (Parent == null)
+				MessagingCenter.Unsubscribe<ChatroomPage, YTransaction> (this, "ChatEnded");
+		}
+
 		async void PullAccount(float consultantPrice){
 			var account = await SessionController.GetInstance().GetAccount ();
 			mvvm.Balance = FormatAmount ((float)account.Balance);
