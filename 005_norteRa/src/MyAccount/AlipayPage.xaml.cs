@@ -28,5 +28,15 @@ namespace norteRa.MyAccount
         }
 
         public float Amount { get; set; }
+
+        /// <summary>
+        /// Taken off its navigation stack the page is done with: later receipts are not its.
+        /// </summary>
+        protected override void OnParentSet()
+        {
+            base.OnParentSet();
+            if (Parent == null)
+                MessagingCenter.Unsubscribe<AlipayReceiptPage>(this, "AliPayment");
+        }
     }
 }

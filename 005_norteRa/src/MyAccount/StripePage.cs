@@ -20,5 +20,15 @@ namespace norteRa.MyAccount
 			//subcribing event
 			MessagingCenter.Subscribe<Payment.ReceiptPage>(this, "Payment", (sender) => { try { Navigation.PopAsync(false); } catch (Exception) { } });
 		}
+
+		/// <summary>
+		/// Taken off its navigation stack the page is done with: later receipts are not its.
+		/// </summary>
+		protected override void OnParentSet()
+		{
+			base.OnParentSet();
+			if (Parent == null)
+				MessagingCenter.Unsubscribe<Payment.ReceiptPage>(this, "Payment");
+		}
 	} 	 
 }
