@@ -79,7 +79,7 @@ namespace norteRa.MyAccount
             {
                 // A cancelled pick surfaces as TaskCanceledException and is swallowed below,
                 // leaving the avatar unchanged.
-                MediaFile mediaFile = await photoPicker.SelectPhotoAsync(options);
+                using MediaFile mediaFile = await photoPicker.SelectPhotoAsync(options);
 
                 if (string.IsNullOrEmpty(mediaFile.Path))
                 {
@@ -87,12 +87,14 @@ namespace norteRa.MyAccount
                 }
 
                 Image image = new Image();
+                // The picked file and its source stream are closed once the avatar is set.
+                using Stream source = mediaFile.Source;
                 // Only sources over 1,000,000 bytes (about 1 MB) are recompressed to at most
                 // 640x640; smaller picks are shown straight from their file path.
-                if (mediaFile.Source.Length > 1000000)
+                if (source.Length > 1000000)
                 {
                     // 1MB
-                    byte[] profileImage = appUtil.CompressImage(mediaFile.Source, 640, 640);
+                    byte[] profileImage = appUtil.CompressImage(source, 640, 640);
                     image.Source = ImageSource.FromStream(() => new System.IO.MemoryStream(profileImage));
                 }
                 else
