@@ -79,11 +79,13 @@ namespace FFImageLoading.Forms.Sample.Pages
                     OriginalBytes = orgBytes,
                 });
 
-                // Any exception from the upload is caught and ignored, so the flow still updates
-                // the session user and leaves the page.
+                // A failed upload (ChangeAvatar gives 1 only on success) is told; the flow still
+                // updates the session user and leaves the page.
                 try
                 {
                     var ret = await AvatarController.GetInstance().ChangeAvatar(avatar);
+                    if (ret != 1)
+                        await DisplayAlert("出错", "头像没有上传，请稍后再试", "OK");
                 }
                 catch (Exception e) { }
 
