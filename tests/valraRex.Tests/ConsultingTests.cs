@@ -379,9 +379,10 @@ namespace valraRex.Tests
 		public async Task ConsultantSetsAvailableInSettingsAndAcceptsACall()
 		{
 			var (app, c) = await ConsultantApp();
+			Balance(c, 1250);
 			Tap(((NavigationPage)((TabbedPage)app.MainPage).Children[2]).RootPage, "导师设置");
 			var settings = Modal<ConsultantSettingsPage>();
-			Until(() => Texts(settings).Length > 1);
+			Until(() => Texts(settings).Contains("账户余额 $12.50"));
 			Tap(settings, "设置空闲");
 			Assert.Equal("可以接受咨询", Alert().Message);
 			Assert.Empty(app.MainPage.Navigation.ModalStack);
