@@ -183,6 +183,14 @@ namespace valraRex.Tests
 				Ui(() => { for (int i = 0; i < 2; i++) list.OnSwiped(new MR.Gestures.SwipeEventArgs { Direction = MR.Gestures.Direction.Up }); });
 				Until(() => Ids(master.Consultants).SequenceEqual(all));
 				Assert.Equal(all, Ids(master.Consultants));
+				// A page shorter than the page size is the end: a swipe after it loads nothing.
+				AppConfig.PageSize = 5;
+				Choose(master, "system");
+				Until(() => Ids(master.Consultants).SequenceEqual(all));
+				Ui(() => list.SendCellAppearing(list.TemplatedItems[all.Count() - 1]));
+				Ui(() => list.OnSwiped(new MR.Gestures.SwipeEventArgs { Direction = MR.Gestures.Direction.Up }));
+				Assert.Equal(all, Ids(master.Consultants));
+				AppConfig.PageSize = 2;
 
 				// A guest's favourites ask for a login; logged in, the list is back on the recommended tab.
 				Choose(master, "favorite");

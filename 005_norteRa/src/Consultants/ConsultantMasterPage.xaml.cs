@@ -43,8 +43,7 @@ namespace norteRa.Consultants
 		/// </summary>
 		private bool lastVisible = false;
 		/// <summary>
-		/// Nothing in this file sets this to false, so paging stays enabled whenever the last item
-		/// is visible.
+		/// False once a page comes back shorter than the page size: the list has all there is.
 		/// </summary>
 		private bool hasMore = true;
 
@@ -268,6 +267,7 @@ namespace norteRa.Consultants
 			if (ConsultantMasterPage.category == "system")
 			{
 				var recommendConsultants = await ConsultantController.GetInstance().GetRecommendedConsultants(Consultants.Count, AppConfig.PageSize);
+				hasMore = recommendConsultants.Count == AppConfig.PageSize;
 
 				foreach(var consultant in recommendConsultants)
 				{
@@ -297,6 +297,7 @@ namespace norteRa.Consultants
 			else
 			{
 				var searchResult = await ConsultantController.GetInstance().SearchConsultants(searchText.Text, Consultants.Count, AppConfig.PageSize);
+				hasMore = searchResult.Count == AppConfig.PageSize;
 
 				foreach(var consultant in searchResult)
 				{
@@ -379,6 +380,7 @@ namespace norteRa.Consultants
 			if (ConsultantMasterPage.category == "system")
 			{
 				var recommendConsultants = await ConsultantController.GetInstance().GetRecommendedConsultants(Consultants.Count, AppConfig.PageSize);
+				hasMore = recommendConsultants.Count == AppConfig.PageSize;
 
 				foreach(var consultant in recommendConsultants)
 				{
@@ -388,6 +390,7 @@ namespace norteRa.Consultants
 			else if (ConsultantMasterPage.category == "search")
 			{
 				var users = await ConsultantController.GetInstance().SearchConsultants(searchText.Text, Consultants.Count, AppConfig.PageSize);
+				hasMore = users.Count == AppConfig.PageSize;
 
 				foreach(var u in users)
 				{
