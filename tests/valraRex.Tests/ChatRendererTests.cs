@@ -201,8 +201,9 @@ namespace valraRex.Tests
 		[Fact]
 		public async Task CountdownWarnsAndEndsTheChatAtZero()
 		{
-			AppConfig.ConsultingMinutesPerSession = 0;
+			// The session is cut to nothing once the room is open: the room's next tick is past its end.
 			var (me, _, tab, room, _) = await Room();
+			AppConfig.ConsultingMinutesPerSession = 0;
 			Assert.Equal(me.Id, (int)other.Next("CallEnded")[0]);
 			Until(() => tab.CurrentPage is TransactionDetailPage);
 			Assert.Equal(new[] { "提醒您本次咨询还有5分钟", "提醒您本次咨询还有1分钟" }, ActivityThread.TakeToasts());
