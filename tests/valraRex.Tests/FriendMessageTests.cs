@@ -263,8 +263,11 @@ namespace valraRex.Tests
 		{
 			YUser ann = await User("Ann"), bob = await User("Bob");
 			await Befriend(ann, bob);
-			var tab = Tab(FormsAppTests.StartApp(), 3);
+			FormsAppTests.StartApp();
+			NavigationPage tab = null;
+			Ui(() => { tab = Tab(new App(), 3); tab.RootPage.SendAppearing(); });   // shown before the start's load is back
 			var friends = (FriendMasterPage)tab.RootPage;
+			Assert.Single(friends.MyFriends);
 			ClickRow(List(friends), 0, "发消息");
 			var write = Assert.IsType<MessagePage>(tab.CurrentPage);
 			Click(write, "发送");

@@ -101,6 +101,8 @@ namespace norteRa.Friends
 
 			if (this.category == "system") {
 				List<YFriend> friends = await FriendController.GetInstance ().GetFriendsByUserId (user.Id);
+				// Cleared again once the friends arrive, so loads that overlap leave one copy of each.
+				MyFriends.Clear ();
 				foreach (YFriend friend in friends) {
 					// Name is filled here from first and last name; LoadMore and the other add
 					// paths leave it as received.
