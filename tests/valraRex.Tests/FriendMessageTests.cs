@@ -183,6 +183,13 @@ namespace valraRex.Tests
 			Assert.Equal(1, Relation(ann, bob));
 			Assert.Contains("Bob Lee", Texts(Assert.IsType<FriendDetailPage>(tab.CurrentPage)));
 			Assert.Contains(friends.MyFriends, f => f.FromUserId == bob.Id);
+			// Accepted already: accepting again on its page or its row still listed is refused and told.
+			Ui(() => tab.PopAsync());
+			Click(tab.CurrentPage, "加为好友");
+			Ui(() => tab.PopAsync());
+			ClickRow(list, RowOf(list, f => f.FromUserId == bob.Id), "接受");
+			Assert.Same(requests, tab.CurrentPage);
+			Assert.Equal(2, alerts.Count(a => a == "朋友邀请接受失败，请稍后再试"));
 			Ui(() => tab.PopToRootAsync());
 			Click(friends, "好友请求");
 			requests = (FriendRequestPage)tab.CurrentPage;

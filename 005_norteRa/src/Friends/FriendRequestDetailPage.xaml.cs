@@ -63,7 +63,8 @@ namespace norteRa.Friends
 
         public async void AcceptFriendRequest(object sender, EventArgs args)
         {
-            int rtn = await FriendController.GetInstance().AcceptFrienRequest(mvvm.Friend);
+            int rtn = -1;
+            try { rtn = await FriendController.GetInstance().AcceptFrienRequest(mvvm.Friend); } catch (Exception) { }
             if(rtn != -1)                       
             {
                 EventManagerController.Instance.FriendRequestStateChangeEventManager

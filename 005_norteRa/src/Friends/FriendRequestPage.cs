@@ -110,11 +110,17 @@ namespace norteRa.Friends
             Xamarin.Forms.Button button = (Xamarin.Forms.Button)sender;
             YFriend friend = (YFriend)button.CommandParameter;
 
-            //1. remove it from the list
+            //1. tell Sever; a failed accept (-1 or an error) keeps the request listed
+            int rtn = -1;
+            try { rtn = await fenmeRen.Controller.FriendController.GetInstance().AcceptFrienRequest(friend); } catch (Exception) { }
+            if (rtn == -1)
+            {
+                await this.DisplayAlert("出错", "朋友邀请接受失败，请稍后再试", "OK");
+                return;
+            }
+            //2. remove it from the list
             MyFriends.Remove(friend);
-            //2. tell Sever     
             MyFriends.NotifyChanges();
-            await fenmeRen.Controller.FriendController.GetInstance().AcceptFrienRequest(friend);
             FriendController.GetInstance().GetNewAddedFriend().Add(friend);
             await this.DisplayAlert(String.Empty, "好友邀请已接受，给好友发短信", "OK");
             await this.Navigation.PushAsync(new FriendDetailPage(friend));
