@@ -218,6 +218,11 @@ namespace valraRex.Tests
 			var list = List(recommended);
 			var shown = Rows<YFriend>(list).ToList();
 			Assert.Equal((await Friends.GetRecommendedFriendsByUserId(ann.Id)).Select(f => f.Id), shown.Select(f => f.Id));
+			SessionController.GetInstance().Password = "wrong";   // the server refuses the request
+			ClickRow(list, 0, "加为好友");
+			Assert.Contains("好友请求发送失败，请稍后再试", alerts);
+			Assert.False(shown[0].Added);
+			SessionController.GetInstance().Password = "pw";
 			ClickRow(list, 0, "加为好友");
 			Assert.Equal(0, Relation(ann, TestServer.Store.User(shown[0].Id)));
 			Assert.True(shown[0].Added);
@@ -235,6 +240,10 @@ namespace valraRex.Tests
 			Assert.Equal(new[] { "Bob Lee" }, Rows<YFriend>(list).Select(f => f.Name));
 			Ui(() => list.NotifyRowTapped(0, null));
 			var detail = Assert.IsType<RecommendedFriendDetailPage>(tab.CurrentPage);
+			SessionController.GetInstance().Password = "wrong";
+			Click(detail, "加为好友");
+			Assert.Null(Relation(ann, bob));
+			SessionController.GetInstance().Password = "pw";
 			Click(detail, "加为好友");
 			Assert.Contains("请求已发出", All(detail).OfType<Button>().Select(b => b.Text));
 			Assert.Equal(0, Relation(ann, bob));

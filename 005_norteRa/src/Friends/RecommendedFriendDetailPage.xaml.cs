@@ -69,8 +69,14 @@ namespace norteRa.Friends
                 fr.CreatedDate = DateTime.UtcNow;
                 fr.Status = 1;
                 // Status 1 is set on every new request; the label and AddSucceeded follow only
-                // once this await returns, so an exception here leaves both unchanged.
-                await FriendController.GetInstance().SendFriendRequest(fr);
+                // once the request is sent, so a failure (-1 or an error) leaves both unchanged.
+                int rtn = -1;
+                try { rtn = await FriendController.GetInstance().SendFriendRequest(fr); } catch (Exception) { }
+                if (rtn == -1)
+                {
+                    await this.DisplayAlert("添加好友", "好友请求发送失败，请稍后再试", "关闭");
+                    return;
+                }
 
                 mvvm.Action = "请求已发出";
                 OnAddSucceeded(new AddEventArgs() { AddedFriend = mvvm.Friend });

@@ -208,7 +208,14 @@ namespace norteRa.Friends
             // Status 1 is what a new outgoing request is given.
             request.Status = 1;
 
-            await FriendController.GetInstance().SendFriendRequest(request);
+            // A failed request (-1 or an error) is told and not marked, so the user may try again.
+            int rtn = -1;
+            try { rtn = await FriendController.GetInstance().SendFriendRequest(request); } catch (Exception) { }
+            if (rtn == -1)
+            {
+                await this.DisplayAlert("添加好友", "好友请求发送失败，请稍后再试", "关闭");
+                return;
+            }
             // The id is added to the shared sent list right away, so later loads and taps treat
             // this friend as already asked.
             FriendController.GetInstance().GetFriendRequestSent().Add(friend.Id);
