@@ -324,6 +324,9 @@ namespace valraRex.Tests
 		{
 			YUser ann = await User("Ann"), bob = await User("Bob");
 			var word = "w" + Guid.NewGuid().ToString("N").Substring(0, 6);
+			lock (TestServer.Store)
+				for (int i = 0; i < 4; i++)
+					TestServer.Store.Notes.Add(new YNote { Id = TestServer.Store.NextId(), Category = "system", Title = "s" + i, Detail = "d", CreatedDate = DateTime.UtcNow });
 			As(bob);
 			for (int i = 0; i < 6; i++)
 				await MessageController.GetInstance().SendMessage(new YNote { Category = "friend", ToUserId = ann.Id, Title = "t" + i, Detail = i == 4 ? word : "d" });
@@ -341,6 +344,8 @@ namespace valraRex.Tests
 			Click(page, "好友");
 			Assert.IsType<LoginPage>(tab.CurrentPage);
 			Ui(() => tab.PopAsync());
+			SwipeAtEnd(list, Direction.Right);
+			Assert.Equal((await MessageController.GetInstance().GetMyMessagesByCategory("system", 0, 10)).Select(m => m.Title), Rows<YMessage>(list).Select(m => m.Title));
 
 			As(ann);
 			Click(page, "好友");

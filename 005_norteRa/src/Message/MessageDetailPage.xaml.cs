@@ -163,16 +163,17 @@ namespace norteRa.Message
         public async void SwitchCategory(object sender, EventArgs args)
         {
             var btn = (Button)sender;
-            category = (string)btn.CommandParameter;
-            // Mentor ("consultant") and friend tabs need sign-in. On this early return, category
-            // has already been updated, while the list and tab colours are left unchanged.
-            if ((category == "consultant" || category == "friend") && SessionController.GetInstance().CurrentUser == null)
+            var tab = (string)btn.CommandParameter;
+            // Mentor ("consultant") and friend tabs need sign-in. On this early return, category,
+            // the list and tab colours are left unchanged.
+            if ((tab == "consultant" || tab == "friend") && SessionController.GetInstance().CurrentUser == null)
             {
                 await SolnenexUtil.HandleUserNotLoggedIn(this.Navigation);
 
                 return;
             }
 
+            category = tab;
             this.headerLabel.Text = btn.Text + "消息";
             this.Messages.Clear();
             await Messages.LoadMore(category, string.Empty);
