@@ -360,9 +360,12 @@ namespace norteRa.Consultants
                 friend.CreatedDate = DateTime.UtcNow;
                 friend.Status = (int)(FriendStatus.ADD);
 
-                // The result is not checked, so the request is recorded as sent and shown as added
-                // whether or not sending succeeded.
+                // A failed request (-1) is not recorded, so the user may send it again.
                 var result = await FriendController.GetInstance().SendFriendRequest(friend);
+                if (result == -1)
+                {
+                    return;
+                }
 
                 // The request is recorded both in memory and in SQLite, so later checks in this
                 // method and in OnAppearing treat it as sent.
