@@ -124,15 +124,14 @@ namespace norteRa.Friends
 
 			try
 			{
-				// The list is cleared before the fetch, so on failure the user sees an empty list.
-				MyMessageList.Clear();
-
 				// The other party is whichever side of Friend is not the current user, so this
 				// works whichever direction the friendship was recorded in.
 				int t = SessionController.GetInstance().CurrentUser.Id == Friend.ToUserId ? Friend.FromUserId : Friend.ToUserId;
 
 				// Fetches only the first page of 20, starting at offset 0.
 				List<YMessage> messages = await MessageController.GetInstance().GetMyReceivedMessageFromFriend(me.Id, t, 0, 20);
+				// The list is cleared once the fetch succeeds, so a failed one leaves it as it was.
+				MyMessageList.Clear();
                 foreach ( YMessage m in messages)
                 {
 					MyMessageList.Add(m);
