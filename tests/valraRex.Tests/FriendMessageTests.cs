@@ -280,8 +280,10 @@ namespace valraRex.Tests
 			YUser ann = await User("Ann"), bob = await User("Bob");
 			await Befriend(ann, bob);
 			FormsAppTests.StartApp();
-			NavigationPage tab = null;
-			Ui(() => { tab = Tab(new App(), 3); tab.RootPage.SendAppearing(); });   // shown before the start's load is back
+			NavigationPage tab;
+			lock (TestServer.Store)   // the server answers once the friends tab is shown: the start's load is not back yet
+				tab = Forms.RunOnMainThread(() => { var t = Tab(new App(), 3); t.RootPage.SendAppearing(); return t; });
+			Ui(() => { });
 			var friends = (FriendMasterPage)tab.RootPage;
 			Assert.Single(friends.MyFriends);
 			ClickRow(List(friends), 0, "发消息");
