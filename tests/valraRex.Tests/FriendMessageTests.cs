@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using fenmeRen.Controller;
 using fenmeRen.Model;
@@ -337,8 +338,9 @@ namespace valraRex.Tests
 			Ui(() => typeof(QuestionHomePage).GetMethod("GotoMessages").Invoke(tab.RootPage, new object[] { null, EventArgs.Empty }));
 			var page = Assert.IsType<MessageDetailPage>(tab.CurrentPage);
 			var list = List(page);
+			// The page's first load is not awaited by its constructor: its rows come when they come.
+			Assert.True(SpinWait.SpinUntil(() => Forms.RunOnMainThread(() => Rows<YMessage>(list).Any()), 10000));
 			Assert.Equal((await MessageController.GetInstance().GetMyMessagesByCategory("system", 0, 5)).Select(m => m.Title), Rows<YMessage>(list).Select(m => m.Title));
-			Assert.NotEmpty(Rows<YMessage>(list));
 
 			ClickRow(list, 0, "删除");
 			Assert.IsType<LoginPage>(tab.CurrentPage);
