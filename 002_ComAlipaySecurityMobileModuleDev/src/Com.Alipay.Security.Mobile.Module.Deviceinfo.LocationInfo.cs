@@ -992,7 +992,7 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo
 		/// Holds the ID of the Java constructor that takes a Context; it is filled the first time a
 		/// plain LocationInfo is created.
 		/// </summary>
-		static IntPtr id_getLocationInfo_Landroid_content_Context_;
+		static IntPtr id_ctor_Landroid_content_Context_;
 		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.alipay.security.mobile.module.deviceinfo']/class[@name='LocationInfo']/constructor[@name='LocationInfo' and count(parameter)=1 and parameter[1][@type='android.content.Context']]"
 		[Register (".ctor", "(Landroid/content/Context;)V", "")]
 		public LocationInfo (global::Android.Content.Context p0) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
@@ -1018,13 +1018,12 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo
 				return;
 			}
 
-			// The constructor ID is looked up once and reused; the odd field name is what holds
-			// the "<init>" ID.
-			if (id_getLocationInfo_Landroid_content_Context_ == IntPtr.Zero)
-				id_getLocationInfo_Landroid_content_Context_ = JNIEnv.GetMethodID (class_ref, "<init>", "(Landroid/content/Context;)V");
+			// The "<init>" ID is looked up once and reused.
+			if (id_ctor_Landroid_content_Context_ == IntPtr.Zero)
+				id_ctor_Landroid_content_Context_ = JNIEnv.GetMethodID (class_ref, "<init>", "(Landroid/content/Context;)V");
 			// NewObject returns a local reference. TransferLocalRef lets SetHandle take it over,
 			// keep its own reference and release the local one.
-			SetHandle (global::Android.Runtime.JNIEnv.NewObject (class_ref, id_getLocationInfo_Landroid_content_Context_, new JValue (p0)), JniHandleOwnership.TransferLocalRef);
+			SetHandle (global::Android.Runtime.JNIEnv.NewObject (class_ref, id_ctor_Landroid_content_Context_, new JValue (p0)), JniHandleOwnership.TransferLocalRef);
 		}
 
 		static Delegate cb_setCellRssi_I;
