@@ -999,20 +999,20 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo
 		{
 			// A handle already set is the Java object that Java made and this managed object is
 			// built for: there is nothing more to create.
-			if (((global::Java.Lang.Object) this).Handle != IntPtr.Zero)
+			if (Handle != IntPtr.Zero)
 				return;
 
 			// A managed subclass must be backed by its own generated Java class, not by
 			// LocationInfo itself; otherwise Java calls to overridden getters would never reach
 			// the subclass's overrides.
-			if (((object) this).GetType () != typeof (LocationInfo)) {
+			if (GetType () != typeof (LocationInfo)) {
 				// StartCreateInstance allocates the Java object for the runtime type. SetHandle
 				// ties it to this wrapper before the Java constructor runs, so calls made during
 				// construction can find the managed object.
-				SetHandle (global::Android.Runtime.JNIEnv.StartCreateInstance (((object) this).GetType (), "(Landroid/content/Context;)V", new JValue (p0)), JniHandleOwnership.TransferLocalRef);
+				SetHandle (global::Android.Runtime.JNIEnv.StartCreateInstance (GetType (), "(Landroid/content/Context;)V", new JValue (p0)), JniHandleOwnership.TransferLocalRef);
 				// Runs the Java constructor with the same signature and Context argument on the
 				// already registered handle.
-				global::Android.Runtime.JNIEnv.FinishCreateInstance (((global::Java.Lang.Object) this).Handle, "(Landroid/content/Context;)V", new JValue (p0));
+				global::Android.Runtime.JNIEnv.FinishCreateInstance (Handle, "(Landroid/content/Context;)V", new JValue (p0));
 				// The subclass instance is fully built here; falling through would create a second
 				// Java object and overwrite the handle.
 				return;
