@@ -707,8 +707,7 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo {
 			global::Android.Content.Context p0 = global::Java.Lang.Object.GetObject<global::Android.Content.Context> (native_p0, JniHandleOwnership.DoNotTransfer);
 			// The managed string result becomes a new local reference that is handed back to Java
 			// as the return value.
-			IntPtr __ret = JNIEnv.NewString (__this.GetNetworkConnectionType (p0));
-			return __ret;
+			return JNIEnv.NewString (__this.GetNetworkConnectionType (p0));
 		}
 
 		static Delegate GetGetNetworkConnectionType_Landroid_content_Context_Handler ()
@@ -751,8 +750,7 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo {
 			global::Android.Content.Context p0 = global::Java.Lang.Object.GetObject<global::Android.Content.Context> (native_p0, JniHandleOwnership.DoNotTransfer);
 			// The managed bool goes straight back to Java as the jboolean result, with no
 			// reference to create or release.
-			bool __ret = __this.IsEmulator (p0);
-			return __ret;
+			return __this.IsEmulator (p0);
 		}
 
 		static Delegate GetIsEmulator_Landroid_content_Context_Handler ()

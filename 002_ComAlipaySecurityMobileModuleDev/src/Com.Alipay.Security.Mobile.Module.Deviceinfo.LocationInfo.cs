@@ -99,8 +99,7 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo
 			global::Com.Alipay.Security.Mobile.Module.Deviceinfo.LocationInfo __this = global::Java.Lang.Object.GetObject<global::Com.Alipay.Security.Mobile.Module.Deviceinfo.LocationInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// The argument reference is still owned by the Java caller, so it is read without
 			// being released.
-			string p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
-			__this.Bssid = p0;
+			__this.Bssid = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
 		}
 #pragma warning restore 0169
 
@@ -225,8 +224,7 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo
 		static void n_SetCellId_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
 			global::Com.Alipay.Security.Mobile.Module.Deviceinfo.LocationInfo __this = global::Java.Lang.Object.GetObject<global::Com.Alipay.Security.Mobile.Module.Deviceinfo.LocationInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			string p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
-			__this.CellId = p0;
+			__this.CellId = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
 		}
 #pragma warning restore 0169
 
@@ -373,8 +371,7 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo
 		static void n_SetIsWifiActive_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
 			global::Com.Alipay.Security.Mobile.Module.Deviceinfo.LocationInfo __this = global::Java.Lang.Object.GetObject<global::Com.Alipay.Security.Mobile.Module.Deviceinfo.LocationInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			string p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
-			__this.IsWifiActive = p0;
+			__this.IsWifiActive = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
 		}
 #pragma warning restore 0169
 
@@ -481,8 +478,7 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo
 		static void n_SetLac_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
 			global::Com.Alipay.Security.Mobile.Module.Deviceinfo.LocationInfo __this = global::Java.Lang.Object.GetObject<global::Com.Alipay.Security.Mobile.Module.Deviceinfo.LocationInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			string p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
-			__this.Lac = p0;
+			__this.Lac = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
 		}
 #pragma warning restore 0169
 
@@ -552,8 +548,7 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo
 		static void n_SetLatitude_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
 			global::Com.Alipay.Security.Mobile.Module.Deviceinfo.LocationInfo __this = global::Java.Lang.Object.GetObject<global::Com.Alipay.Security.Mobile.Module.Deviceinfo.LocationInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			string p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
-			__this.Latitude = p0;
+			__this.Latitude = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
 		}
 #pragma warning restore 0169
 
@@ -623,8 +618,7 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo
 		static void n_SetLongitude_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
 			global::Com.Alipay.Security.Mobile.Module.Deviceinfo.LocationInfo __this = global::Java.Lang.Object.GetObject<global::Com.Alipay.Security.Mobile.Module.Deviceinfo.LocationInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			string p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
-			__this.Longitude = p0;
+			__this.Longitude = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
 		}
 #pragma warning restore 0169
 
@@ -694,8 +688,7 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo
 		static void n_SetMcc_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
 			global::Com.Alipay.Security.Mobile.Module.Deviceinfo.LocationInfo __this = global::Java.Lang.Object.GetObject<global::Com.Alipay.Security.Mobile.Module.Deviceinfo.LocationInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			string p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
-			__this.Mcc = p0;
+			__this.Mcc = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
 		}
 #pragma warning restore 0169
 
@@ -764,8 +757,7 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo
 		static void n_SetMnc_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
 			global::Com.Alipay.Security.Mobile.Module.Deviceinfo.LocationInfo __this = global::Java.Lang.Object.GetObject<global::Com.Alipay.Security.Mobile.Module.Deviceinfo.LocationInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			string p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
-			__this.Mnc = p0;
+			__this.Mnc = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
 		}
 #pragma warning restore 0169
 
@@ -834,8 +826,7 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo
 		static void n_SetSsid_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
 			global::Com.Alipay.Security.Mobile.Module.Deviceinfo.LocationInfo __this = global::Java.Lang.Object.GetObject<global::Com.Alipay.Security.Mobile.Module.Deviceinfo.LocationInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			string p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
-			__this.Ssid = p0;
+			__this.Ssid = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
 		}
 #pragma warning restore 0169
 
@@ -946,8 +937,7 @@ namespace Com.Alipay.Security.Mobile.Module.Deviceinfo
 		static void n_SetWifiStrength_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
 			global::Com.Alipay.Security.Mobile.Module.Deviceinfo.LocationInfo __this = global::Java.Lang.Object.GetObject<global::Com.Alipay.Security.Mobile.Module.Deviceinfo.LocationInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			string p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
-			__this.WifiStrength = p0;
+			__this.WifiStrength = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
 		}
 #pragma warning restore 0169
 
