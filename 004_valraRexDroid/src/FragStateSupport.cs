@@ -34,9 +34,9 @@ namespace valraRex.Droid
         {
             // Position runs from 0 to Count - 1, and every call builds a new fragment for the
             // value at that position.
-            int val = items[position];
+            int imageId = items[position];
             SplashFragment fragmentResult = new SplashFragment();
-            fragmentResult.setImageList(val);
+            fragmentResult.setImageId(imageId);
             return fragmentResult;
         }
     }

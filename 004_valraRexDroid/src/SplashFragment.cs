@@ -11,9 +11,9 @@ namespace valraRex.Droid
     {
         int imageId;
 
-        public void setImageList(int image)
+        public void setImageId(int id)
         {
-            imageId = image;
+            imageId = id;
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
