@@ -107,17 +107,17 @@ namespace valraRex.Droid
 
         class MyOnPageChangeListener : Java.Lang.Object, ViewPager.IOnPageChangeListener
         {
-            public void OnPageScrollStateChanged(int arg0)
+            public void OnPageScrollStateChanged(int state)
             {
             }
 
-            public void OnPageScrolled(int arg0, float arg1, int arg2)
+            public void OnPageScrolled(int position, float positionOffset, int positionOffsetPixels)
             {
             }
 
-            public void OnPageSelected(int arg0)
+            public void OnPageSelected(int position)
             {
-                SplashScreen.CurrentPage = arg0;
+                SplashScreen.CurrentPage = position;
             }
         }
     }
