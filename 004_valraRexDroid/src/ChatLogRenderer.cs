@@ -154,9 +154,9 @@ namespace valraRex.Droid {
 			base.OnLayout(changed, l, t, r, b);
 			// The inflated layout is forced to exactly the renderer's size, so it always fills the
 			// whole page area.
-			var msw = MeasureSpec.MakeMeasureSpec(r - l, MeasureSpecMode.Exactly);
-			var msh = MeasureSpec.MakeMeasureSpec(b - t, MeasureSpecMode.Exactly);            
-			view.Measure(msw, msh);
+			var widthSpec = MeasureSpec.MakeMeasureSpec(r - l, MeasureSpecMode.Exactly);
+			var heightSpec = MeasureSpec.MakeMeasureSpec(b - t, MeasureSpecMode.Exactly);            
+			view.Measure(widthSpec, heightSpec);
 			view.Layout(0, 0, r - l, b - t); 
 		}
 
@@ -190,13 +190,13 @@ namespace valraRex.Droid {
 		}
 
 		void SendMyMessage(String msg) {
-			Android.Views.View view2 = activity.LayoutInflater.Inflate(Resource.Layout.chatroom_right, null);
-			view2.FindViewById<TextView>(Resource.Id.timestamp).Text = DateTime.Now.ToString();
-			TextView tvStringData = view2.FindViewById<TextView>(Resource.Id.stringData);
+			Android.Views.View itemView = activity.LayoutInflater.Inflate(Resource.Layout.chatroom_right, null);
+			itemView.FindViewById<TextView>(Resource.Id.timestamp).Text = DateTime.Now.ToString();
+			TextView tvStringData = itemView.FindViewById<TextView>(Resource.Id.stringData);
 			tvStringData.Text = msg;
 
 			LinearLayout chatview = view.FindViewById<LinearLayout>(Resource.Id.chatroom_chat);
-			chatview.AddView(view2);
+			chatview.AddView(itemView);
 
 			YChatLogMessage chatLogMessage = new YChatLogMessage {
 				StringData = msg,
@@ -220,12 +220,12 @@ namespace valraRex.Droid {
 		private async void HandleMyChatLogMessage(YChatLogMessage message) {
 			switch (message.ItemType) {
 			case "text":
-				Android.Views.View view2 = activity.LayoutInflater.Inflate (Resource.Layout.chatroom_right, null);
-				TextView tvStringData = view2.FindViewById<TextView> (Resource.Id.stringData);
-				view2.FindViewById<TextView> (Resource.Id.timestamp).Text = message.SentDtUtc.ToLocalTime ().ToString ();
+				Android.Views.View itemView = activity.LayoutInflater.Inflate (Resource.Layout.chatroom_right, null);
+				TextView tvStringData = itemView.FindViewById<TextView> (Resource.Id.stringData);
+				itemView.FindViewById<TextView> (Resource.Id.timestamp).Text = message.SentDtUtc.ToLocalTime ().ToString ();
 				tvStringData.Text = message.StringData;
 				LinearLayout chatview = view.FindViewById<LinearLayout> (Resource.Id.chatroom_chat);
-				chatview.AddView (view2);
+				chatview.AddView (itemView);
 				
 				tvStringData.Click += async (object sender, EventArgs e) => {
 					var stringData = ((TextView)sender).Text;
@@ -234,12 +234,12 @@ namespace valraRex.Droid {
 
 				break;
 			case "image":
-				view2 = activity.LayoutInflater.Inflate (Resource.Layout.chatroom_right2, null);
-				view2.FindViewById<TextView> (Resource.Id.timestamp).Text = message.SentDtUtc.ToLocalTime ().ToString ();
-				ImageView imgData = view2.FindViewById<ImageView> (Resource.Id.imageData);
+				itemView = activity.LayoutInflater.Inflate (Resource.Layout.chatroom_right2, null);
+				itemView.FindViewById<TextView> (Resource.Id.timestamp).Text = message.SentDtUtc.ToLocalTime ().ToString ();
+				ImageView imgData = itemView.FindViewById<ImageView> (Resource.Id.imageData);
 				imgData.SetImageBitmap (GetImageBitmapFromBytes (message.BinaryData));
 				chatview = view.FindViewById<LinearLayout> (Resource.Id.chatroom_chat);
-				chatview.AddView (view2);
+				chatview.AddView (itemView);
 				
 				imgData.Click+= async (object sender, EventArgs e) => {
 					await Xamarin.Forms.Application.Current.MainPage.Navigation.PushModalAsync(new ChatImageMsgItemPage(message.BinaryData), false);
@@ -248,14 +248,14 @@ namespace valraRex.Droid {
 				break;
 			case "audio":
 				
-				view2 = activity.LayoutInflater.Inflate (Resource.Layout.chatroom_right3, null);
-				view2.FindViewById<TextView> (Resource.Id.timestamp).Text = message.SentDtUtc.ToLocalTime ().ToString ();
-				ImageView imageView = view2.FindViewById<ImageView> (Resource.Id.chatting_container_iv);
+				itemView = activity.LayoutInflater.Inflate (Resource.Layout.chatroom_right3, null);
+				itemView.FindViewById<TextView> (Resource.Id.timestamp).Text = message.SentDtUtc.ToLocalTime ().ToString ();
+				ImageView imageView = itemView.FindViewById<ImageView> (Resource.Id.chatting_container_iv);
 				// Voice bubbles show a fixed length label rather than a length measured from the
 				// audio data.
-				view2.FindViewById<TextView> (Resource.Id.tv_length).Text = "8\"";
+				itemView.FindViewById<TextView> (Resource.Id.tv_length).Text = "8\"";
 				chatview = view.FindViewById<LinearLayout> (Resource.Id.chatroom_chat);
-				chatview.AddView (view2);
+				chatview.AddView (itemView);
 				imageView.Click += (object sender, EventArgs e) => {
 					var mp3SoundByteArray = message.BinaryData;
 					int byteArrayLength = mp3SoundByteArray.Length;
@@ -268,12 +268,12 @@ namespace valraRex.Droid {
 		private async void HandleNewChatLogMessageFromOther(YChatLogMessage message) {
 			switch (message.ItemType) {
 			case "text":
-				View view2 = activity.LayoutInflater.Inflate (Resource.Layout.chatroom_left, null);
-				TextView tvStringData = view2.FindViewById<TextView> (Resource.Id.stringData);
-				view2.FindViewById<TextView> (Resource.Id.timestamp).Text = message.SentDtUtc.ToLocalTime ().ToString ();
+				View itemView = activity.LayoutInflater.Inflate (Resource.Layout.chatroom_left, null);
+				TextView tvStringData = itemView.FindViewById<TextView> (Resource.Id.stringData);
+				itemView.FindViewById<TextView> (Resource.Id.timestamp).Text = message.SentDtUtc.ToLocalTime ().ToString ();
 				tvStringData.Text = message.StringData;
 				LinearLayout chatview = view.FindViewById<LinearLayout> (Resource.Id.chatroom_chat);
-				chatview.AddView (view2);
+				chatview.AddView (itemView);
 
 				tvStringData.Click += async (object sender, EventArgs e) => {
 					var stringData = ((TextView)sender).Text;
@@ -282,13 +282,13 @@ namespace valraRex.Droid {
 
 				break;
 			case "image":
-				view2 = activity.LayoutInflater.Inflate (Resource.Layout.chatroom_left2, null);
-				view2.FindViewById<TextView> (Resource.Id.timestamp).Text = message.SentDtUtc.ToLocalTime ().ToString ();
-				ImageView imgData = view2.FindViewById<ImageView> (Resource.Id.imageData);
+				itemView = activity.LayoutInflater.Inflate (Resource.Layout.chatroom_left2, null);
+				itemView.FindViewById<TextView> (Resource.Id.timestamp).Text = message.SentDtUtc.ToLocalTime ().ToString ();
+				ImageView imgData = itemView.FindViewById<ImageView> (Resource.Id.imageData);
 				imgData.SetImageBitmap (GetImageBitmapFromBytes (message.BinaryData));
 				
 				chatview = view.FindViewById<LinearLayout> (Resource.Id.chatroom_chat);
-				chatview.AddView (view2);
+				chatview.AddView (itemView);
 				
 				imgData.Click += async (object sender, EventArgs e) => {					
 					await Xamarin.Forms.Application.Current.MainPage.Navigation.PushModalAsync (new ChatImageMsgItemPage (message.BinaryData), false);
@@ -296,12 +296,12 @@ namespace valraRex.Droid {
 
 				break;
 			case "audio":
-				view2 = activity.LayoutInflater.Inflate (Resource.Layout.chatroom_left3, null);
-				view2.FindViewById<TextView> (Resource.Id.timestamp).Text = message.SentDtUtc.ToLocalTime ().ToString ();
-				ImageView imageView = view2.FindViewById<ImageView> (Resource.Id.chatting_container_iv);
-				view2.FindViewById<TextView> (Resource.Id.tv_length).Text = "8\"";
+				itemView = activity.LayoutInflater.Inflate (Resource.Layout.chatroom_left3, null);
+				itemView.FindViewById<TextView> (Resource.Id.timestamp).Text = message.SentDtUtc.ToLocalTime ().ToString ();
+				ImageView imageView = itemView.FindViewById<ImageView> (Resource.Id.chatting_container_iv);
+				itemView.FindViewById<TextView> (Resource.Id.tv_length).Text = "8\"";
 				chatview = view.FindViewById<LinearLayout> (Resource.Id.chatroom_chat);
-				chatview.AddView (view2);
+				chatview.AddView (itemView);
 				imageView.Click += (object sender, EventArgs e) => {
 					var mp3SoundByteArray = message.BinaryData;
 					int byteArrayLength = mp3SoundByteArray.Length;
@@ -438,17 +438,17 @@ namespace valraRex.Droid {
 			if (file == null)
 				return;
 
-			byte[] m_imageStream = ReadFully(file.GetStream());
+			byte[] photoBytes = ReadFully(file.GetStream());
 
-			Android.Views.View view2 = activity.LayoutInflater.Inflate(Resource.Layout.chatroom_right2, null);
-			view2.FindViewById<TextView>(Resource.Id.timestamp).Text = DateTime.Now.ToString();
-			view2.FindViewById<ImageView>(Resource.Id.imageData).SetImageBitmap(GetImageBitmapFromBytes(m_imageStream));
+			Android.Views.View itemView = activity.LayoutInflater.Inflate(Resource.Layout.chatroom_right2, null);
+			itemView.FindViewById<TextView>(Resource.Id.timestamp).Text = DateTime.Now.ToString();
+			itemView.FindViewById<ImageView>(Resource.Id.imageData).SetImageBitmap(GetImageBitmapFromBytes(photoBytes));
 			LinearLayout chatview = view.FindViewById<LinearLayout>(Resource.Id.chatroom_chat);
-			chatview.AddView(view2);
+			chatview.AddView(itemView);
 
 			// Photos
 			YChatLogMessage chatLogMessage = new YChatLogMessage {
-				BinaryData = m_imageStream,
+				BinaryData = photoBytes,
 				ItemType = "image",
 				FromUserId = SessionController.GetInstance().CurrentUser.Id,
 				SentDtUtc = DateTime.UtcNow
@@ -551,11 +551,11 @@ namespace valraRex.Droid {
 					_player.Prepare();
 					_player.Start();
 
-					Android.Views.View iew2 = activity.LayoutInflater.Inflate(Resource.Layout.chatroom_right3, null);
-					iew2.FindViewById<TextView>(Resource.Id.timestamp).Text = DateTime.Now.ToString();
-					iew2.FindViewById<TextView>(Resource.Id.tv_length).Text = "10";
+					Android.Views.View itemView = activity.LayoutInflater.Inflate(Resource.Layout.chatroom_right3, null);
+					itemView.FindViewById<TextView>(Resource.Id.timestamp).Text = DateTime.Now.ToString();
+					itemView.FindViewById<TextView>(Resource.Id.tv_length).Text = "10";
 					LinearLayout chatview = this.view.FindViewById<LinearLayout>(Resource.Id.chatroom_chat);
-					chatview.AddView(iew2);
+					chatview.AddView(itemView);
 
 					processed = true;
 
