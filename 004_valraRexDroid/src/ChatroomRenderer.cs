@@ -178,7 +178,7 @@ namespace valraRex.Droid
                         MessagingCenter.Send<norteRa.ChatroomPage, YTransaction>(this.page, "ChatEnded", trx);
                     });
 
-                    alert.SetNeutralButton("否\t", (a, b) => { });
+                    alert.SetNeutralButton("否\t", (o, ae) => { });
                     alert.Show();
 
 
@@ -320,7 +320,7 @@ namespace valraRex.Droid
         private void HandleNewChatLogMessageFromOther(YChatLogMessage message)
         {
             this.chatLog.Items.Add(message);
-            byte[] userbyte = this.user.Avatardata;
+            byte[] avatarBytes = this.user.Avatardata;
 
             // Item types other than "text", "image" and "audio" are recorded in the log but not
             // displayed.
@@ -329,25 +329,25 @@ namespace valraRex.Droid
                 case "text":
                     View itemView = activity.LayoutInflater.Inflate(Resource.Layout.row_received_message, null);
 
-                    TextView text = itemView.FindViewById<TextView>(Resource.Id.message_textview);
+                    TextView messageTextView = itemView.FindViewById<TextView>(Resource.Id.message_textview);
                     TextView timestamp_textview = itemView.FindViewById<TextView>(Resource.Id.timestamp_textview);
 
-                    if (userbyte != null && userbyte.Length > 0)
+                    if (avatarBytes != null && avatarBytes.Length > 0)
                     {
                         ImageView imageView = itemView.FindViewById<ImageView>(Resource.Id.avatar_imageview);
-                        imageView.SetImageBitmap(GetImageBitmapFromBytes(userbyte, 150, 150));
+                        imageView.SetImageBitmap(GetImageBitmapFromBytes(avatarBytes, 150, 150));
                     }
 
                     // The shown timestamp is the local time of receipt, not message.SentDtUtc.
                     timestamp_textview.Text = DateTime.Now.ToString();
 
-                    text.Text = message.StringData;
+                    messageTextView.Text = message.StringData;
 
                     LinearLayout area = view.FindViewById<LinearLayout>(Resource.Id.area);
 
                     area.AddView(itemView);
 
-                    text.Click += async (object sender, EventArgs e) =>
+                    messageTextView.Click += async (object sender, EventArgs e) =>
                     {
                         string strTxt = ((TextView)sender).Text;
                         await Xamarin.Forms.Application.Current.MainPage.Navigation.PushModalAsync(new ChatTextMsgItemPage(strTxt), false);
@@ -356,21 +356,18 @@ namespace valraRex.Droid
                     break;
                 case "image":
                     View itemViewPhoto = activity.LayoutInflater.Inflate(Resource.Layout.row_received_photo, null);
-                    TextView timestamp_textview2 = itemViewPhoto.FindViewById<TextView>(Resource.Id.timestamp_textview);
-
-                    timestamp_textview2.Text = DateTime.Now.ToString();
+                    itemViewPhoto.FindViewById<TextView>(Resource.Id.timestamp_textview).Text = DateTime.Now.ToString();
 
                     ImageView imgview = itemViewPhoto.FindViewById<ImageView>(Resource.Id.image);
                     imgview.SetImageBitmap(GetImageBitmapFromBytes(message.BinaryData, 150, 150));
 
-                    if (userbyte != null && userbyte.Length > 0)
+                    if (avatarBytes != null && avatarBytes.Length > 0)
                     {
                         ImageView imageView = itemViewPhoto.FindViewById<ImageView>(Resource.Id.avatar_imageview);
-                        imageView.SetImageBitmap(GetImageBitmapFromBytes(userbyte, 150, 150));
+                        imageView.SetImageBitmap(GetImageBitmapFromBytes(avatarBytes, 150, 150));
                     }
 
-                    LinearLayout area2 = view.FindViewById<LinearLayout>(Resource.Id.area);
-                    area2.AddView(itemViewPhoto);
+                    view.FindViewById<LinearLayout>(Resource.Id.area).AddView(itemViewPhoto);
 
                     imgview.Click += async (object sender, System.EventArgs e) =>
                     {
@@ -381,20 +378,18 @@ namespace valraRex.Droid
                 case "audio":
                     View itemViewVoice = activity.LayoutInflater.Inflate(Resource.Layout.row_received_voice, null);
 
-                    TextView timestamp_textview3 = itemViewVoice.FindViewById<TextView>(Resource.Id.timestamp_textview);
-                    timestamp_textview3.Text = DateTime.Now.ToString();
+                    itemViewVoice.FindViewById<TextView>(Resource.Id.timestamp_textview).Text = DateTime.Now.ToString();
 
                     var voiceButton = itemViewVoice.FindViewById<ImageView>(Resource.Id.chatting_voice_ic_playing);
                     var voiceLengthTextView = itemViewVoice.FindViewById<TextView>(Resource.Id.chatting_length_tv);
                     voiceLengthTextView.Text = "8\"";
-                    if (userbyte != null && userbyte.Length > 0)
+                    if (avatarBytes != null && avatarBytes.Length > 0)
                     {
                         ImageView avatarView = itemViewVoice.FindViewById<ImageView>(Resource.Id.avatar_imageview);
-                        avatarView.SetImageBitmap(GetImageBitmapFromBytes(userbyte, 150, 150));
+                        avatarView.SetImageBitmap(GetImageBitmapFromBytes(avatarBytes, 150, 150));
                     }
 
-                    LinearLayout arealTest = view.FindViewById<LinearLayout>(Resource.Id.area);
-                    arealTest.AddView(itemViewVoice);
+                    view.FindViewById<LinearLayout>(Resource.Id.area).AddView(itemViewVoice);
 
                     voiceButton.Click += (object sender, EventArgs e) =>
                     {
@@ -425,7 +420,7 @@ namespace valraRex.Droid
                     var alert = new Android.App.AlertDialog.Builder(activity);
                     alert.SetTitle("注意");
                     alert.SetMessage("对方已退出咨询室");
-                    alert.SetPositiveButton("OK", (a, b) => { });
+                    alert.SetPositiveButton("OK", (o, ae) => { });
                     activity.RunOnUiThread(() =>
                     {
                         // The timer loop is stopped first, so the countdown cannot send its own
@@ -448,12 +443,12 @@ namespace valraRex.Droid
         public byte[] CompressImage(Stream ios, int width = 150, int height = 150)
         {
             Bitmap bmp = BitmapFactory.DecodeStream(ios);
-            Bitmap bmp2 = Bitmap.CreateScaledBitmap(bmp, width, height, false);
+            Bitmap scaled = Bitmap.CreateScaledBitmap(bmp, width, height, false);
 
             byte[] bitmapData;
             using (var stream = new MemoryStream())
             {
-                bmp2.Compress(Bitmap.CompressFormat.Png, 100, stream);
+                scaled.Compress(Bitmap.CompressFormat.Png, 100, stream);
                 bitmapData = stream.ToArray();
             }
             return bitmapData;
@@ -546,11 +541,10 @@ namespace valraRex.Droid
             while (!taskShouldExit)
             {
                 await Task.Delay(1000);
-                DateTime CurrentDt = DateTime.UtcNow;
                 // Remaining time is the full session length minus the time elapsed since dtStart,
                 // both in UTC. For example, with a 30 minute session and 12m05s elapsed, tspan is
                 // 17m55s and the timer shows "17:55".
-                var tspan = TimeSpan.FromMinutes(AppConfig.ConsultingMinutesPerSession) - (CurrentDt - dtStart);
+                var tspan = TimeSpan.FromMinutes(AppConfig.ConsultingMinutesPerSession) - (DateTime.UtcNow - dtStart);
                 // Only the Minutes and Seconds components are formatted. A span of an hour or more
                 // drops its hours, and a negative span yields negative components, for example
                 // "0-1:0-5".
