@@ -372,17 +372,15 @@ namespace valraRex.Droid {
 		/// large photo is never decoded at full resolution just to show a thumbnail.
 		/// </summary>
 		private Bitmap GetImageBitmapFromBytes(byte[] imageBytes) {
-			Bitmap imageBitmap = null;
-			BitmapFactory.Options options = GetBitmapOptionsOfImageAsync(imageBytes);
+			BitmapFactory.Options options = GetBitmapOptionsOfImage(imageBytes);
 			options.InSampleSize = CalculateInSampleSize(options, 150, 150);
 			// This must be turned off again after the bounds pass, or the second decode would also
 			// return no bitmap.
 			options.InJustDecodeBounds = false;
-			imageBitmap = BitmapFactory.DecodeByteArray(imageBytes, 0, imageBytes.Length, options);
-			return imageBitmap;
+			return BitmapFactory.DecodeByteArray(imageBytes, 0, imageBytes.Length, options);
 		}
 
-		private BitmapFactory.Options GetBitmapOptionsOfImageAsync(byte[] imageBytes) {
+		private BitmapFactory.Options GetBitmapOptionsOfImage(byte[] imageBytes) {
 			BitmapFactory.Options options = new BitmapFactory.Options {
 				InJustDecodeBounds = true
 			};

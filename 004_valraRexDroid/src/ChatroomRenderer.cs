@@ -458,20 +458,16 @@ namespace valraRex.Droid
         /// This decodes in two passes: first only the bounds, then the pixels with a power-of-two
         /// sample size chosen for the requested size.
         /// </summary>
-        Bitmap GetImageBitmapFromBytes(byte[] imageBytes, int length = 150, int width = 150)
+        Bitmap GetImageBitmapFromBytes(byte[] imageBytes, int reqWidth = 150, int reqHeight = 150)
         {
-            Bitmap imageBitmap = null;
-
-            BitmapFactory.Options options = GetBitmapOptionsOfImageAsync(imageBytes);
-            options.InSampleSize = CalculateInSampleSize(options, length, width);
+            BitmapFactory.Options options = GetBitmapOptionsOfImage(imageBytes);
+            options.InSampleSize = CalculateInSampleSize(options, reqWidth, reqHeight);
 
             options.InJustDecodeBounds = false;
-            imageBitmap = BitmapFactory.DecodeByteArray(imageBytes, 0, imageBytes.Length, options);
-
-            return imageBitmap;
+            return BitmapFactory.DecodeByteArray(imageBytes, 0, imageBytes.Length, options);
         }
 
-        BitmapFactory.Options GetBitmapOptionsOfImageAsync(byte[] imageBytes)
+        BitmapFactory.Options GetBitmapOptionsOfImage(byte[] imageBytes)
         {
             var options = new BitmapFactory.Options()
             {
@@ -479,9 +475,6 @@ namespace valraRex.Droid
             };
 
             BitmapFactory.DecodeByteArray(imageBytes, 0, imageBytes.Length, options);
-
-            var imageHeight = options.OutHeight;
-            var imageWidth = options.OutWidth;
 
             return options;
         }
