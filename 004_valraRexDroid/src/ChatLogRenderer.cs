@@ -347,8 +347,7 @@ namespace valraRex.Droid {
 			// Random.Next(1, 3) returns only 1 or 2, so the message lands on the left or the right
 			// side with equal odds.
 			Random rand = new Random();
-			int num = rand.Next(1, 3);
-			switch (num) {
+			switch (rand.Next(1, 3)) {
 			case 1:
 				Android.Views.View view = activity.LayoutInflater.Inflate(Resource.Layout.chatroom_left, null);
 				view.FindViewById<TextView>(Resource.Id.timestamp).Text = DateTime.Now.ToString();
