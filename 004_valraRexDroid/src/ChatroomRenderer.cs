@@ -239,9 +239,9 @@ namespace valraRex.Droid
         protected override void OnLayout(bool changed, int l, int t, int r, int b)
         {
             base.OnLayout(changed, l, t, r, b);
-            var fragmentWidthSpec = MeasureSpec.MakeMeasureSpec(r - l, MeasureSpecMode.Exactly);
-            var fragmentHeightSpec = MeasureSpec.MakeMeasureSpec(b - t, MeasureSpecMode.Exactly);
-            view.Measure(fragmentWidthSpec, fragmentHeightSpec);
+            var widthSpec = MeasureSpec.MakeMeasureSpec(r - l, MeasureSpecMode.Exactly);
+            var heightSpec = MeasureSpec.MakeMeasureSpec(b - t, MeasureSpecMode.Exactly);
+            view.Measure(widthSpec, heightSpec);
             view.Layout(0, 0, r - l, b - t);
         }
 
