@@ -186,8 +186,7 @@ namespace norteRa.Chatroom
 		private async Task<fenmeRen.Model.YUser> GetUserById(int id)
 		{
 			fenmeRen.Controller.ResponseObject<fenmeRen.Model.YUser> rep = await fenmeRen.Controller.UserController.GetInstance().QueryUserById(id);
-			fenmeRen.Model.YUser userObj = rep.TheObject;
-			return userObj;
+			return rep.TheObject;
 		}
 
 		protected async override void OnAppearing()

@@ -36,10 +36,8 @@ namespace norteRa.Chatroom
 						return;
 					}
 
-					YTransaction tran = arg;
-
 					TransactionRecord record = new TransactionRecord();
-					record.Transaction = tran;
+					record.Transaction = arg;
 					Navigation.PushAsync(new TransactionDetailPage(record));
 				}catch(Exception e){
 				}
@@ -116,9 +114,8 @@ namespace norteRa.Chatroom
 				btnStartCall.IsEnabled = true;
 				// Clears earlier subscribers before the calling page takes over the controller.
 				SignalrChatController.GetInstance ().ClearSubscriber ();
-				var avatarByte = mvvm.Consultant.ThumbnailAvatar;
 				var caller = mvvm.Consultant;
-				caller.Avatardata = avatarByte;
+				caller.Avatardata = caller.ThumbnailAvatar;
 
 				await Navigation.PushAsync (new CallingPage (caller, true));
 			}

@@ -59,16 +59,16 @@ namespace norteRa.Chatroom
 		/// </summary>
 		async Task<fenmeRen.Model.YUser> GetUserById(int id){
 			var response = await fenmeRen.Controller.UserController.GetInstance().QueryUserById(id);
-			fenmeRen.Model.YUser user1 = response.TheObject;
+			fenmeRen.Model.YUser user = response.TheObject;
 			UserAvatar userAvatar = await SqliteDb.SqliteDbManager.Instance.GetUserAvatar(id);
 			if (userAvatar != null && userAvatar.ThumbnailBytes != null && userAvatar.ThumbnailBytes.Length > 0) 
 			{
-				user1.Avatardata =  userAvatar.ThumbnailBytes;
+				user.Avatardata =  userAvatar.ThumbnailBytes;
 			} else {
 				//avatar from webapi
 				var avatar = await fenmeRen.Controller.AvatarController.GetInstance().GetAvatar(id);
 				if (avatar != null && avatar.Thumbnail != null && avatar.Thumbnail.Length > 0) {
-					user1.Avatardata = avatar.Thumbnail;
+					user.Avatardata = avatar.Thumbnail;
                     //save avatar to database
 							UserAvatar _userAvatar = new UserAvatar()
                                         {
@@ -79,12 +79,11 @@ namespace norteRa.Chatroom
 						    await SqliteDb.SqliteDbManager.Instance.SaveUserAvatar (_userAvatar);
 			    }
 			}
-			return user1;
+			return user;
 		}
 
 		async Task<UserAvatar> GetUserAvatarById(int id){
-            var userAvatar = await SqliteDb.SqliteDbManager.Instance.GetUserAvatar(id);
-			return userAvatar;
+			return await SqliteDb.SqliteDbManager.Instance.GetUserAvatar(id);
 		}
 
 	}
