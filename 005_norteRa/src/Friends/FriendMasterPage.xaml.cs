@@ -138,7 +138,7 @@ namespace norteRa.Friends
 			Navigation.PushAsync (new MessagePostPage (friend));
 		}
 
-		void DeleteMessages(object sender, EventArgs args)
+		void SendMessage(object sender, EventArgs args)
 		{
 			Button button = (Button)sender;
 			YFriend friend = (YFriend) button.CommandParameter;
@@ -222,12 +222,12 @@ namespace norteRa.Friends
 				}
 				// Friends added elsewhere are merged in on every appearance; the shared list is
 				// then cleared so each one is added once.
-				List<YFriend> friendss = FriendController.GetInstance ().GetNewAddedFriend ();
-				if (friendss.Count > 0) {
-					foreach (YFriend friend in friendss) {
+				List<YFriend> newFriends = FriendController.GetInstance ().GetNewAddedFriend ();
+				if (newFriends.Count > 0) {
+					foreach (YFriend friend in newFriends) {
 						MyFriends.Add (friend);
 					}
-					friendss.Clear ();
+					newFriends.Clear ();
 					MyFriends.NotifyChanges ();
 				}
 			}

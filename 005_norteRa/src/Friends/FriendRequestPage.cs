@@ -90,7 +90,7 @@ namespace norteRa.Friends
         {
             // Relies on SelectedItem being set when the tap arrives; a null item would reach the
             // detail page.
-            YFriend f = (YFriend)((Xamarin.Forms.ListView)listView).SelectedItem;
+            YFriend f = (YFriend)listView.SelectedItem;
             FriendRequestDetailPage detail = new FriendRequestDetailPage(f);
             // Subscribing lets a reject on the detail page remove the same entry from this list.
             detail.RejectSucceeded += HandleRequestRejected;

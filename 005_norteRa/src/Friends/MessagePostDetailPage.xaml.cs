@@ -39,7 +39,7 @@ namespace norteRa.Friends
 		}
 
 
-		public async void OnSubmitButtonClicked(object sender, EventArgs args)
+		public async void OnDeleteButtonClicked(object sender, EventArgs args)
         {
 			// Nothing is deleted unless the user answers Yes.
 			bool answer = await DisplayAlert("确认", "您真要删除此消息?", "Yes", "No");

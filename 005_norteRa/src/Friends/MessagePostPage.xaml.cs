@@ -126,10 +126,10 @@ namespace norteRa.Friends
 			{
 				// The other party is whichever side of Friend is not the current user, so this
 				// works whichever direction the friendship was recorded in.
-				int t = SessionController.GetInstance().CurrentUser.Id == Friend.ToUserId ? Friend.FromUserId : Friend.ToUserId;
+				int friendId = SessionController.GetInstance().CurrentUser.Id == Friend.ToUserId ? Friend.FromUserId : Friend.ToUserId;
 
 				// Fetches only the first page of 20, starting at offset 0.
-				List<YMessage> messages = await MessageController.GetInstance().GetMyReceivedMessageFromFriend(me.Id, t, 0, 20);
+				List<YMessage> messages = await MessageController.GetInstance().GetMyReceivedMessageFromFriend(me.Id, friendId, 0, 20);
 				// The list is cleared once the fetch succeeds, so a failed one leaves it as it was.
 				MyMessageList.Clear();
                 foreach ( YMessage m in messages)
@@ -197,8 +197,8 @@ namespace norteRa.Friends
                 {
                     // The next page of the messages from this friend, from the rows already shown;
                     // a short page means there are no more.
-                    int t = me.Id == Friend.ToUserId ? Friend.FromUserId : Friend.ToUserId;
-                    List<YMessage> messages = await MessageController.GetInstance().GetMyReceivedMessageFromFriend(me.Id, t, MyMessageList.Count, 20);
+                    int friendId = me.Id == Friend.ToUserId ? Friend.FromUserId : Friend.ToUserId;
+                    List<YMessage> messages = await MessageController.GetInstance().GetMyReceivedMessageFromFriend(me.Id, friendId, MyMessageList.Count, 20);
 					foreach (YMessage m in messages)
                     {
 						MyMessageList.Add(m);
@@ -218,13 +218,13 @@ namespace norteRa.Friends
 		{
             try
             {
-                YMessage e1 = (YMessage)e.Item;
+                YMessage message = (YMessage)e.Item;
                 // A guard for an empty list, where Count - 1 would be -1.
                 if (MyMessageList.Count < 1)
                     return;
                 // A reference comparison with the current last element, so it stays right as more
                 // items are appended.
-                if (e1 == MyMessageList[MyMessageList.Count - 1])
+                if (message == MyMessageList[MyMessageList.Count - 1])
                 {
                     lastVisible = true;
                 }
@@ -238,10 +238,10 @@ namespace norteRa.Friends
 		{
             try
             {
-                YMessage e1 = (YMessage)e.Item;
+                YMessage message = (YMessage)e.Item;
                 if (MyMessageList.Count < 1)
                     return;
-                if (e1 == MyMessageList[MyMessageList.Count - 1])
+                if (message == MyMessageList[MyMessageList.Count - 1])
                 {
                     lastVisible = false;
                 }

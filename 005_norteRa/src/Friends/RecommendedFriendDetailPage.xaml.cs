@@ -16,7 +16,6 @@ namespace norteRa.Friends
         RecommendedFriendDetailPageMVVM mvvm;
         public RecommendedFriendDetailPage(YFriend friend)
 		{
-            YFriend f = friend;
             mvvm = new RecommendedFriendDetailPageMVVM();
             mvvm.Friend = friend;
             mvvm.ThumbnailAvatar = friend.ThumbnailAvatar;
@@ -28,7 +27,7 @@ namespace norteRa.Friends
                 YUser user = SessionController.GetInstance().CurrentUser;
                 // A friend record links two users, so the avatar shown is whichever side of the
                 // pair is not the signed-in user.
-                int userId = user.Id == f.FromUserId ? f.ToUserId : f.FromUserId;
+                int userId = user.Id == friend.FromUserId ? friend.ToUserId : friend.FromUserId;
                 await Navigation.PushModalAsync(new DisplayAvatarPage(userId));
             };
             this.Avatar.GestureRecognizers.Add(tap);
@@ -63,15 +62,15 @@ namespace norteRa.Friends
             }
             else
             { 
-                YFriend fr = new YFriend();
-                fr.FromUserId = SessionController.GetInstance().CurrentUser.Id;
-                fr.ToUserId = mvvm.Friend.Id;
-                fr.CreatedDate = DateTime.UtcNow;
-                fr.Status = 1;
+                YFriend request = new YFriend();
+                request.FromUserId = SessionController.GetInstance().CurrentUser.Id;
+                request.ToUserId = mvvm.Friend.Id;
+                request.CreatedDate = DateTime.UtcNow;
+                request.Status = 1;
                 // Status 1 is set on every new request; the label and AddSucceeded follow only
                 // once the request is sent, so a failure (-1 or an error) leaves both unchanged.
                 int rtn = -1;
-                try { rtn = await FriendController.GetInstance().SendFriendRequest(fr); } catch (Exception) { }
+                try { rtn = await FriendController.GetInstance().SendFriendRequest(request); } catch (Exception) { }
                 if (rtn == -1)
                 {
                     await this.DisplayAlert("添加好友", "好友请求发送失败，请稍后再试", "关闭");
