@@ -66,7 +66,7 @@ namespace norteRa.Friends
                 request.FromUserId = SessionController.GetInstance().CurrentUser.Id;
                 request.ToUserId = mvvm.Friend.Id;
                 request.CreatedDate = DateTime.UtcNow;
-                request.Status = 1;
+                request.Status = (int)FriendStatus.ADD;
                 // Status 1 is set on every new request; the label and AddSucceeded follow only
                 // once the request is sent, so a failure (-1 or an error) leaves both unchanged.
                 int rtn = -1;

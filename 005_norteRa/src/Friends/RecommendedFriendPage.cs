@@ -206,7 +206,7 @@ namespace norteRa.Friends
             request.ToUserId = friend.Id;
             request.CreatedDate = DateTime.UtcNow;
             // Status 1 is what a new outgoing request is given.
-            request.Status = 1;
+            request.Status = (int)FriendStatus.ADD;
 
             // A failed request (-1 or an error) is told and not marked, so the user may try again.
             int rtn = -1;
