@@ -42,10 +42,10 @@ namespace norteRa.Message
 
             // These two handlers track whether the last loaded message is on screen. Cell_Swiped
             // reads that flag.
-            listView1.ItemAppearing += OnItemAppearing;
-            listView1.ItemDisappearing += OnItemDisappearing;
+            listView.ItemAppearing += OnItemAppearing;
+            listView.ItemDisappearing += OnItemDisappearing;
 
-            listView1.ItemTapped += (sender, e) =>
+            listView.ItemTapped += (sender, e) =>
             {
                 var m = e.Item as YMessage;
             };
@@ -74,8 +74,8 @@ namespace norteRa.Message
 
             var btn = (Button)sender;
             var m = (YMessage)btn.CommandParameter;
-            var options = await DisplayAlert("确认", "确实要删除消息?", "Yes", "No");
-            if (options)
+            var confirmed = await DisplayAlert("确认", "确实要删除消息?", "Yes", "No");
+            if (confirmed)
             {
                 // The local list changes only after the controller call completes. If that call
                 // throws, the message stays listed.
@@ -90,8 +90,8 @@ namespace norteRa.Message
         /// </summary>
         public async void deleteMessageById(YMessage ym)
         {
-            var options = await DisplayAlert("确认", "确实要删除消息?", "Yes", "No");
-            if (options)
+            var confirmed = await DisplayAlert("确认", "确实要删除消息?", "Yes", "No");
+            if (confirmed)
             {
                 await MessageController.GetInstance().DeleteMessage(ym);
                 this.Messages.Remove(ym);
@@ -104,10 +104,10 @@ namespace norteRa.Message
         /// </summary>
         public void MessageTapped(object sender, EventArgs args)
         {
-            var m = (YMessage)listView1.SelectedItem;
-            var y = new MessageDisplayPage(m);
-            y.Title = m.Title;
-            this.Navigation.PushAsync(y);
+            var m = (YMessage)listView.SelectedItem;
+            var page = new MessageDisplayPage(m);
+            page.Title = m.Title;
+            this.Navigation.PushAsync(page);
 
         }
 

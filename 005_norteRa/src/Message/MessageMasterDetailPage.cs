@@ -9,15 +9,15 @@ namespace norteRa.Message
     {
         MessageMasterPage masterPage;
         MessageDetailPage detailPage;
-        Dictionary<string, string> dic = new Dictionary<string, string>();
+        Dictionary<string, string> categoryNames = new Dictionary<string, string>();
         private string currentPageName;
         public MessageMasterDetailPage()
         {
             // Maps category keys to the Chinese tab labels.
-            dic["system"] = "系统";
-            dic["consultant"] = "导师";
-            dic["event"] = "活动";
-            dic["friend"] = "朋友";
+            categoryNames["system"] = "系统";
+            categoryNames["consultant"] = "导师";
+            categoryNames["event"] = "活动";
+            categoryNames["friend"] = "朋友";
 
             this.Title = "消息";
 

@@ -29,7 +29,7 @@ namespace norteRa.Message
 
         // Binding targets the table view only; the SearchBar's SearchCommand resolves against this
         // page.
-        this.tableView1.BindingContext = this;
+        this.tableView.BindingContext = this;
 
       }
 
