@@ -86,12 +86,9 @@ namespace norteRa.Consultants
         {
             // This replaces the consultant passed in, but consultantToCall still holds the
             // original object, which is the one chat, booking and friend requests use.
-            var c = await ConsultantController.GetInstance().GetConsultantById(this.mvvm.Consultant.Id);
+            this.mvvm.Consultant = await ConsultantController.GetInstance().GetConsultantById(this.mvvm.Consultant.Id);
 
-            this.mvvm.Consultant = c;
-
-            var messageList = await fenmeRen.Controller.MessageController.GetInstance().GetMyMessagesByCategory("event", 0, 5);
-            this.mvvm.Activities = messageList;
+            this.mvvm.Activities = await fenmeRen.Controller.MessageController.GetInstance().GetMyMessagesByCategory("event", 0, 5);
 
             //On Favor text
             if (SessionController.GetInstance().CurrentUser == null)

@@ -236,7 +236,7 @@ namespace norteRa.Consultants
 		/// Event-handler signature for XAML; async void means exceptions here are not observable by
 		/// the caller.
 		/// </summary>
-		public async void SearchConsultants2(object sender, EventArgs args)
+		public async void OnSearchButtonPressed(object sender, EventArgs args)
 		{
 			await SearchConsultants(sender, args);
 		}
