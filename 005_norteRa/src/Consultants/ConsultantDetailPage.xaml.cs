@@ -88,7 +88,7 @@ namespace norteRa.Consultants
             // original object, which is the one chat, booking and friend requests use.
             this.mvvm.Consultant = await ConsultantController.GetInstance().GetConsultantById(this.mvvm.Consultant.Id);
 
-            this.mvvm.Activities = await fenmeRen.Controller.MessageController.GetInstance().GetMyMessagesByCategory("event", 0, 5);
+            this.mvvm.Activities = await fenmeRen.Controller.MessageController.GetInstance().GetMyMessagesByCategory("event", 0, AppConfig.PageSize);
 
             //On Favor text
             if (SessionController.GetInstance().CurrentUser == null)
