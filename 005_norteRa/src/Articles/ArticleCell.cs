@@ -17,14 +17,14 @@ namespace norteRa.Articles
 		public object Convert (object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
 		{
 			
-			ImageSource imgS = null;
+			ImageSource imageSource = null;
 			if (value != null) {
 				byte[] imageAsBytes = (byte[])value;
 				// The factory opens a fresh MemoryStream on each call, so the image can be read
 				// more than once.
-				imgS = ImageSource.FromStream (() => new MemoryStream (imageAsBytes));
+				imageSource = ImageSource.FromStream (() => new MemoryStream (imageAsBytes));
 			}
-			return imgS;
+			return imageSource;
 		}
 
 		public object ConvertBack (object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

@@ -69,7 +69,7 @@ namespace norteRa.Articles
 
 
 
-			ToolbarItems.Add (new ToolbarItem{Icon=(FileImageSource)"settings.png"});
+			ToolbarItems.Add (new ToolbarItem{Icon="settings.png"});
 			StackLayout stackLayout = new StackLayout ();
 			stackLayout.Children.Add (searchBar);
 			stackLayout.Children.Add (this.listView);
@@ -85,16 +85,15 @@ namespace norteRa.Articles
 		/// </summary>
 		public async void LoadMore ()
 		{
-			int total = colArticles.Count;
-			List<YArticle> articlesAux = await ArticleController.GetInstance ().GetArticles (total, AppConfig.PageSize);
+			List<YArticle> moreArticles = await ArticleController.GetInstance ().GetArticles (colArticles.Count, AppConfig.PageSize);
 
-			if (articlesAux.Count < AppConfig.PageSize) {
+			if (moreArticles.Count < AppConfig.PageSize) {
 				//no more items
 				hasMore = false;
 				btnLoadMore.IsEnabled = false;
 			}
 			//adding items to the list
-			foreach (YArticle item in articlesAux) {
+			foreach (YArticle item in moreArticles) {
 				colArticles.Add (item);
 			}
 		}
