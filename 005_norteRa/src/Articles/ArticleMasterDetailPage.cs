@@ -3,6 +3,7 @@ using Xamarin.Forms;
 using System.Collections.Generic;
 using fenmeRen.Model;
 using fenmeRen.Controller;
+using fenmeRen.Config;
 
 namespace norteRa.Articles
 {
@@ -83,7 +84,7 @@ namespace norteRa.Articles
 		/// </summary>
 		public async void searchArticles ()
 		{
-			List<YArticle> articles = await ArticleController.GetInstance ().GetArticles (0, 5);
+			List<YArticle> articles = await ArticleController.GetInstance ().GetArticles (0, AppConfig.PageSize);
 			if (articles != null) {
 				masterPage.AddArticles (articles);
 			}
