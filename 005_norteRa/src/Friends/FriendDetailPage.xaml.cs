@@ -72,9 +72,9 @@ namespace norteRa.Friends
 
             if (deleteOK)
             {
-                int active = await FriendController.GetInstance().DeleteFriend(mvvm.Friend.Id);
+                int result = await FriendController.GetInstance().DeleteFriend(mvvm.Friend.Id);
                 // A result of -1 marks a failed delete; any other value counts as success.
-                if (active != -1)
+                if (result != -1)
                 {
                     // Listeners are notified before the pop so they can update while this page
                     // still exists.

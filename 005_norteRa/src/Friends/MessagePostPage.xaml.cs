@@ -166,10 +166,8 @@ namespace norteRa.Friends
 
         private void HandleMessageDeletion(object sender, MessageDeletionEventArgs eventArgs)
         {
-            YMessage item = eventArgs.MessageDeleted;
-
             // Remove uses the same YMessage instance that was handed to the detail page.
-            MyMessageList.Remove(item);
+            MyMessageList.Remove(eventArgs.MessageDeleted);
             MyMessageList.NotifyChanges();
         }
 
