@@ -19,8 +19,8 @@ namespace fenmeRen.Dummy
 
 		RestClient restclient;
 
-		RestClient restclient2;
-		RestClient restclient3;
+		RestClient userTagRestClient;
+		RestClient educationRestClient;
 
 		List<YUser> users = new List<YUser>();
 
@@ -34,11 +34,11 @@ namespace fenmeRen.Dummy
 			restclient = new RestClient { BaseUrl = AppConfig.HostURL + "/api/user/" };
 			restclient.SetUserAgent("ios");
 
-			restclient2 = new RestClient { BaseUrl = AppConfig.HostURL + "/api/usertag/" };
-			restclient2.SetUserAgent("ios");
+			userTagRestClient = new RestClient { BaseUrl = AppConfig.HostURL + "/api/usertag/" };
+			userTagRestClient.SetUserAgent("ios");
 
-			restclient3 = new RestClient { BaseUrl = AppConfig.HostURL + "/api/UserEducation/" };
-			restclient3.SetUserAgent("ios");
+			educationRestClient = new RestClient { BaseUrl = AppConfig.HostURL + "/api/UserEducation/" };
+			educationRestClient.SetUserAgent("ios");
 
 			httpClientHandler = new HttpClientHandler();
 			httpClientHandler.CookieContainer = new CookieContainer();
@@ -259,7 +259,7 @@ namespace fenmeRen.Dummy
 			request.AddQueryString("userId", meid);
 			RestClientUtil.AddHeader(request);
 
-			var restResponse = await restclient2.SendAsync<List<YTag>>(request);
+			var restResponse = await userTagRestClient.SendAsync<List<YTag>>(request);
 
 			return restResponse.Content;
 		}
@@ -277,7 +277,7 @@ namespace fenmeRen.Dummy
 			}
 			RestClientUtil.AddHeader(request);
 
-            var restResponse = await restclient2.SendAsync<object>(request);
+            var restResponse = await userTagRestClient.SendAsync<object>(request);
 		}
 
         public async Task RemoveMyTags(int meid, List<int> tagids)
@@ -292,7 +292,7 @@ namespace fenmeRen.Dummy
 				request.AddQueryString("tagIds", tagids[i]);
 			}
             RestClientUtil.AddHeader(request);
-			var restResponse = await restclient2.SendAsync<object>(request);
+			var restResponse = await userTagRestClient.SendAsync<object>(request);
 		}
 
         public async Task updateEducation(YUserEducation ue)
@@ -314,7 +314,7 @@ namespace fenmeRen.Dummy
 			RestClientUtil.AddHeader(request);
 
 
-			var restResponse = await restclient3.SendAsync<object>(request);
+			var restResponse = await educationRestClient.SendAsync<object>(request);
 			await RestClientUtil.CheckRestResponse(restResponse);
 		}
 

@@ -13,14 +13,14 @@ namespace fenmeRen.Dao.Dummy
     public class DummyConsultantDao: IConsultantDao
     {
         private RestClient restclient;
-        private RestClient restclient2;
+        private RestClient educationRestClient;
 
         public DummyConsultantDao()
         {
             restclient = new RestClient { BaseUrl = AppConfig.HostURL + "/api/Consultant/" };
             restclient.SetUserAgent("ios");
-            restclient2 = new RestClient { BaseUrl = AppConfig.HostURL + "/api/UserEducation/" };
-            restclient2.SetUserAgent("ios");
+            educationRestClient = new RestClient { BaseUrl = AppConfig.HostURL + "/api/UserEducation/" };
+            educationRestClient.SetUserAgent("ios");
             // samplelist is static, so every new instance replaces the list shared by all
             // instances.
             samplelist =  new List<YConsultant>();
@@ -212,7 +212,7 @@ namespace fenmeRen.Dao.Dummy
         public async Task PopulateEducation(YUser user)
         {
 
-            // This request goes through restclient2, so "Search" resolves under
+            // This request goes through educationRestClient, so "Search" resolves under
             // /api/UserEducation/ rather than /api/Consultant/.
             RestRequest restRequest = new RestRequest("Search", HttpMethod.Get);
             restRequest.ContentType = ContentTypes.Json;
@@ -221,7 +221,7 @@ namespace fenmeRen.Dao.Dummy
             RestClientUtil.AddHeader(restRequest);
 
 
-            RestResponse<List<YUserEducation>> result = await restclient2.SendAsync<List<YUserEducation>>(restRequest);
+            RestResponse<List<YUserEducation>> result = await educationRestClient.SendAsync<List<YUserEducation>>(restRequest);
 
             await RestClientUtil.CheckRestResponse(result);
 
