@@ -65,7 +65,7 @@ namespace fenmeRen.Dao
         /// <summary>
         /// Updates education from the data held on the given user.
         /// </summary>
-        Task updateEducationFromUser(YUser ue);
+        Task updateEducationFromUser(YUser user);
 
 
     }

@@ -125,10 +125,10 @@ namespace fenmeRen.Dummy
 
 			if(userid == -1)
 			{
-				var strs = restResponse.HttpResponseMessage.Headers.GetValues("error");
-				if (strs != null)
+				var errorValues = restResponse.HttpResponseMessage.Headers.GetValues("error");
+				if (errorValues != null)
 				{
-					var errors = strs.GetEnumerator();
+					var errors = errorValues.GetEnumerator();
 					errors.MoveNext();
 					throw new Exception(errors.Current);
 				}
@@ -180,7 +180,7 @@ namespace fenmeRen.Dummy
 				tr.DeductAddType = "deduct";
 				tr.Description = "Charged with consultant service" + i;
 				tr.TransactionType = 4;
-				tr.TransactionDate = (DateTime?)default(DateTime);
+				tr.TransactionDate = default(DateTime);
 
 				trans.Add(tr);
 			}
@@ -203,10 +203,7 @@ namespace fenmeRen.Dummy
             }
             else
             {
-				int forEmail_;
-				forEmail_ = int.Parse(restResponse.Content.ToString());
-
-				return forEmail_;
+				return int.Parse(restResponse.Content.ToString());
 			}
 
 			
@@ -247,7 +244,7 @@ namespace fenmeRen.Dummy
 			{
 				myaccount.CurrentBalance -= tran.Amount;
 			}
-			myaccount.LastUpdatedDtUtc = (DateTime?)DateTime.UtcNow;
+			myaccount.LastUpdatedDtUtc = DateTime.UtcNow;
 
             FrontEndEventManager.GetInstance().RegisterRefreshUIView("accountui");
 		}
@@ -318,41 +315,41 @@ namespace fenmeRen.Dummy
 			await RestClientUtil.CheckRestResponse(restResponse);
 		}
 
-        public async Task updateEducationFromUser(YUser ue)
+        public async Task updateEducationFromUser(YUser user)
         {
-			YUserEducation uec = null;
-			if (!string.IsNullOrEmpty(ue.USUniversity))
+			YUserEducation education = null;
+			if (!string.IsNullOrEmpty(user.USUniversity))
 			{
-				uec = new YUserEducation();
-				uec.Id = ue.USEducationId;
-				uec.MajorId = ue.USMajorId;
-				uec.SchoolId = ue.USSchoolId;
-				uec.Degree = ue.USDegree;
-				uec.EduTypeId = ue.USEduTypeId;
-				uec.EndDate = ue.USStudyEnd;
-				uec.StartDate = ue.USStudyStart;
-				uec.UserId = ue.Id;
-				uec.SchoolName = ue.USUniversity;
-				uec.MajorName = ue.USMajor;
-				uec.Address = ue.USUniversityAddress;
-				await this.updateEducation(uec);
+				education = new YUserEducation();
+				education.Id = user.USEducationId;
+				education.MajorId = user.USMajorId;
+				education.SchoolId = user.USSchoolId;
+				education.Degree = user.USDegree;
+				education.EduTypeId = user.USEduTypeId;
+				education.EndDate = user.USStudyEnd;
+				education.StartDate = user.USStudyStart;
+				education.UserId = user.Id;
+				education.SchoolName = user.USUniversity;
+				education.MajorName = user.USMajor;
+				education.Address = user.USUniversityAddress;
+				await this.updateEducation(education);
 			}
 
-			if (!string.IsNullOrEmpty(ue.CNUniversity))
+			if (!string.IsNullOrEmpty(user.CNUniversity))
 			{
-				uec = new YUserEducation();
-				uec.Id = ue.CNEducationId;
-				uec.MajorId = ue.CNMajorId;
-				uec.SchoolId = ue.CNSchoolId;
-				uec.Degree = ue.CNDegree;
-				uec.EduTypeId = ue.CNEduTypeId;
-				uec.EndDate = ue.CNStudyEnd;
-				uec.StartDate = ue.CNStudyStart;
-				uec.UserId = ue.Id;
-				uec.SchoolName = ue.CNUniversity;
-				uec.MajorName = ue.CNMajor;
-				uec.Address = ue.CNUniversityAddress;
-				await this.updateEducation(uec);
+				education = new YUserEducation();
+				education.Id = user.CNEducationId;
+				education.MajorId = user.CNMajorId;
+				education.SchoolId = user.CNSchoolId;
+				education.Degree = user.CNDegree;
+				education.EduTypeId = user.CNEduTypeId;
+				education.EndDate = user.CNStudyEnd;
+				education.StartDate = user.CNStudyStart;
+				education.UserId = user.Id;
+				education.SchoolName = user.CNUniversity;
+				education.MajorName = user.CNMajor;
+				education.Address = user.CNUniversityAddress;
+				await this.updateEducation(education);
 			}
 		}
 	}
