@@ -30,26 +30,26 @@ namespace fenmeRen.Controller
         }
         public async Task<List<YTag>> GetTagsStartswithName(string name)
         {
-            List<YTag> al = new List<YTag>();
+            List<YTag> matches = new List<YTag>();
             await GetRootTags();
             foreach (YTag tag in rootTags)
             {
-                searchTagsWithName(tag, name,  al);
+                searchTagsWithName(tag, name,  matches);
             }
-            return al;
+            return matches;
         }
-        private void searchTagsWithName(YTag tag, string name, List<YTag> al)
+        private void searchTagsWithName(YTag tag, string name, List<YTag> matches)
         {
             // Match is case sensitive and checks categories as well as their leaf tags.
             if (tag.Name.StartsWith(name))
             {
-                al.Add(tag);
+                matches.Add(tag);
             }
             if (tag.Leaftags != null)
             {
                 foreach (YTag leaftag in tag.Leaftags)
                 {
-                    searchTagsWithName(leaftag, name, al);
+                    searchTagsWithName(leaftag, name, matches);
                 }
             }
         }

@@ -44,15 +44,15 @@ namespace fenmeRen.Dummy
 		{
           // Matches by Id only; an appointment that was never created returns false and nothing is
           // added.
-          var re1 = apps.Find(t => t.Id == app.Id);
-          if (re1 != null) {
+          var existing = apps.Find(t => t.Id == app.Id);
+          if (existing != null) {
           
-				re1.AppointmentFromDtUtc = app.AppointmentFromDtUtc;
-				re1.AppointmentToDtUtc = app.AppointmentToDtUtc;
-				re1.Content = app.Content;
-				re1.Status = app.Status;
-				re1.StudentAccept = app.StudentAccept;
-				re1.ConsultantAccept = app.ConsultantAccept;
+				existing.AppointmentFromDtUtc = app.AppointmentFromDtUtc;
+				existing.AppointmentToDtUtc = app.AppointmentToDtUtc;
+				existing.Content = app.Content;
+				existing.Status = app.Status;
+				existing.StudentAccept = app.StudentAccept;
+				existing.ConsultantAccept = app.ConsultantAccept;
 
 				return true;
           }
@@ -61,8 +61,7 @@ namespace fenmeRen.Dummy
 		
 		public YAppointment GetAppointmentById(int id)
 		{
-          var re1 = apps.Find(t => t.Id == id);
-          return re1;
+          return apps.Find(t => t.Id == id);
 		}
 
 		public List<YAppointmentReply> GetAppointmentChangesByAppointmentId(int id)
@@ -79,8 +78,8 @@ namespace fenmeRen.Dummy
 		
 		public YAppointment AddAppointmentChage(YAppointmentReply change)
 		{
-			var re1 = GetAppointmentChangesByAppointmentId(change.AppointmentId);
-			re1.Add (change);
+			var changes = GetAppointmentChangesByAppointmentId(change.AppointmentId);
+			changes.Add (change);
 		
 			// Null when no appointment has this id, and then every known action throws; the change
 			// has already been recorded by that point.

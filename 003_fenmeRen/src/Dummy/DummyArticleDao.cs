@@ -15,19 +15,19 @@ namespace fenmeRen.Dummy
 		/// </summary>
 		public List<YArticle> GetArticles(int from, int size)
 		{
-			List<YArticle> re = new List<YArticle> ();
+			List<YArticle> articles = new List<YArticle> ();
 			for(int i =0;i<size;i++)
 			{
-				YArticle a = new YArticle ();
-				a.AuthorUserId=31;
-				a.Title="To find a good job in wall street.";
-				a.Content="If you think about working in wall street";
-				a.CreatedDtUtc=DateTime.UtcNow;
-				a.FavoriteCount=1;
-				a.SourceUrl="wallstreetjourney.com";
-				re.Add(a);
+				YArticle article = new YArticle ();
+				article.AuthorUserId=31;
+				article.Title="To find a good job in wall street.";
+				article.Content="If you think about working in wall street";
+				article.CreatedDtUtc=DateTime.UtcNow;
+				article.FavoriteCount=1;
+				article.SourceUrl="wallstreetjourney.com";
+				articles.Add(article);
 			}
-			return re;
+			return articles;
 		}
 		
 	

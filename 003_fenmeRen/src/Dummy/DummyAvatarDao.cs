@@ -28,8 +28,8 @@ namespace fenmeRen.Dummy
                 RestRequest request = new RestRequest("original", HttpMethod.Get);
                 request.ContentType = ContentTypes.Json;
                 request.AddQueryString("userId", userId);
-                RestResponse<Avatar> rresponse = await restclient.SendAsync<Avatar>(request);
-                return rresponse.Content;
+                RestResponse<Avatar> response = await restclient.SendAsync<Avatar>(request);
+                return response.Content;
                 
             }
             catch (Exception e)
@@ -46,8 +46,8 @@ namespace fenmeRen.Dummy
                 RestRequest request = new RestRequest("thumbnail", HttpMethod.Get);
                 request.ContentType = ContentTypes.Json;
                 request.AddQueryString("userId", userId);
-                RestResponse<Avatar> rresponse = await restclient.SendAsync<Avatar>(request);
-                return rresponse.Content;
+                RestResponse<Avatar> response = await restclient.SendAsync<Avatar>(request);
+                return response.Content;
 
             }
             catch (Exception e)
@@ -65,10 +65,10 @@ namespace fenmeRen.Dummy
                 request.ContentType = ContentTypes.Json;
                 request.AddParameter(avatar);
                 RestClientUtil.AddHeader(request);
-                RestResponse<Object> tresponse = await restclient.SendAsync<Object>(request);
-                await RestClientUtil.CheckRestResponse(tresponse);
+                RestResponse<Object> response = await restclient.SendAsync<Object>(request);
+                await RestClientUtil.CheckRestResponse(response);
 
-                return tresponse.HttpResponseMessage.IsSuccessStatusCode ? 1 : -1;
+                return response.HttpResponseMessage.IsSuccessStatusCode ? 1 : -1;
             }
             catch (Exception e)
             {

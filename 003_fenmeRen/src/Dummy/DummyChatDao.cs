@@ -62,7 +62,7 @@ namespace fenmeRen.Dummy
 		    // null, which is about 80% of calls.
 		    if(rand %10 >1)
 				   return null;
-			var re = new List<YChatLogMessage>();
+			var messages = new List<YChatLogMessage>();
 			  
 			//just SIGNAL
 			if(lastPollTimeUtc.Year < 1900)
@@ -73,8 +73,8 @@ namespace fenmeRen.Dummy
 				msg.SentDtUtc = DateTime.Now;
 				msg.StringData = "receive-call";
 					
-				re.Add (msg);
-				return re;
+				messages.Add (msg);
+				return messages;
 			}
 			
 			//Mixed one and two
@@ -86,7 +86,7 @@ namespace fenmeRen.Dummy
 				msg.SentDtUtc = DateTime.Now;
 				msg.StringData = "Hi, I can help you";
 				
-				re.Add (msg);
+				messages.Add (msg);
 			}
 			{
 				YChatLogMessage msg = new YChatLogMessage();
@@ -94,9 +94,9 @@ namespace fenmeRen.Dummy
 				msg.ItemType = "text";
 				msg.SentDtUtc = DateTime.Now;
 				msg.StringData = "Another message";
-				re.Add (msg);
+				messages.Add (msg);
 			}
-			return re;
+			return messages;
 		
 		}
 		

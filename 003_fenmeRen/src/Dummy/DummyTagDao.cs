@@ -17,19 +17,19 @@ namespace fenmeRen.Dummy
             // Ids come from one shared counter, so they run 400 to 409 in insertion order:
             // University 400, its five leaves 401 to 405, Major 406, its three leaves 407 to 409.
             int i = 0;
-            YTag tag1 = new YTag { Id = 400 + i++, Name = "University", Leaftags = new List<YTag>() };
-            tagtrees.Add(tag1);
-            tag1.Leaftags.Add(new YTag { Id = 400 + i++, Name = "PKU university", Parenttag = tag1 });
-            tag1.Leaftags.Add(new YTag { Id = 400 + i++, Name = "Qinghua university", Parenttag = tag1 });
-            tag1.Leaftags.Add(new YTag { Id = 400 + i++, Name = "Zhongshan university", Parenttag = tag1 });
-            tag1.Leaftags.Add(new YTag { Id = 400 + i++, Name = "Harvard university", Parenttag = tag1 });
-            tag1.Leaftags.Add(new YTag { Id = 400 + i++, Name = "Yale university", Parenttag = tag1 });
+            YTag university = new YTag { Id = 400 + i++, Name = "University", Leaftags = new List<YTag>() };
+            tagtrees.Add(university);
+            university.Leaftags.Add(new YTag { Id = 400 + i++, Name = "PKU university", Parenttag = university });
+            university.Leaftags.Add(new YTag { Id = 400 + i++, Name = "Qinghua university", Parenttag = university });
+            university.Leaftags.Add(new YTag { Id = 400 + i++, Name = "Zhongshan university", Parenttag = university });
+            university.Leaftags.Add(new YTag { Id = 400 + i++, Name = "Harvard university", Parenttag = university });
+            university.Leaftags.Add(new YTag { Id = 400 + i++, Name = "Yale university", Parenttag = university });
 
-            YTag tag2 = new YTag { Id = 400 + i++, Name = "Major", Leaftags = new List<YTag>() };
-            tagtrees.Add(tag2);
-            tag2.Leaftags.Add(new YTag { Id = 400 + i++, Name = "Management maojor", Parenttag = tag2 });
-            tag2.Leaftags.Add(new YTag { Id = 400 + i++, Name = "Finance maojor", Parenttag = tag2 });
-            tag2.Leaftags.Add(new YTag { Id = 400 + i++, Name = "Computer maojor", Parenttag = tag2 });
+            YTag major = new YTag { Id = 400 + i++, Name = "Major", Leaftags = new List<YTag>() };
+            tagtrees.Add(major);
+            major.Leaftags.Add(new YTag { Id = 400 + i++, Name = "Management maojor", Parenttag = major });
+            major.Leaftags.Add(new YTag { Id = 400 + i++, Name = "Finance maojor", Parenttag = major });
+            major.Leaftags.Add(new YTag { Id = 400 + i++, Name = "Computer maojor", Parenttag = major });
         }
 
         /// <summary>
@@ -73,21 +73,21 @@ namespace fenmeRen.Dummy
         /// </summary>
         public async Task<List<YTag>> GetTagsStartswithName(string name)
         {
-            List<YTag> al = new List<YTag>();
+            List<YTag> matches = new List<YTag>();
             foreach (var tag in tagtrees)
             {
                 // A null name throws here; an empty name matches every tag.
                 if (tag.Name.StartsWith(name))
                 {
-                    al.Add(tag);
+                    matches.Add(tag);
                 }
 
 
                 if (tag.Leaftags != null)
                 {
-                    foreach (var tag1 in tag.Leaftags)
+                    foreach (var leaftag in tag.Leaftags)
                     {
-                        searchTagsWithName(tag1, name, al);
+                        searchTagsWithName(leaftag, name, matches);
                     }
                 }
 
@@ -95,25 +95,25 @@ namespace fenmeRen.Dummy
 
             }
 
-            return al;
+            return matches;
         }
 
         /// <summary>
         /// Recursive, so it would handle leaves deeper than the current two levels.
         /// </summary>
-        private void searchTagsWithName(YTag tag, string name, List<YTag> al)
+        private void searchTagsWithName(YTag tag, string name, List<YTag> matches)
         {
 
             if(tag.Name.StartsWith(name))
             {
-                al.Add(tag);
+                matches.Add(tag);
             }
 
             if(tag.Leaftags != null)
             {
-                foreach(var tag1 in tag.Leaftags)
+                foreach(var leaftag in tag.Leaftags)
                 {
-                    searchTagsWithName(tag1, name, al);
+                    searchTagsWithName(leaftag, name, matches);
                 }
             }
         }
