@@ -201,7 +201,7 @@ namespace fenmeRen.Chat {
       // the DAO.
       message.Id = newMessageId;
 
-      YChatLogMessage newchatmessage = DaoFactory.GetChatDao().SendChatMessage(message);
+      DaoFactory.GetChatDao().SendChatMessage(message);
     }
 
     // Process when a message is received from server
@@ -251,7 +251,7 @@ namespace fenmeRen.Chat {
 
       YConsultant consultant = await ConsultantController.GetInstance().GetConsultantById(SignalrChatController.currentLiveChatLog.ConsultantId);
       // Falls back to a price of 1000 when the consultant has no price set.
-      float consultprice = (consultant.Price != null) ? (float)consultant.Price : Convert.ToSingle(1000);
+      float consultprice = (consultant.Price != null) ? (float)consultant.Price : 1000f;
 
       YTransaction trans = null;
       try

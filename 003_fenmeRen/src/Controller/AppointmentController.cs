@@ -22,8 +22,7 @@ namespace fenmeRen.Controller
 
         public YAppointment CreateAppointment(YAppointment app)
         {
-            YAppointment newApp = DaoFactory.GetAppointmentDao().CreateAppointment(app);
-            return newApp;
+            return DaoFactory.GetAppointmentDao().CreateAppointment(app);
         }
 
         public List<YAppointment> QueryUpcomingAppointments()

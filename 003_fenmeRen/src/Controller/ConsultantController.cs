@@ -60,21 +60,20 @@ namespace fenmeRen.Controller
         }
         public async Task<bool> RemoveMyConsultant(YConsultant consultant)
         {
-            bool result = await DaoFactory.GetConsultantDao().RemoveConsultantFromMyList(SessionController.GetInstance().CurrentUser.Id, consultant);
-            return result;
+            return await DaoFactory.GetConsultantDao().RemoveConsultantFromMyList(SessionController.GetInstance().CurrentUser.Id, consultant);
         }
         public async Task<List<YConsultant>> GetMyFavoriteConsultant()
         {
             // Also requires CurrentUser to be set.
-            List<YMyConsultant> d = await DaoFactory.GetConsultantDao().QueryMyConsultantsList(SessionController.GetInstance().CurrentUser.Id);
+            List<YMyConsultant> myConsultants = await DaoFactory.GetConsultantDao().QueryMyConsultantsList(SessionController.GetInstance().CurrentUser.Id);
 
-            List<YConsultant> js = new List<YConsultant>();
-            foreach (YMyConsultant mc in d)
+            List<YConsultant> consultants = new List<YConsultant>();
+            foreach (YMyConsultant mc in myConsultants)
             {
                 // Entries are copied in DAO order, including any null TheConsultant values.
-                js.Add(mc.TheConsultant);
+                consultants.Add(mc.TheConsultant);
             }
-            return js;
+            return consultants;
         }
         public async Task<List<YConsultant>> GetRecommendedConsultants(int from, int size)
         {
@@ -85,8 +84,7 @@ namespace fenmeRen.Controller
                 suid = SessionController.GetInstance().CurrentUser.Id;
             }
 
-            List<YConsultant> d = await DaoFactory.GetConsultantDao().QuerySampleConsultantsList(suid, from, size);
-            return d;
+            return await DaoFactory.GetConsultantDao().QuerySampleConsultantsList(suid, from, size);
         }
         public async Task<List<YConsultant>> GetAvailableConsultants(int from, int size)
         {
@@ -94,13 +92,11 @@ namespace fenmeRen.Controller
         }
         public async Task<int> GetOnlineStatus(int userid)
         {
-            int d = await DaoFactory.GetConsultantDao().GetOnlineStatus(userid);
-            return d;
+            return await DaoFactory.GetConsultantDao().GetOnlineStatus(userid);
         }
         public async Task<bool> SaveConsultant(YConsultant yc)
         {
-            bool b = await DaoFactory.GetConsultantDao().SaveConsultant(yc);
-            return b;
+            return await DaoFactory.GetConsultantDao().SaveConsultant(yc);
         }
     }
 }

@@ -83,8 +83,7 @@ namespace fenmeRen.Controller
         {
             // Unlike the other methods, this runs the data access call on a thread pool thread
             // through Task.Run.
-            List<YMessage> messages = await Task.Run(() => DaoFactory.GetFriendDao().GetMyMessagesByUserId(userId));
-            return messages;
+            return await Task.Run(() => DaoFactory.GetFriendDao().GetMyMessagesByUserId(userId));
         }
 
         /// <summary>

@@ -136,8 +136,7 @@ namespace fenmeRen.Controller
 
         public void RegisterRefreshUIView(string viewkey)
         {
-            FrontEndEvent fue = new FrontEndEvent(FrontEndEventCode.UIRefresh, viewkey);
-            AddEvent(fue);
+            AddEvent(new FrontEndEvent(FrontEndEventCode.UIRefresh, viewkey));
         }
     }
 }

@@ -23,8 +23,7 @@ namespace fenmeRen.Controller
             // Only loaded once; later calls reuse the tree until the process ends.
             if (rootTags == null)
             {
-                RestfulTagDao restfulTagDao = new RestfulTagDao();
-                rootTags = await restfulTagDao.GetRootTags();
+                rootTags = await new RestfulTagDao().GetRootTags();
             }
             return rootTags;
         }

@@ -155,7 +155,7 @@ namespace fenmeRen.Dummy
 			t.Description = "顾问费用";//固定
 			// Truncates and then adds one minute, so 0 to 0.99 minutes bills as 1 and 2.5 minutes
 			// bills as 3.
-			t.TotalTimeInMinutes = (long)((int)minutes+1);
+			t.TotalTimeInMinutes = (int)minutes+1;
 			
 			t.TransactionDate = DateTime.UtcNow;
 			//1	TransactionType	int

@@ -81,9 +81,8 @@ namespace fenmeRen.Dummy
             restRequest.AddQueryString("dummy", "id");
 
             var result = await restclient.SendAsync<YTransaction>(restRequest);
-            YTransaction trans = result.Content;
            
-            return trans;
+            return result.Content;
         }
         public async Task<int> CreatePurchaseTransactionWithToken(int  meid, string token,float chargeAmount,float accountAmount)
         {

@@ -286,10 +286,7 @@ namespace fenmeRen.Dao.Dummy
 
             // A null Content throws NullReferenceException here. int.Parse throws FormatException
             // when the body text is not an integer.
-            string ret = result.Content.ToString();
-
-            var v= int.Parse(ret);
-            return v;
+            return int.Parse(result.Content.ToString());
         }
         #region save consultant
 
