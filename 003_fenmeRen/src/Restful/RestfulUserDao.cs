@@ -115,7 +115,7 @@ namespace fenmeRen.Restful
 
         public YUser ChangeProfile(YUser u)
         {
-            string x = System.Convert.ToBase64String(u.Avatardata);
+            string avatarBase64 = System.Convert.ToBase64String(u.Avatardata);
             return u;
         }
 
@@ -126,12 +126,12 @@ namespace fenmeRen.Restful
         // This function is for simulating the call the web
         public async Task simulateCallWeb()
         {
-            string strGoogleApi = AppConfig.WeatherURL + "/findNearByWeatherJSON?lat=34.265955&lng=-118.640516&username=demo";
+            string weatherUrl = AppConfig.WeatherURL + "/findNearByWeatherJSON?lat=34.265955&lng=-118.640516&username=demo";
 
             var httpClientHandler = new HttpClientHandler();
             httpClientHandler.CookieContainer = new CookieContainer();
             var httpClient = new HttpClient(httpClientHandler);
-            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, strGoogleApi);
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, weatherUrl);
 
             HttpResponseMessage response = await httpClient.SendAsync(request);
         }
@@ -141,7 +141,7 @@ namespace fenmeRen.Restful
         }
 
 
-        public static void simulateWait1Second()
+        public static void simulateWait2Seconds()
         {
             Task task = Task.Delay(TimeSpan.FromMilliseconds(2000));
             task.Wait();
