@@ -109,9 +109,9 @@ namespace fenmeRen.Controller
             return Task.FromResult(TransactionController.GetInstance().ApplyTransactionToMyAccount(t));
         }
 
-        public async Task<YAnswer> CreateAnswer(YAnswer qc)
+        public async Task<YAnswer> CreateAnswer(YAnswer answer)
         {
-            return await DaoFactory.GetQuestionDao().CreateAnswer(qc);
+            return await DaoFactory.GetQuestionDao().CreateAnswer(answer);
         }
 
         public async Task<List<YAnswer>> GetMyAnswers(int ifrom, int isize)

@@ -21,7 +21,7 @@ namespace fenmeRen.Dao
         Task<List<YQuestion>> SearchQuestions(int userId, String tag, int ifrom, int isize);
 
         Task<YQuestion> CreateQuestion(YQuestion qc);
-        Task<YAnswer> CreateAnswer(YAnswer qc);
+        Task<YAnswer> CreateAnswer(YAnswer answer);
         Task<List<YAnswer>> GetMyAnswers(int meid, int ifrom, int isize);
         Task<YQuestion> GetQuestion(int id);
         /// <summary>

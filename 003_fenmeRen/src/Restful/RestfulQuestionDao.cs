@@ -168,11 +168,11 @@ namespace fenmeRen.Restful
             return qc;
         }
 
-        public async Task<YAnswer> CreateAnswer(YAnswer qc)
+        public async Task<YAnswer> CreateAnswer(YAnswer answer)
         {
             RestRequest request = new RestRequest("answer", HttpMethod.Post);
             request.ContentType = ContentTypes.Json;
-            request.AddParameter(qc);
+            request.AddParameter(answer);
 
             Utils.RestClientUtil.AddHeader(request);
             RestResponse<object> response = await restclient.SendAsync<object>(request);
@@ -181,13 +181,13 @@ namespace fenmeRen.Restful
             // The answer id is read the same way as the question id in CreateQuestion, with the
             // same exceptions on a non-integer or empty body.
             int id = int.Parse(response.Content.ToString());
-            qc.Id = id;
-            return qc;
+            answer.Id = id;
+            return answer;
         }
 
         public async Task<List<YAnswer>> GetMyAnswers(int meid, int ifrom, int isize)
         {
-            List<YAnswer> questions = null;
+            List<YAnswer> answers = null;
 
             RestRequest request = new RestRequest("getmyanswers", HttpMethod.Get);
             request.ContentType = ContentTypes.Json;
@@ -200,8 +200,8 @@ namespace fenmeRen.Restful
             Utils.RestClientUtil.AddHeader(request);
             RestResponse<List<YAnswer>> response = await restclient.SendAsync<List<YAnswer>>(request);
             await Utils.RestClientUtil.CheckRestResponse(response);
-            questions = response.Content;
-            return questions;
+            answers = response.Content;
+            return answers;
         }
 
         public async Task<YQuestion> GetQuestion(int id)
