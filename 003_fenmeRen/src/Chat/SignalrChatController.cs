@@ -383,19 +383,19 @@ namespace fenmeRen.Chat {
     }
 
     // {{ Add one subscriber
-    public void AddMessageSubscriber(ISignalrMessageListener obj)
+    public void AddMessageSubscriber(ISignalrMessageListener listener)
     {
       // Duplicates are skipped, so one listener gets each signal once; listeners stay registered
       // until cleared.
-      if (!subscribers.Contains(obj)) subscribers.Add(obj);
+      if (!subscribers.Contains(listener)) subscribers.Add(listener);
     }
     public void ClearSubscriber()
     {
       subscribers.Clear();
     }
-    public void AddCallMessageSubscriber(ISignalrCallMessageListener obj)
+    public void AddCallMessageSubscriber(ISignalrCallMessageListener listener)
     {
-      if (! callSubscribers.Contains(obj)) callSubscribers.Add(obj);
+      if (! callSubscribers.Contains(listener)) callSubscribers.Add(listener);
     }
     public void ClearCallSubscriber()
     {

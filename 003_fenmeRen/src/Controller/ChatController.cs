@@ -232,11 +232,11 @@ namespace fenmeRen.Controller
 
 
 
-        public void OnReceiveCall(YChatLogMessage ylog) {
+        public void OnReceiveCall(YChatLogMessage message) {
             // Any non-empty status means busy, so a second caller is rejected automatically.
             if (currentLiveChatLogStatus != string.Empty)
             {
-                RejectCall(ylog.FromUserId);
+                RejectCall(message.FromUserId);
             }
             else
             {

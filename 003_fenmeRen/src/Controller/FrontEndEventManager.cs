@@ -6,10 +6,10 @@ namespace fenmeRen.Controller
 {
     public class FrontEndEvent
     {
-        public FrontEndEvent(FrontEndEventCode c, string p)
+        public FrontEndEvent(FrontEndEventCode code, string param)
         {
-            EventCode = c;
-            EventParam = p;
+            EventCode = code;
+            EventParam = param;
             LastEventTime = DateTime.Now;
         }
 
@@ -27,13 +27,13 @@ namespace fenmeRen.Controller
                 return false;
             }
 
-            FrontEndEvent cf = obj as FrontEndEvent;
+            FrontEndEvent other = obj as FrontEndEvent;
             if (obj == null)
             {
                 return false;
             }
 
-            if (EventCode == cf.EventCode && EventParam == cf.EventParam)
+            if (EventCode == other.EventCode && EventParam == other.EventParam)
             {
                 return true;
             }
@@ -74,11 +74,11 @@ namespace fenmeRen.Controller
             {
                 if (e.EventCode.Equals(FrontEndEventCode.UIRefresh))
                 {
-                    foreach (FrontEndEvent fub in Events)
+                    foreach (FrontEndEvent stored in Events)
                     {
-                        if (fub.Equals(e))
+                        if (stored.Equals(e))
                         {
-                            fub.LastEventTime = e.LastEventTime;
+                            stored.LastEventTime = e.LastEventTime;
                             break;
                         }
                     }

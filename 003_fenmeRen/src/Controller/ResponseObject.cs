@@ -5,10 +5,10 @@ namespace fenmeRen.Controller
     /// </summary>
     public class ResponseObject<T>
     {
-        public ResponseObject(T t, UserMessage m)
+        public ResponseObject(T theObject, UserMessage outMessage)
         {
-            TheObject = t;
-            OutMessage = m;
+            TheObject = theObject;
+            OutMessage = outMessage;
         }
         public UserMessage OutMessage { get; set; }
         public T TheObject { get; set; }

@@ -91,7 +91,7 @@ namespace fenmeRen.Controller
                 user.LocationId = -1;
             }
             UserMessage usermessage = null;
-            YUser t_user = null;
+            YUser registeredUser = null;
 
             if (string.IsNullOrEmpty(user.LoginName) || string.IsNullOrEmpty(user.Password) || string.IsNullOrEmpty(user.Email))
             {
@@ -116,7 +116,7 @@ namespace fenmeRen.Controller
 
             try
             {
-                t_user = await DaoFactory.GetUserDao().RegisterUser(user);
+                registeredUser = await DaoFactory.GetUserDao().RegisterUser(user);
             }
             catch (System.Exception e)
             {
@@ -128,7 +128,7 @@ namespace fenmeRen.Controller
 
             usermessage = new UserMessage("Signup Successful");
 
-            return new ResponseObject<YUser>(t_user, usermessage);
+            return new ResponseObject<YUser>(registeredUser, usermessage);
         }
 
         /// <summary>
@@ -166,9 +166,9 @@ namespace fenmeRen.Controller
 
             try
             {
-                bool flag = await Task.Run(() => DaoFactory.GetUserDao().RetrievePasswordByEmail(email));
-                usermessage = new UserMessage(UserMessage.ERRORCODE_USERINPUT,null,"Response:"+flag);
-                return new ResponseObject<bool>(flag, usermessage);
+                bool retrieved = await Task.Run(() => DaoFactory.GetUserDao().RetrievePasswordByEmail(email));
+                usermessage = new UserMessage(UserMessage.ERRORCODE_USERINPUT,null,"Response:"+retrieved);
+                return new ResponseObject<bool>(retrieved, usermessage);
             }
             catch (System.Exception e)
             {
@@ -191,8 +191,8 @@ namespace fenmeRen.Controller
 
             try
             {
-                int flag = await Task.Run(() => DaoFactory.GetUserDao().ResetPassword(newpassword));
-                return new ResponseObject<int>(flag, usermessage);
+                int result = await Task.Run(() => DaoFactory.GetUserDao().ResetPassword(newpassword));
+                return new ResponseObject<int>(result, usermessage);
             }
             catch (System.Exception e)
             {
@@ -225,13 +225,13 @@ namespace fenmeRen.Controller
             // This call is not wrapped in try/catch, so a service failure reaches the caller as an
             // exception and the session user is left unchanged.
             YUser user = await Task.Run(() => DaoFactory.GetUserDao().ChangeProfile(u));
-            YUser cuser = SessionController.GetInstance().CurrentUser;
+            YUser currentUser = SessionController.GetInstance().CurrentUser;
             // Only these four fields are copied into the session user; other changes in u are not
             // copied. Requires a current user in the session.
-            cuser.Avatardata = u.Avatardata;
-            cuser.Email = u.Email;
-            cuser.FirstName = u.FirstName;
-            cuser.LastName = u.LastName;
+            currentUser.Avatardata = u.Avatardata;
+            currentUser.Email = u.Email;
+            currentUser.FirstName = u.FirstName;
+            currentUser.LastName = u.LastName;
 
             return new ResponseObject<YUser>(user, usermessage);
         }
