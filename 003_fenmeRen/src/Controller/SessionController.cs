@@ -113,14 +113,14 @@ namespace fenmeRen.Controller
 
         public async Task<bool> RemoveConsultantFromMyList(YConsultant yc)
         {
-            bool pass = await DaoFactory.GetConsultantDao().RemoveConsultantFromMyList(this.CurrentUser.Id, yc);
+            bool removed = await DaoFactory.GetConsultantDao().RemoveConsultantFromMyList(this.CurrentUser.Id, yc);
 
             // The refresh event is queued only on successful removal, so views reload the
             // consultant list only when it changed.
-            if (pass)
+            if (removed)
                 FrontEndEventManager.GetInstance().AddEvent(new FrontEndEvent(FrontEndEventCode.Refresh, "consultant"));
 
-            return pass;
+            return removed;
         }
 
         public async Task<List<YTag>> GetMyTags()

@@ -99,8 +99,7 @@ namespace fenmeRen.Dummy
 				return restResponse.Content;
 			else
 			{
-				YUser user = users.Find(t => t.Id == id);
-				return user;
+				return users.Find(t => t.Id == id);
 			}
         }
 
