@@ -147,7 +147,7 @@ namespace norteRa.Home
 			var stext = searchText.Text;
             // A new search clears the rows and starts again at offset 0 with pages of 5.
             mvvm.QueriedQuestions.Clear();
-			await FillQuestions (stext, 0, 5);
+			await FillQuestions (stext, 0, AppConfig.PageSize);
 		}
 
         private async Task FillQuestions(string stext, int ifrom, int isize)
@@ -183,7 +183,7 @@ namespace norteRa.Home
 			// loads nothing.
 			if (e.Direction == MR.Gestures.Direction.Up && lastVisible && hasMore) {
 				hasMore = false;
-				await FillQuestions (this.searchText.Text, this.mvvm.QueriedQuestions.Count, 5);
+				await FillQuestions (this.searchText.Text, this.mvvm.QueriedQuestions.Count, AppConfig.PageSize);
 			}
         }
 
