@@ -374,7 +374,7 @@ namespace valraRex.Tests
 			var page = Ui(() => { var p = new UserVerificationPage(); tab.PushAsync(p); return p; });
 			Tap(page, "添加图片");
 			Tap(page, "添加图片");
-			Assert.Equal(2, page.FindByName<Grid>("questionPictureGrid").Children.Count);
+			Assert.Equal(2, page.FindByName<Grid>("pictureGrid").Children.Count);
 			Tap(page, "提交认证");
 			var files = TestServer.Store.FileAssets.Where(f => f.OwnerType == "user" && f.OwnerId == me.Id).ToList();
 			Assert.Equal(2, files.Count);

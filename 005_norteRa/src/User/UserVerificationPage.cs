@@ -85,7 +85,7 @@ namespace norteRa.User
                     
                     // The grid child is added in the same order as Bilds, which keeps a grid index
                     // equal to a Bilds index.
-                    questionPictureGrid.Children.Add(img, column++, row);
+                    pictureGrid.Children.Add(img, column++, row);
                     mvvm.Bilds.Add(mediaFile);
                 }
             }
@@ -109,7 +109,7 @@ namespace norteRa.User
             if (no >= mvvm.Bilds.Count)
             {
                 if (selectedImageNo >= 0)
-                    (questionPictureGrid.Children[selectedImageNo] as View).BackgroundColor = Color.White;
+                    pictureGrid.Children[selectedImageNo].BackgroundColor = Color.White;
 
                 selectedImageNo = -1;
             }
@@ -120,9 +120,9 @@ namespace norteRa.User
                 if (selectedImageNo != no)
                 {
                     if (selectedImageNo >= 0)
-                        (questionPictureGrid.Children[selectedImageNo] as View).BackgroundColor = Color.White;
+                        pictureGrid.Children[selectedImageNo].BackgroundColor = Color.White;
 
-                    (questionPictureGrid.Children[no] as View).BackgroundColor = Color.Black;
+                    pictureGrid.Children[no].BackgroundColor = Color.Black;
                     selectedImageNo = no;
                 }
             }
