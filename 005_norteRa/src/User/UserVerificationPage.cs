@@ -48,7 +48,7 @@ namespace norteRa.User
         {
             await UserController.GetInstance().PopulateEducation(mvvm.user);
 
-            var assetsList = await FileAssetController.GetInstance().GetFilesByOwner("user", mvvm.user.Id);
+            await FileAssetController.GetInstance().GetFilesByOwner("user", mvvm.user.Id);
             
 
             // Set only after the loads above finish, so the bindings see the populated user.
@@ -103,10 +103,10 @@ namespace norteRa.User
             int column = (int)(e.Touches[0].X * 3 / e.ViewPosition.Width);
             int row = (int)(e.Touches[0].Y * 3 / e.ViewPosition.Height);
 
-            int no = column + 3 * row;
+            int index = column + 3 * row;
 
             // A tap on an empty cell clears the current selection.
-            if (no >= mvvm.Bilds.Count)
+            if (index >= mvvm.Bilds.Count)
             {
                 if (selectedImageNo >= 0)
                     pictureGrid.Children[selectedImageNo].BackgroundColor = Color.White;
@@ -117,13 +117,13 @@ namespace norteRa.User
             {
                 // Tapping the picture that is already selected keeps it selected rather than
                 // toggling it off.
-                if (selectedImageNo != no)
+                if (selectedImageNo != index)
                 {
                     if (selectedImageNo >= 0)
                         pictureGrid.Children[selectedImageNo].BackgroundColor = Color.White;
 
-                    pictureGrid.Children[no].BackgroundColor = Color.Black;
-                    selectedImageNo = no;
+                    pictureGrid.Children[index].BackgroundColor = Color.Black;
+                    selectedImageNo = index;
                 }
             }
         }
@@ -136,9 +136,7 @@ namespace norteRa.User
 
             if (selectedImageNo >= 0)
             {
-                ImageViewerPage qPage = new ImageViewerPage(mvvm.Bilds[selectedImageNo].Path);
-
-                await Navigation.PushModalAsync(new NavigationPage(qPage));
+                await Navigation.PushModalAsync(new NavigationPage(new ImageViewerPage(mvvm.Bilds[selectedImageNo].Path)));
             }
         }
 
@@ -158,18 +156,18 @@ namespace norteRa.User
             {
                 // Each picture is saved one after another; the submitted page opens only after
                 // every save has finished.
-                foreach(MediaFile p in mvvm.Bilds)
+                foreach(MediaFile photo in mvvm.Bilds)
                 {
-                    byte[] f = await myAppUtil.FileToByte(p.Path);
-                    YFileAsset v  = new YFileAsset();
+                    byte[] bytes = await myAppUtil.FileToByte(photo.Path);
+                    YFileAsset asset  = new YFileAsset();
 
-                    v.OwnerType = "user";
-                    v.OwnerId = mvvm.user.Id;
-                    v.BinaryData = f;
+                    asset.OwnerType = "user";
+                    asset.OwnerId = mvvm.user.Id;
+                    asset.BinaryData = bytes;
                     // A file type of 1 marks the asset as a verification picture.
-                    v.Metadata = "1";   // verification picture
+                    asset.Metadata = "1";   // verification picture
 
-                    int id = await FileAssetController.GetInstance().SaveFileAsset(v);
+                    await FileAssetController.GetInstance().SaveFileAsset(asset);
                 }
 
                 await Navigation.PushModalAsync(new NavigationPage(new VerificationPageSubmited()));
