@@ -150,7 +150,7 @@ namespace norteRa.QAs
             // Picked photos are limited to 400 pixels on the longer side; cancelling the picker
             // throws TaskCanceledException, which is ignored.
             var device = Resolver.Resolve<IDevice>();
-            var picture = device.MediaPicker;
+            var picker = device.MediaPicker;
             var PhotoOptions = new CameraMediaStorageOptions
             {
                 DefaultCamera = CameraDevice.Front,
@@ -158,7 +158,7 @@ namespace norteRa.QAs
             };
             try
             {
-                MediaFile photo = await picture.SelectPhotoAsync(PhotoOptions);
+                MediaFile photo = await picker.SelectPhotoAsync(PhotoOptions);
                 if (photo != null && !string.IsNullOrEmpty(photo.Path))
                 {
                     Image img = new Image();
@@ -235,10 +235,10 @@ namespace norteRa.QAs
             var y = e.Touches[0].Y * 3 / e.ViewPosition.Height;
             // Cells past the last attached picture, including taps beyond the third row, fall into
             // the else branch and clear the selection.
-            int s = (int)x + 3 * (int)y;
-            if (s < mvvm.TheQuestion.ImageUrls.Count)
+            int index = (int)x + 3 * (int)y;
+            if (index < mvvm.TheQuestion.ImageUrls.Count)
             {
-                if (selectedImageNo != s)
+                if (selectedImageNo != index)
                 {
                     if (selectedImageNo >= 0)
                     {
@@ -246,8 +246,8 @@ namespace norteRa.QAs
                         // black, so only one picture is highlighted.
                         questionPictureGrid.Children[selectedImageNo].BackgroundColor = Color.White;
                     }
-                    questionPictureGrid.Children[s].BackgroundColor = Color.Black;
-                    selectedImageNo = s;
+                    questionPictureGrid.Children[index].BackgroundColor = Color.Black;
+                    selectedImageNo = index;
                 }
             }
             else {
@@ -265,8 +265,7 @@ namespace norteRa.QAs
             PictureGrid_Tapped(sender, e);
             if (selectedImageNo >= 0)
             {
-                ImageViewerPage p = new ImageViewerPage(mvvm.TheQuestion.ImageUrls[selectedImageNo]);
-                await Navigation.PushModalAsync(new NavigationPage(p));
+                await Navigation.PushModalAsync(new NavigationPage(new ImageViewerPage(mvvm.TheQuestion.ImageUrls[selectedImageNo])));
             }
         }
         //Event Handlers for Tags
@@ -279,8 +278,7 @@ namespace norteRa.QAs
         {            
             // The page receives the same collection this page binds to, so tags added there show
             // here without copying back.
-            AddTagPage p = new AddTagPage(mvvm.QuestionTags);
-            await Navigation.PushAsync(p);
+            await Navigation.PushAsync(new AddTagPage(mvvm.QuestionTags));
         }
 
         // Event Handlers for Rewards
@@ -347,7 +345,7 @@ namespace norteRa.QAs
                 foreach (var photo in mvvm.Bilds)
                 {
                     byte[] buffer = await myutil.FileToByte(photo.Path);
-                    YFileAsset fa = await mvvm.TheQuestion.AddPicture(buffer, AzureConfiguration.APP_CODE, FileAssetType.ImageFile);
+                    await mvvm.TheQuestion.AddPicture(buffer, AzureConfiguration.APP_CODE, FileAssetType.ImageFile);
                 }
             }
             if (created == null)
