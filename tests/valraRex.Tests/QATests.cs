@@ -221,7 +221,7 @@ namespace valraRex.Tests
 			Tap(view, "提交回复");
 			Assert.Equal("回复失败: ", alerts.Last());
 			Assert.True(view.mvvm.IsAnswering);
-			Ui(() => view.FindByName<Editor>("editorAnswer1").Text = "Second");
+			Ui(() => view.FindByName<Editor>("answerEditor").Text = "Second");
 			Tap(view, "提交回复");
 			Assert.Equal(2, answers.Children.Count);
 			Assert.Contains("谢谢回复: ", alerts);

@@ -33,9 +33,9 @@ namespace norteRa.QAs
 			mvvm.QuestionTags = new ObservableCollection<YQuestionTag>();
 			if (question.QuestionTags != null)
 			{
-				foreach (var m in question.QuestionTags)
+				foreach (var tag in question.QuestionTags)
 				{
-					mvvm.QuestionTags.Add(m);
+					mvvm.QuestionTags.Add(tag);
 				}
 			}
 			mvvm.TheAnswers = new ObservableCollection<YAnswer>();
@@ -94,19 +94,18 @@ namespace norteRa.QAs
 		public async Task renderTags()
 		{
 			tagHolder.Children.Clear();
-			String strTemp = string.Empty;
 
 			if (mvvm.TheQuestion.QuestionTags != null && mvvm.TheQuestion.QuestionTags.Count > 0)
 			{
 				tagHolder.IsVisible = true;
-				foreach (var m in mvvm.TheQuestion.QuestionTags)
+				foreach (var tag in mvvm.TheQuestion.QuestionTags)
 				{
-					Label  temp = new Label
+					Label  tagLabel = new Label
 					{
-						Text = "#" + m.Name,
+						Text = "#" + tag.Name,
 						FontSize = 14,
 					};
-					tagHolder.Children.Add(temp
+					tagHolder.Children.Add(tagLabel
 					);
 				}
 			}
@@ -120,9 +119,9 @@ namespace norteRa.QAs
 			List<YAnswer> answers = await QuestionController.GetInstance().GetAnswers4Question(mvvm.TheQuestion.Id);
 			// Clear before adding, so reloading replaces the answers rather than repeating them.
 			mvvm.TheAnswers.Clear();
-			foreach (var m in answers)
+			foreach (var answer in answers)
 			{
-				mvvm.TheAnswers.Add(m);
+				mvvm.TheAnswers.Add(answer);
 			}
 		}
 
@@ -194,32 +193,32 @@ namespace norteRa.QAs
 				return;
 			}
 			// Start each reply with an empty editor.
-			editorAnswer1.Text = String.Empty;
+			answerEditor.Text = String.Empty;
 			mvvm.IsAnswering = true;
 		}
 
 		public async void SaveReply(object Sender, EventArgs args)
 		{
-			YAnswer a = new YAnswer
+			YAnswer answer = new YAnswer
 			{
-				Content = editorAnswer1.Text,
+				Content = answerEditor.Text,
 				CreatedById = SessionController.GetInstance().CurrentUser.Id,
 				CreatedDtUtc = DateTime.UtcNow,
 				QuestionId = mvvm.TheQuestion.Id
 			};
-			YAnswer createdA;
+			YAnswer createdAnswer;
 			// A reply the server refuses (an empty one) or can't take throws; the editor stays open.
 			try
 			{
-				createdA = await QuestionController.GetInstance().CreateAnswer(a);
+				createdAnswer = await QuestionController.GetInstance().CreateAnswer(answer);
 			}
 			catch (Exception)
 			{
 				await DisplayAlert("回复失败", String.Empty, "OK");
 				return;
 			}
-			a.UserName = SessionController.GetInstance().CurrentUser.NickName;
-			mvvm.TheAnswers.Add(createdA);
+			answer.UserName = SessionController.GetInstance().CurrentUser.NickName;
+			mvvm.TheAnswers.Add(createdAnswer);
 			mvvm.IsAnswering = false;
 			await DisplayAlert("谢谢回复", String.Empty, "OK");
 		}
