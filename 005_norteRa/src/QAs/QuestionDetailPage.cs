@@ -48,9 +48,8 @@ namespace norteRa.QAs
 		public async void QuestionTapped(object sender, EventArgs args){
 
 			var question=(YQuestion)(listView.SelectedItem);
-			var qq=await QuestionController.GetInstance().GetQuestion(question.Id);
-			var vqp = new norteRa.QAs.ViewQuestionPage(qq);
-			await Navigation.PushAsync (vqp);
+			var fullQuestion=await QuestionController.GetInstance().GetQuestion(question.Id);
+			await Navigation.PushAsync (new norteRa.QAs.ViewQuestionPage(fullQuestion));
 
 
 		}
@@ -118,10 +117,10 @@ namespace norteRa.QAs
 
 			Button category_button = (Button)sender;
 			category = (string)category_button.CommandParameter;
-			await SwitchCategory2 (category_button.Text);
+			await ShowCategory (category_button.Text);
 		}
 
-		private async Task SwitchCategory2(String stext){
+		private async Task ShowCategory(String tabText){
 		
 			
 			// Both "myquestion" and "askquestion" need a logged-in user; the login check must come
@@ -129,17 +128,15 @@ namespace norteRa.QAs
 			if ((category == "myquestion" || category == "askquestion") && SessionController.GetInstance ().CurrentUser == null) { 
 				await SolnenexUtil.HandleUserNotLoggedIn (this.Navigation);
 				}else if(category=="askquestion"){
-				var c_page = new norteRa.QAs.CreateQuestionPage ();
-
-				await Navigation.PushAsync (c_page);
+				await Navigation.PushAsync (new norteRa.QAs.CreateQuestionPage ());
 			} else { 
 
 				// Category tabs get the "问答" suffix added to their button text; the user's own
 				// list shows the button text as it is.
 				if (category != "myquestion") {
-					this.headerLabel.Text = stext + "问答";
+					this.headerLabel.Text = tabText + "问答";
 				} else {
-					this.headerLabel.Text = stext;
+					this.headerLabel.Text = tabText;
 				}
 				// Clearing before loading stops the new category's results from being appended to
 				// the old list.
@@ -155,22 +152,20 @@ namespace norteRa.QAs
 
 		public async void Switch2Askquestion(Object sender, EventArgs args){
 			QuestionDetailPage.category = "askquestion";	
-			await SwitchCategory2 (String.Empty);
+			await ShowCategory (String.Empty);
 		}
 		public async void ResetController(){
 			QuestionDetailPage.category = "recommend";
 
 
-			await SwitchCategory2 (String.Empty);
+			await ShowCategory (String.Empty);
 
 		}
 
 		public async void GotoMessages(object sender, EventArgs args){
 
 
-			var c_page = new norteRa.Message.MessageDetailPage();
-
-			await Navigation.PushAsync(c_page);
+			await Navigation.PushAsync(new norteRa.Message.MessageDetailPage());
 
 		}
 
