@@ -134,13 +134,11 @@ namespace norteRa.Home
 		}
 
 		public async void GotoMessages(object sender, EventArgs args) {
-			var pg = new norteRa.Message.MessageDetailPage ();
-			await Navigation.PushAsync (pg);
+			await Navigation.PushAsync (new norteRa.Message.MessageDetailPage ());
 		}
 
 		public async void GotoRegister(object sender, EventArgs args) {
-			var pg = new norteRa.MyAccount.ConsultantApplicationPage ();
-			await Navigation.PushAsync (pg);
+			await Navigation.PushAsync (new norteRa.MyAccount.ConsultantApplicationPage ());
 		}
 
 		public async void SearchQuestions(object sender, EventArgs args) {
@@ -218,9 +216,8 @@ namespace norteRa.Home
 		}
 
 		public async void QuestionTapped(object sender, EventArgs args){
-			YQuestion qa = (YQuestion)listView.SelectedItem;
-            QAs.ViewQuestionPage view = new QAs.ViewQuestionPage(qa);
-            await Navigation.PushAsync(view);
+			YQuestion question = (YQuestion)listView.SelectedItem;
+            await Navigation.PushAsync(new QAs.ViewQuestionPage(question));
 		}
 
         private async void OnItemAppearing(object Sender, ItemVisibilityEventArgs e)
