@@ -410,8 +410,7 @@ namespace norteRa.QAs
         }
         async public void ShowPointsInfoPage(object sender, EventArgs args)
         {
-            var page = new PointsInfoPage();
-            await Navigation.PushAsync(page);
+            await Navigation.PushAsync(new PointsInfoPage());
         }
     }
 }

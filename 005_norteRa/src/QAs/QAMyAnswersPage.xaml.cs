@@ -48,8 +48,7 @@ namespace norteRa.QAs
 			// The selected item is taken as the tapped answer.
 			YAnswer answer = (YAnswer)listView.SelectedItem;
 			YQuestion question = await QuestionController.GetInstance().GetQuestion (answer.QuestionId);
-			var questionPage = new ViewQuestionPage (question);
-			await Navigation.PushAsync (questionPage);
+			await Navigation.PushAsync (new ViewQuestionPage (question));
 		}
 			
 		async void OnItemAppearing(object Sender, ItemVisibilityEventArgs e) 

@@ -35,8 +35,8 @@ namespace norteRa.QAs
 			// false.
 			hasMore = answers.Count == fenmeRen.Config.AppConfig.PageSize;
 
-			foreach (YAnswer qd in answers) {
-				this.Add(qd);
+			foreach (YAnswer answer in answers) {
+				this.Add(answer);
 			}
 
 			// One Reset per batch instead of an event for each added item.

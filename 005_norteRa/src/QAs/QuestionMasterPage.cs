@@ -71,8 +71,7 @@ namespace norteRa.QAs
 		/// </summary>
 		public async void OpenCreateQuestionPage()
 		{
-			var page = new CreateQuestionPage (   );
-			await this.Navigation.PushAsync (page);
+			await this.Navigation.PushAsync (new CreateQuestionPage ());
 		}
 	}
 }

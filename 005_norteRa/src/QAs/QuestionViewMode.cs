@@ -72,8 +72,7 @@ namespace norteRa.QAs
             {
                 // Points are stored in cents: 1234 points divides to 12.34 and formats as
                 // "$12.34"; "0.00" always gives two decimals.
-                double tmpx = MyAvailablePoints / 100d;
-                return "$" + tmpx.ToString("0.00");
+                return "$" + (MyAvailablePoints / 100d).ToString("0.00");
             }
             // The setter ignores its value, so bindings can write without changing the computed
             // text.
@@ -85,8 +84,8 @@ namespace norteRa.QAs
             {
                 // A null question shows "$0.00" rather than throwing; the reward is treated as
                 // cents like the balance.
-                double tmpx = (TheQuestion == null ? 0 : TheQuestion.Rewards) / 100d;
-                return "$" + tmpx.ToString("0.00"); 
+                double rewardsMoney = (TheQuestion == null ? 0 : TheQuestion.Rewards) / 100d;
+                return "$" + rewardsMoney.ToString("0.00"); 
             }
             set { }
         }
