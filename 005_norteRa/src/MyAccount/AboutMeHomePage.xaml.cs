@@ -174,8 +174,7 @@ namespace norteRa.MyAccount
 
         public async void ShowLogin(object sender, EventArgs args)
         {
-            var loginPage = new LoginPage();
-            await Navigation.PushAsync(loginPage);
+            await Navigation.PushAsync(new LoginPage());
         }
 
 
@@ -186,8 +185,7 @@ namespace norteRa.MyAccount
             // Guests are sent to login for every item, including ones that would only open pages.
             if (SessionController.GetInstance().CurrentUser == null) //如果没登录，则立刻跳转登录页面
             {
-                var loginPage = new LoginPage();
-                await Navigation.PushAsync(loginPage);
+                await Navigation.PushAsync(new LoginPage());
                 return;
             }
 

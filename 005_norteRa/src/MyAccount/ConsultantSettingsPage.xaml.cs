@@ -77,9 +77,8 @@ namespace norteRa.MyAccount
             }
             catch (Exception ee)
             {
-                var msg = ee as Exception;
                 mvvm.IsBusy = false;
-                await DisplayAlert("失败", "不能连接服务器 " + msg, "OK");
+                await DisplayAlert("失败", "不能连接服务器 " + ee, "OK");
             }
         }
 

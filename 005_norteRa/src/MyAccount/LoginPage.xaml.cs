@@ -63,8 +63,7 @@ namespace norteRa.MyAccount
 				}
 				EventManagerController.Instance.LoginEventManager.NotifyLoginEventListeners(new LoginEvent ());
 				// PopToRootAsync is skipped when the navigation stack is empty.
-				var l = Navigation.NavigationStack.Count;
-				if (l == 0)
+				if (Navigation.NavigationStack.Count == 0)
 					return;
 				await Navigation.PopToRootAsync();
 			}
@@ -72,14 +71,12 @@ namespace norteRa.MyAccount
 			
 		public void GotoRegister (object sender, EventArgs args) 
 		{
-			var p = new UserRegistrationPage ();
-			Navigation.PushAsync (p);
+			Navigation.PushAsync (new UserRegistrationPage ());
 		}
 
 		public void ResetPassword(object sender, EventArgs args)
 		{
-			var p = new ResetPasswordPage();
-			Navigation.PushAsync (p);
+			Navigation.PushAsync (new ResetPasswordPage());
 		}
 
     }

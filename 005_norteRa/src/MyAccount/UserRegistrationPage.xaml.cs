@@ -50,9 +50,8 @@ namespace norteRa.MyAccount
 			};
 			
 			var result = await new UserController().RegisterUser(user);
-			var r = result.TheObject;
 			// A null TheObject means failure, and the alert then shows OutMessage.LogicError.
-			if (r != null) {
+			if (result.TheObject != null) {
 				await DisplayAlert("成功", "注册成功，请返回登录", "好");
 				await Navigation.PopAsync ();
 			} else
@@ -62,14 +61,12 @@ namespace norteRa.MyAccount
 		public async void GotoLogin (object sender, EventArgs args) 
 		{
 			// Pushes a new LoginPage instead of popping, so the stack grows with each switch.
-			var p = new LoginPage ();
-			await Navigation.PushAsync (p);
+			await Navigation.PushAsync (new LoginPage ());
 		}
 
 		public async void ShowContractPage (object sender, EventArgs args) 
 		{
-			var p = new SOLNENEXContractPage ();
-			await Navigation.PushAsync (p);
+			await Navigation.PushAsync (new SOLNENEXContractPage ());
 		}
     }
 }
