@@ -24,9 +24,9 @@ namespace norteRa.MyAccount
             sexPicker.Items.Add("女");
             // Visa options fill the picker in list order, so a picker index is also an index into
             // VisaTypes; the last entry is treated as "other".
-            foreach (var x in mvvm.VisaTypes)
+            foreach (var visaType in mvvm.VisaTypes)
             {
-                visaPicker.Items.Add(x);
+                visaPicker.Items.Add(visaType);
             }
             visaPicker.SelectedIndexChanged += (e, m) =>
             {
@@ -166,7 +166,7 @@ namespace norteRa.MyAccount
             this.IsBusy = true;
             // Login name and email both come from the email field; the user type is always sent as
             // "student".
-            YConsultant yitem = new YConsultant { LoginName=mvvm.Email,Password=mvvm.Password,FirstName=mvvm.FirstName,LastName=mvvm.LastName,UsertypeStr="student",
+            YConsultant consultant = new YConsultant { LoginName=mvvm.Email,Password=mvvm.Password,FirstName=mvvm.FirstName,LastName=mvvm.LastName,UsertypeStr="student",
 
                 Email=mvvm.Email,NickName=mvvm.NickName,
 
@@ -193,12 +193,12 @@ namespace norteRa.MyAccount
 
             };
             //注册user
-            var userResult = await new UserController().RegisterUser(yitem);
-            var uItem = userResult.TheObject;
+            var userResult = await new UserController().RegisterUser(consultant);
+            var registeredUser = userResult.TheObject;
 
             // A null user means registration failed; IsBusy must be reset here, or the page stays
             // busy.
-            if (uItem == null)
+            if (registeredUser == null)
             {
                 await this.DisplayAlert("注册失败", userResult.OutMessage.LogicError, "好");
                 this.IsBusy = false;
@@ -206,10 +206,10 @@ namespace norteRa.MyAccount
             }
             else {
                 //注册consultant 1对1
-                yitem.Id = uItem.Id;
-                yitem.UserId = uItem.Id;
+                consultant.Id = registeredUser.Id;
+                consultant.UserId = registeredUser.Id;
                 bool saveResult;
-                try { saveResult = await ConsultantController.GetInstance().SaveConsultant(yitem); }
+                try { saveResult = await ConsultantController.GetInstance().SaveConsultant(consultant); }
                 catch (Exception) { saveResult = false; }
                 // A failed save of the consultant is told and the page stays; success is shown
                 // and the page is popped only once it is saved.
@@ -234,14 +234,12 @@ namespace norteRa.MyAccount
         /// </summary>
         public async void GotoLogin(object sender, EventArgs args)
         {
-            LoginPage lg = new LoginPage();
-            await Navigation.PushAsync(lg);
+            await Navigation.PushAsync(new LoginPage());
 
         }
         public async void ShowContractPage(object sender, EventArgs args)
         {
-            SOLNENEXContractPage lg = new SOLNENEXContractPage();
-            await Navigation.PushAsync(lg);
+            await Navigation.PushAsync(new SOLNENEXContractPage());
 
         }
 
