@@ -126,8 +126,7 @@ namespace norteRa.MyAccount
         protected async override void OnAppearing()
         {
             base.OnAppearing();
-            SqliteDbManager sdm = SqliteDbManager.Instance;
-            UserAvatar cachedAvatar = await sdm.GetUserAvatar(mvvm.Me.Id);
+            UserAvatar cachedAvatar = await SqliteDbManager.Instance.GetUserAvatar(mvvm.Me.Id);
 
             // A cached row with an empty thumbnail counts as a miss and triggers a fresh fetch.
             if (cachedAvatar != null && cachedAvatar.ThumbnailBytes != null && cachedAvatar.ThumbnailBytes.Length > 0)
@@ -141,12 +140,11 @@ namespace norteRa.MyAccount
                 if (result != null && result.Thumbnail != null && result.Thumbnail.Length > 0)
                 {
                     MyAvatar.Source = ImageSource.FromStream(() => new System.IO.MemoryStream(result.Thumbnail));
-                    SqliteDbManager sqliteDbNow = SqliteDbManager.Instance;
                     UserAvatar ua = new UserAvatar();
                     ua.UserId = result.UserID;
                     ua.ThumbnailBytes = result.Thumbnail;
                     ua.OriginalBytes = result.Original;
-                    await sqliteDbNow.SaveUserAvatar(ua);
+                    await SqliteDbManager.Instance.SaveUserAvatar(ua);
                 }
             }
         }

@@ -67,9 +67,7 @@ namespace norteRa.MyAccount
                     {
                         fromUser = me;
                         // query to user info through userId
-                        Task<ResponseObject<YUser>> task= UserController.GetInstance().QueryUserById((int)transaction.ToUserId);
-                        await task;
-                        ResponseObject<YUser> respObj = task.Result;
+                        ResponseObject<YUser> respObj = await UserController.GetInstance().QueryUserById((int)transaction.ToUserId);
                         toUser = respObj.TheObject;
                         transactionRecord.TransactInOut = "账户转帐";
                         transactionRecord.ImageSource = "outaccount.png";
@@ -79,9 +77,7 @@ namespace norteRa.MyAccount
                     else
                     {
                         // query from user info through userId
-                        Task<ResponseObject<YUser>> task = UserController.GetInstance().QueryUserById((int)transaction.FromUserId);
-                        await task;
-                        ResponseObject<YUser> respObj = task.Result;
+                        ResponseObject<YUser> respObj = await UserController.GetInstance().QueryUserById((int)transaction.FromUserId);
                         fromUser = respObj.TheObject;
                         toUser = me;
                         theOtherUser = fromUser;
@@ -155,13 +151,11 @@ namespace norteRa.MyAccount
             if (transactionRecord.Transaction.TransactionType == (int)YTransactionType.咨询消费&&transactionRecord.Transaction.ChatLogId!=null)//go to chat log
             {
                 YChatLog chatLog=await SignalrChatController.GetInstance().GetChatLogById((int)transactionRecord.Transaction.ChatLogId);
-                ChatLogPage chatLogPage = new ChatLogPage(chatLog);
-                await Navigation.PushAsync(chatLogPage);
+                await Navigation.PushAsync(new ChatLogPage(chatLog));
             }
             else//go to transaction detail
             {
-                TransactionDetailPage tdp = new TransactionDetailPage(transactionRecord);
-                await Navigation.PushAsync(tdp);
+                await Navigation.PushAsync(new TransactionDetailPage(transactionRecord));
             }
             
         }
