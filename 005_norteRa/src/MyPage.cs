@@ -7,15 +7,15 @@ namespace norteRa
 		public MyPage ()
 		{
 			Title = "ArticlesM";
-			var label = new Button { Text = "Click Me!" ,VerticalOptions = LayoutOptions.CenterAndExpand, 
+			var button = new Button { Text = "Click Me!" ,VerticalOptions = LayoutOptions.CenterAndExpand, 
 				HorizontalOptions = LayoutOptions.CenterAndExpand, };
 			int clicked=0;
-			label.Clicked += (s, e) => {
+			button.Clicked += (s, e) => {
 				// Post-increment, so the first tap shows "Clicked: 0", then 1, 2 and so on.
-				label.Text = "Clicked: " + (clicked++);
+				button.Text = "Clicked: " + (clicked++);
 			} ;
 
-			Content = label;
+			Content = button;
 				
 		}
 	}
