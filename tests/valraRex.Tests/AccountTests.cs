@@ -384,7 +384,7 @@ namespace valraRex.Tests
 			Assert.IsType<VerificationPageSubmited>(shown.RootPage);
 
 			var contact = Ui(() => { var p = new DisplayContactPage(); tab.PushAsync(p); return p; });
-			Assert.Equal("https://campus-portal.example/useragreement_cn/", ((UrlWebViewSource)contact.FindByName<WebView>("webView1").Source).Url);
+			Assert.Equal("https://campus-portal.example/useragreement_cn/", ((UrlWebViewSource)contact.FindByName<WebView>("webView").Source).Url);
 		}
 	}
 }

@@ -43,10 +43,10 @@ namespace norteRa.MyAccount
         }
 
         private async void pullAccount() {
-            var yAcct = await
+            var account = await
                 fenmeRen.Controller.SessionController.GetInstance().GetAccount();
             // Held in cents: 1234 shows as "$12.34".
-            mvvm.CurrentBalance = "$" + (yAcct.CurrentBalance / 100d).ToString("0.00");
+            mvvm.CurrentBalance = "$" + (account.CurrentBalance / 100d).ToString("0.00");
 
             var currUser = fenmeRen.Controller.SessionController.GetInstance().CurrentUser;
             // Only the exact lowercase "consultant" type string gives true; any other value gives

@@ -10,7 +10,7 @@ namespace norteRa.MyAccount
 		{
 			InitializeComponent();
 			// Shows the user agreement from a fixed web address.
-			webView1.Uri = new Uri ("https://campus-portal.example/useragreement_cn/");
+			webView.Uri = new Uri ("https://campus-portal.example/useragreement_cn/");
 		}
 	}
 }

@@ -60,30 +60,29 @@ namespace norteRa.MyAccount
 		async public void AddTag (object sender, EventArgs args) {
 			// The add page gets this same collection, so tags it adds appear here and are included
 			// at save.
-			var tagPage = new AddTagPage (this.mvvm.Tags);
-			await Navigation.PushAsync (tagPage);
+			await Navigation.PushAsync (new AddTagPage (this.mvvm.Tags));
 		}
 
 		async public void SaveUserTags(object sender, EventArgs args) {
 			List<int> tagsToAdd = new List<int> ();
 			List<int> tagsToRemove = new List<int> ();
 			// Tags in the edited list but absent from the baseline are sent as additions.
-			foreach (YQuestionTag v in mvvm.Tags)
+			foreach (YQuestionTag questionTag in mvvm.Tags)
 			{
-				var query = initialTags.FindAll(t => t.Id == v.TagId);
+				var query = initialTags.FindAll(t => t.Id == questionTag.TagId);
 				if (query.Count > 0) {
 					continue;
 				}
-				tagsToAdd.Add (v.TagId.Value);
+				tagsToAdd.Add (questionTag.TagId.Value);
 			}
 
 			// Baseline tags no longer in the edited list are sent as removals.
 			foreach (YTag t in initialTags)
 			{
 				bool found = false;
-				foreach (YQuestionTag v in mvvm.Tags)
+				foreach (YQuestionTag questionTag in mvvm.Tags)
 				{
-					if (v.TagId == t.Id) {
+					if (questionTag.TagId == t.Id) {
 						found = true;
 						break;
 					}
