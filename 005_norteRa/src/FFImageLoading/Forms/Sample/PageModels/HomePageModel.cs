@@ -96,13 +96,11 @@ namespace FFImageLoading.Forms.Sample.PageModels
             }
 
             private async Task<string> GetImageUrl(){
-                var path = await SelectPicture(null, null);
-                return path;
+                return await SelectPicture(null, null);
             }
 
             private async Task<string> GetPhotoUrl(){
-                var path = await TakePicture(null, null);
-                return path;
+                return await TakePicture(null, null);
             }
 
             /// <summary>

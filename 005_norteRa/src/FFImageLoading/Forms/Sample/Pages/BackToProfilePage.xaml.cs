@@ -30,11 +30,11 @@ namespace FFImageLoading.Forms.Sample.Pages
         {
             // A new tab root replaces the whole navigation stack rather than popping back to it;
             // the user lands on their own account section, with the profile on top.
-            var tp = new norteRa.MainTabbedPage();
-            Application.Current.MainPage = tp;
-            tp.SelectedItem = tp.AccountTab;
+            var tabbedPage = new norteRa.MainTabbedPage();
+            Application.Current.MainPage = tabbedPage;
+            tabbedPage.SelectedItem = tabbedPage.AccountTab;
 
-            await tp.AccountTab.PushAsync(new MyProfilePage());
+            await tabbedPage.AccountTab.PushAsync(new MyProfilePage());
         }
     }
 

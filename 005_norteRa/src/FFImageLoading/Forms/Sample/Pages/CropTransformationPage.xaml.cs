@@ -37,10 +37,10 @@ namespace FFImageLoading.Forms.Sample.Pages
             cachedImage.SetBinding<PageModels.CropTransformationPageModel>(CachedImage.ErrorPlaceholderProperty, v => v.ErrorImagePath);
             cachedImage.SetBinding<PageModels.CropTransformationPageModel>(CachedImage.SourceProperty, v => v.ImagePath);
 
-            var label = new Label { HorizontalOptions = LayoutOptions.FillAndExpand, HorizontalTextAlignment = TextAlignment.Center, FontSize = Device.GetNamedSize(NamedSize.Micro, typeof(Label)) };
-            label.SetBinding<PageModels.CropTransformationPageModel>(Label.TextProperty, v => v.ImagePath);
+            var pathLabel = new Label { HorizontalOptions = LayoutOptions.FillAndExpand, HorizontalTextAlignment = TextAlignment.Center, FontSize = Device.GetNamedSize(NamedSize.Micro, typeof(Label)) };
+            pathLabel.SetBinding<PageModels.CropTransformationPageModel>(Label.TextProperty, v => v.ImagePath);
 
-            var label2 = new Label { HorizontalOptions = LayoutOptions.FillAndExpand, HorizontalTextAlignment = TextAlignment.Center, Text = "手指滑动调整相片" };
+            var hintLabel = new Label { HorizontalOptions = LayoutOptions.FillAndExpand, HorizontalTextAlignment = TextAlignment.Center, Text = "手指滑动调整相片" };
 
             var changeHeadBtn = new Button
             {
@@ -90,11 +90,10 @@ namespace FFImageLoading.Forms.Sample.Pages
                 catch (Exception e) { }
 
                // The in-memory user gets only the 100x100 thumbnail, not the large copy.
-               byte[] myAvatarBytes = thumbBytes;
                YUser myUser = SessionController.GetInstance().CurrentUser;
                if (myUser != null)
                {
-                   myUser.Avatardata = myAvatarBytes;
+                   myUser.Avatardata = thumbBytes;
                }
                 actIndicator.IsVisible = false;
                 await this.BackToMainPage();
@@ -116,8 +115,8 @@ namespace FFImageLoading.Forms.Sample.Pages
 
             // Both recognizers sit on the image only, so gestures elsewhere on the page do
             // nothing.
-            var gesture = new PinchGestureRecognizer();
-            gesture.PinchUpdated += (sender, e) => {
+            var pinchGesture = new PinchGestureRecognizer();
+            pinchGesture.PinchUpdated += (sender, e) => {
                 this.GetPageModel().PinchImage(e);
             };
 
@@ -126,7 +125,7 @@ namespace FFImageLoading.Forms.Sample.Pages
                 this.GetPageModel().PanImage(e);
             };
 
-            cachedImage.GestureRecognizers.Add(gesture);
+            cachedImage.GestureRecognizers.Add(pinchGesture);
             cachedImage.GestureRecognizers.Add(panGesture);
 
             Content = content;
