@@ -14,7 +14,7 @@ namespace norteRa.QAs
 	{
 		QuestionMasterPage masterPage;
 		QuestionDetailPage detailPage;
-		Dictionary<string, string> dic = new Dictionary<string, string>();
+		Dictionary<string, string> titles = new Dictionary<string, string>();
 		public QuestionMasterDetailPage()
 		{
 			
@@ -45,11 +45,11 @@ namespace norteRa.QAs
 
 			// Titles shown on the detail page. Keys must match the strings the menu passes to
 			// OpenDetailPage, or the lookup in OpenDetailPage throws.
-			dic ["hot.question"] = "热门";
-			dic ["recommend.question"] = "推荐";
-			dic ["latest.question"] = "最新";
-			dic ["paid.question"] = "悬赏";
-			dic ["my.question"] = "我的问题";
+			titles ["hot.question"] = "热门";
+			titles ["recommend.question"] = "推荐";
+			titles ["latest.question"] = "最新";
+			titles ["paid.question"] = "悬赏";
+			titles ["my.question"] = "我的问题";
 
 		}
 
@@ -86,7 +86,7 @@ namespace norteRa.QAs
 		{
 			var ret = await QueryQuestionsByMode(pagename, 0, AppConfig.PageSize);
 
-			this.Detail.Title = dic [pagename];
+			this.Detail.Title = titles [pagename];
 			this.detailPage.SetInitialQuestions(pagename, ret);
 
 			IsPresented = false;
