@@ -156,8 +156,7 @@ namespace norteRa.MyAccount
                 ///Call login controller to logout
                 await UserController.GetInstance().Logoff();
 
-                var util = Resolver.Resolve<IMyAppUtil>();
-                await util.OnUserLogoff();
+                await Resolver.Resolve<IMyAppUtil>().OnUserLogoff();
 
                 // The menu is reset only after both logoff calls have finished.
                 if (mvvm.MenuItems.Contains(exitMenu))

@@ -37,9 +37,8 @@ namespace norteRa.MyAccount
         private async Task<fenmeRen.Model.YUser> GetUserById(int id) {
 
             var res = await fenmeRen.Controller.UserController.GetInstance().QueryUserById(id);
-            var user = res.TheObject;
 
-            return user;
+            return res.TheObject;
         }
 
         private async void pullAccount() {

@@ -38,8 +38,7 @@ namespace norteRa.MyAccount
 		private async Task<YUser> GetUserById(int id)
 		{
 			ResponseObject<YUser> repoUser = await UserController.GetInstance().QueryUserById(id);
-			YUser user = repoUser.TheObject;
-			return user;
+			return repoUser.TheObject;
 		}
 
 		private async void pullAccount()

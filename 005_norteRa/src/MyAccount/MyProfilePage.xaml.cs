@@ -40,10 +40,8 @@ namespace norteRa.MyAccount
 
         async Task<YUser> GetUserById(int id)
         {
-            YUser user = null;
             ResponseObject<YUser> responseObj = await UserController.GetInstance().QueryUserById(id);
-            user = responseObj.TheObject;
-            return user;
+            return responseObj.TheObject;
         }
 
         /// <summary>
